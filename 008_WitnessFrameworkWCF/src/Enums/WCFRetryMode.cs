@@ -1,0 +1,7 @@
+namespace Witness.Framework.WCF.Enums
+{
+    public enum WCFRetryMode
+    {
+        Continuous = 1
+    }
+}
