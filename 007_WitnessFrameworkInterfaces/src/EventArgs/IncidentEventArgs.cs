@@ -1,0 +1,10 @@
+using System;
+using System.Collections.Generic;
+using Witness.Framework.Interfaces.Enums;
+
+namespace Witness.Framework.Interfaces.EventArgs
+{
+    public class IncidentEventArgs : System.EventArgs
+    {
+    }
+}

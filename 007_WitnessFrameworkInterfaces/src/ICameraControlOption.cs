@@ -1,0 +1,6 @@
+namespace Witness.Framework.Interfaces
+{
+    public interface ICameraControlOption
+    {
+    }
+}

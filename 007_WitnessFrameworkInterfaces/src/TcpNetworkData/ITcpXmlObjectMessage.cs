@@ -1,0 +1,14 @@
+namespace Witness.Framework.Interfaces.TcpNetworkData
+{
+    /// <summary>
+    /// An XML object with its type, as carried in a TCP message payload.
+    /// </summary>
+    public interface ITcpXmlObjectMessage
+    {
+        TcpNetworkXmlMessageType Type { get; set; }
+
+        string XmlObject { get; set; }
+
+        byte[] GetBytes { get; }
+    }
+}
