@@ -69,7 +69,7 @@ namespace Witness.Framework.Core.ConnectionProviders
   {
     public HikVisionConnectionProvider()
     {
-      ConnectionType = ConnectionProviderTypes.HikVision;
+      ConnectionType = ConnectionProviderTypes.HiKVision;
     }
 
     /// <summary>
@@ -303,7 +303,7 @@ namespace Witness.Framework.Core.ConnectionProviders
 
     public PelcoIPConnectionProvider()
     {
-      ConnectionType = ConnectionProviderTypes.Pelco;
+      ConnectionType = ConnectionProviderTypes.PelcoIP;
       Status = ConnectionStatus.NotTested;
     }
 
@@ -333,7 +333,7 @@ namespace Witness.Framework.Core.ConnectionProviders
 
     public Vision360IPConnectionProvider()
     {
-      ConnectionType = ConnectionProviderTypes.Vision360;
+      ConnectionType = ConnectionProviderTypes.Vision360IP;
       Status = ConnectionStatus.NotTested;
     }
 

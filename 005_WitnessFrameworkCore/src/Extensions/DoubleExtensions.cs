@@ -19,13 +19,13 @@ namespace Witness.Framework.Core.Extensions
             // 10 m/s gives 36 km/h, about 22.37 mph or 19.44 knots.
             switch (speedUnit)
             {
-                case SpeedUnits.Kph:
+                case SpeedUnits.KilometersPerHour:
                     return speedMetresPerSecond * 3.6;
-                case SpeedUnits.Mph:
+                case SpeedUnits.MilesPerHour:
                     return speedMetresPerSecond * 2.2369362920544;
                 case SpeedUnits.Knots:
                     return speedMetresPerSecond * 1.9438444924574;
-                case SpeedUnits.MetersPerSecond:
+                case SpeedUnits.MetresPerSecond:
                     return speedMetresPerSecond;
                 default:
                     return speedMetresPerSecond;
@@ -44,14 +44,14 @@ namespace Witness.Framework.Core.Extensions
             // km/h × 0.2777… gives 10 m/s. Unknown units return the input unchanged.
             switch (speedUnit)
             {
-                case SpeedUnits.Kph:
+                case SpeedUnits.KilometersPerHour:
                     return speedInSpeedUnits * 0.27777777777778;
-                case SpeedUnits.Mph:
+                case SpeedUnits.MilesPerHour:
                     // Exact, since a mile is 1609.344 m and an hour 3600 s.
                     return speedInSpeedUnits * 0.44704;
                 case SpeedUnits.Knots:
                     return speedInSpeedUnits * 0.51444444444;
-                case SpeedUnits.MetersPerSecond:
+                case SpeedUnits.MetresPerSecond:
                     return speedInSpeedUnits;
                 default:
                     return speedInSpeedUnits;

@@ -74,7 +74,7 @@ namespace Witness.Framework.Core.Health
         {
             // ThresholdType is still its default here, so this HealthInfo carries the default
             // HealthType.
-            HealthInfo = new HealthInfo(ThresholdType, HealthStatus.Nominal);
+            HealthInfo = new HealthInfo(ThresholdType, HealthStatus.Healthy);
         }
 
         /// <summary>
@@ -96,7 +96,7 @@ namespace Witness.Framework.Core.Health
             ClearAllowance = clearAllowance;
             _breachCount = 0;
 
-            HealthInfo = new HealthInfo(ThresholdType, HealthStatus.Nominal);
+            HealthInfo = new HealthInfo(ThresholdType, HealthStatus.Healthy);
         }
 
         /// <summary>
@@ -125,7 +125,7 @@ namespace Witness.Framework.Core.Health
         {
             if (HealthInfo == null)
             {
-                HealthInfo = new HealthInfo(ThresholdType, HealthStatus.Nominal, healthInfo.Value, 0);
+                HealthInfo = new HealthInfo(ThresholdType, HealthStatus.Healthy, healthInfo.Value, 0);
             }
 
             HealthInfo.Value = healthInfo.Value;
@@ -163,7 +163,7 @@ namespace Witness.Framework.Core.Health
         {
             if (HealthInfo == null)
             {
-                HealthInfo = new HealthInfo(ThresholdType, HealthStatus.Nominal, value, 0);
+                HealthInfo = new HealthInfo(ThresholdType, HealthStatus.Healthy, value, 0);
             }
 
             HealthInfo.Value = value;
@@ -219,9 +219,9 @@ namespace Witness.Framework.Core.Health
             {
                 if (thrown)
                 {
-                    HealthInfo.Changed = (HealthInfo.HealthStatus != HealthStatus.Critical);
+                    HealthInfo.Changed = (HealthInfo.HealthStatus != HealthStatus.Unhealthy);
 
-                    HealthInfo.HealthStatus = HealthStatus.Critical;
+                    HealthInfo.HealthStatus = HealthStatus.Unhealthy;
                     return;
                 }
             }
@@ -241,9 +241,9 @@ namespace Witness.Framework.Core.Health
             // the status is left unchanged.
             if (_breachCount <= ClearAllowance)
             {
-                HealthInfo.Changed = (HealthInfo.HealthStatus != HealthStatus.Nominal);
+                HealthInfo.Changed = (HealthInfo.HealthStatus != HealthStatus.Healthy);
 
-                HealthInfo.HealthStatus = HealthStatus.Nominal;
+                HealthInfo.HealthStatus = HealthStatus.Healthy;
             }
         }
 
@@ -255,7 +255,7 @@ namespace Witness.Framework.Core.Health
             // The clone keeps the limits and the current breach count, but starts with a fresh
             // Nominal HealthInfo instead of sharing the original's.
             var newClone = (IHealthThreshold)MemberwiseClone();
-            newClone.HealthInfo = new HealthInfo(ThresholdType, HealthStatus.Nominal);
+            newClone.HealthInfo = new HealthInfo(ThresholdType, HealthStatus.Healthy);
             return newClone;
         }
     }

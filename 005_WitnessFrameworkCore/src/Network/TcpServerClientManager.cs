@@ -8,6 +8,7 @@ using Witness.Framework.Interfaces.Common;
 using Witness.Framework.Interfaces.EventArgs;
 using Witness.Framework.Interfaces.Network;
 using Witness.Framework.Interfaces.TcpNetworkData;
+using Witness.Framework.Interfaces.Enums;
 
 namespace Witness.Framework.Core.Network
 {

@@ -180,7 +180,9 @@ namespace Witness.Framework.Interfaces.Enums
         HiKVision,
 
         [EnumMember, EnumFilter(Filter = Enums.EnumFilterTypes.Camera)]
-        Milestone
+        Milestone,
+        [EnumMember, EnumFilter(Filter = Enums.EnumFilterTypes.Tracker)]
+        Bloodhound
     }
 
     /// <summary>
@@ -626,6 +628,8 @@ namespace Witness.Framework.Interfaces.Enums
         Warning = 1,
         [EnumMember]
         Online = 2,
+        [EnumMember]
+        NotTested = 3,
     }
 
     public enum ModuleInfoType

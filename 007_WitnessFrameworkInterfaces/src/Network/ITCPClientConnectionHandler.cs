@@ -16,7 +16,7 @@ namespace Witness.Framework.Interfaces.Network
 
         string ClientIPAddress { get; }
 
-        Guid ClientIdentifier { get; }
+        Guid ClientIdentifier { get; set; }
 
         void SendData(IRawData data);
 
