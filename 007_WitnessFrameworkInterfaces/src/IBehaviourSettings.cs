@@ -1,6 +1,8 @@
+using System;
+
 namespace Witness.Framework.Interfaces
 {
-    public interface IBehaviourSettings
+    public interface IBehaviourSettings : ICloneable
     {
     }
 }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel.Composition;
 using System.ComponentModel.Composition.Hosting;
 using System.IO;
 using System.Linq;
@@ -124,7 +125,7 @@ namespace Witness.Framework.Common.Enterprise
 
 		#endregion
 
-		private void ReportMessage(string msg, Witness.Framework.Interfaces.Enums.LogLevel level = Witness.Framework.Interfaces.Enums.LogLevel.Information)
+		private void ReportMessage(string msg, Witness.Framework.Interfaces.Enums.LogLevel level = Witness.Framework.Interfaces.Enums.LogLevel.Info)
 		{
 			if (OnReportMessage != null)
 			{

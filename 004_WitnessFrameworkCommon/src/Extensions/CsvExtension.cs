@@ -41,7 +41,7 @@ namespace Witness.Framework.Common.Extensions
         /// Empty or null propertyInfos falls back to reflection; no exported properties yields an
         /// empty string.
         /// </summary>
-        public static string ToCSV(this object objSrc, bool includeHeaderLine, List<PropertyInfo> propertyInfos = null, bool exportAsLocalTime = true, SpeedUnits localSpeedUnit = SpeedUnits.ms)
+        public static string ToCSV(this object objSrc, bool includeHeaderLine, List<PropertyInfo> propertyInfos = null, bool exportAsLocalTime = true, SpeedUnits localSpeedUnit = SpeedUnits.MetresPerSecond)
         {
             if (propertyInfos == null || propertyInfos.Count == 0)
             {
@@ -103,7 +103,7 @@ namespace Witness.Framework.Common.Extensions
 
             // Only doubles flagged CanExportAsLocalSpeedUnit are converted, and only when the
             // target unit differs from m/s.
-            if (value is double && localSpeedUnit != SpeedUnits.ms && info.GetCustomAttribute<CSVExport>().CanExportAsLocalSpeedUnit)
+            if (value is double && localSpeedUnit != SpeedUnits.MetresPerSecond && info.GetCustomAttribute<CSVExport>().CanExportAsLocalSpeedUnit)
             {
                 var speedMs = (double) value;
                 value = speedMs.FromMetresPerSecondToSpeedUnit(localSpeedUnit);

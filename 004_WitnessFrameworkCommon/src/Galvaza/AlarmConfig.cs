@@ -49,7 +49,7 @@ namespace Witness.Framework.Common.Galvaza
         /// </summary>
         [YAXDontSerialize]
         [XmlIgnore]
-        public bool IsAlarm { get { return AlarmType == AlarmType.Alarm || AlarmType == AlarmType.PTZ; } }
+        public bool IsAlarm { get { return AlarmType == AlarmType.Alarm || AlarmType == AlarmType.AlarmAndFollow; } }
 
         /// <summary>
         /// Older files without this element load with the value false.

@@ -1,7 +1,6 @@
 using System;
 using Witness.Framework.Core.Common;
 using System.Runtime.Serialization;
-using Witness.Framework.Core.Protobuf.Common;
 using Witness.Framework.Interfaces;
 using Witness.Framework.Interfaces.Enums;
 
@@ -86,9 +85,9 @@ namespace Witness.Framework.Common.Galvaza
         {
             get
             {
-                if (IsActive) return AlarmStateTypes.Active;
-                if (Ignore) return AlarmStateTypes.Ignore;
-                return AlarmStateTypes.Inactive;
+                if (IsActive) return AlarmStateTypes.AlarmOn;
+                if (Ignore) return AlarmStateTypes.Dismissed;
+                return AlarmStateTypes.AlarmOff;
             }
         }
 

@@ -1,5 +1,4 @@
 using System.Xml.Serialization;
-using Witness.Framework.Core.Protobuf.Common;
 using Witness.Framework.Interfaces;
 using Witness.Framework.Interfaces.Enums;
 using YAXLib;
@@ -31,7 +30,7 @@ namespace Witness.Framework.Common.Galvaza
         [YAXAttributeForClass]
         public BehaviourFilterType FilterType { get; set; }
 
-        [YAXErrorIfMissed(YAXExceptionTypes.Ignore, DefaultValue = ClassificationTypes.None)]
+        [YAXErrorIfMissed(YAXExceptionTypes.Ignore, DefaultValue = ClassificationTypes.Unclassified)]
         public ClassificationTypes ClassificationType { get; set; }
 
         [YAXErrorIfMissed(YAXExceptionTypes.Ignore, DefaultValue = AlarmPriority.None)]
@@ -49,7 +48,7 @@ namespace Witness.Framework.Common.Galvaza
             NumberOfTicksToFollow = 10;
             SelectClosest = false;
             FilterType = BehaviourFilterType.None;
-            ClassificationType = ClassificationTypes.None;
+            ClassificationType = ClassificationTypes.Unclassified;
             Priority = AlarmPriority.None;
         }
         #endregion

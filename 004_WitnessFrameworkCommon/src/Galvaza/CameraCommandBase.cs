@@ -1,6 +1,5 @@
 using System;
 using System.Runtime.Serialization;
-using Witness.Framework.Core.Protobuf.Common;
 using Witness.Framework.Interfaces;
 
 namespace Witness.Framework.Common.Galvaza

@@ -1,5 +1,4 @@
 using Witness.Framework.Core.Common;
-using Witness.Framework.Core.Interfaces;
 using Witness.Framework.Interfaces;
 using Witness.Framework.Interfaces.Common;
 using Witness.Framework.Interfaces.Enums;

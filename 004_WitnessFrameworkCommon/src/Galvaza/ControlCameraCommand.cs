@@ -1,5 +1,4 @@
 using System.Runtime.Serialization;
-using Witness.Framework.Core.Protobuf.Common;
 using Witness.Framework.Interfaces;
 using Witness.Framework.Interfaces.Common;
 

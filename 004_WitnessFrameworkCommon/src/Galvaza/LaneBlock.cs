@@ -311,7 +311,7 @@ namespace Witness.Framework.Common.Galvaza
                 laneCarriageWay.Sections.Add(laneSection);
             }
 
-            laneCarriageWay.CreateAreas();
+            laneCarriageWay.CreateAreas(null);
 
             return laneCarriageWay;
         }
@@ -393,8 +393,8 @@ namespace Witness.Framework.Common.Galvaza
                         Description = string.Format("Section Id {0}. {1}", id, message),
                         Source = Guid.Empty,
                         Source2 = "LaneBlock?" + Id,
-                        Destination = LogDestination.Database,
-                        Type = LogType.Incident,
+                        Destination = LogDestination.DbLog,
+                        Type = LogType.Alarm,
                         Severity = LogSeverity.None
                     };
 
@@ -447,11 +447,11 @@ namespace Witness.Framework.Common.Galvaza
                                 // The JoiningcarriageWayWithNoLaneConfiguration flag marks a
                                 // heavy-traffic queue here. An incident is only raised the first
                                 // time a section receives it, not while it is kept on.
-                                bool queueWasAlreadyOn = (queueSection.SectionStatistics.Flags & SectionFlag.JoiningcarriageWayWithNoLaneConfiguration) == SectionFlag.JoiningcarriageWayWithNoLaneConfiguration;
+                                bool queueWasAlreadyOn = (queueSection.SectionStatistics.Flags & SectionFlag.HeavyTraffic) == SectionFlag.HeavyTraffic;
 
                                 queueSection.SectionStatistics.Flags |= SectionFlag.Queueing;
-                                queueSection.SectionStatistics.Flags |= SectionFlag.JoiningcarriageWayWithNoLaneConfiguration;
-                                queueSection.SectionStatistics.Flags |= SectionFlag.UpStreamQueueing;
+                                queueSection.SectionStatistics.Flags |= SectionFlag.HeavyTraffic;
+                                queueSection.SectionStatistics.Flags |= SectionFlag.AutoQueueing;
                                 queueSection.SectionStatistics.QueueBreakCount = ResetCountDown;
                                 queueSection.SectionStatistics.QueueReason = string.Format("Queue ON: Heavy Traffic detected");
 
@@ -466,8 +466,8 @@ namespace Witness.Framework.Common.Galvaza
                     // Sections already queued by heavy traffic skip the density and upstream
                     // rules. This stops those rules from overwriting that state or clearing
                     // UpStreamQueueing.
-                    if ((statistics.Flags & SectionFlag.JoiningcarriageWayWithNoLaneConfiguration) != 
-                        SectionFlag.JoiningcarriageWayWithNoLaneConfiguration)
+                    if ((statistics.Flags & SectionFlag.HeavyTraffic) != 
+                        SectionFlag.HeavyTraffic)
                     {
                         if (SpeedThresholdForQueue > 0)
                         {
@@ -486,7 +486,7 @@ namespace Witness.Framework.Common.Galvaza
                                         // A queue found from this section's own tracks clears
                                         // UpStreamQueueing. This lets it seed the sections
                                         // upstream of it.
-                                        statistics.Flags &= ~SectionFlag.UpStreamQueueing;
+                                        statistics.Flags &= ~SectionFlag.AutoQueueing;
                                         statistics.QueueBreakCount = ResetCountDown;
                                         statistics.QueueReason = string.Format("Queue ON: Slow Track Density - Actual = {0:0.000}, Limit = {1:0.000}",
                                                                                statistics.TrackDensityBelowQueueThreshold,
@@ -501,7 +501,7 @@ namespace Witness.Framework.Common.Galvaza
                                     statistics.TrackDensity >= TrackDensityForQueue)
                                 {
                                     statistics.Flags |= SectionFlag.Queueing;
-                                    statistics.Flags &= ~SectionFlag.UpStreamQueueing;
+                                    statistics.Flags &= ~SectionFlag.AutoQueueing;
                                     statistics.QueueBreakCount = ResetCountDown;
                                     statistics.QueueReason = string.Format(
                                         "Queue ON: Track Density - Actual = {0:0.000}, Limit = {1:0.000} / Mean Speed - Actual {2:0.000}, Limit {3:0.000}",
@@ -514,7 +514,7 @@ namespace Witness.Framework.Common.Galvaza
                         // A section is marked upstream-queueing only when it is not queueing from
                         // its own tracks.
                         if( ((statistics.Flags & SectionFlag.Queueing) !=
-                                SectionFlag.Queueing) || ((statistics.Flags & SectionFlag.UpStreamQueueing) == SectionFlag.UpStreamQueueing))
+                                SectionFlag.Queueing) || ((statistics.Flags & SectionFlag.AutoQueueing) == SectionFlag.AutoQueueing))
                         {
                             // Upstream queueing only spreads from a downstream section that is
                             // queueing for its own reasons. Sections marked only by spread never
@@ -525,11 +525,11 @@ namespace Witness.Framework.Common.Galvaza
                                 && (downstreamSection.SectionStatistics.Flags & SectionFlag.Queueing) ==
                                 SectionFlag.Queueing
                                 &&
-                                ((downstreamSection.SectionStatistics.Flags & SectionFlag.UpStreamQueueing) !=
-                                 SectionFlag.UpStreamQueueing))
+                                ((downstreamSection.SectionStatistics.Flags & SectionFlag.AutoQueueing) !=
+                                 SectionFlag.AutoQueueing))
                             {
                                 statistics.Flags |= SectionFlag.Queueing;
-                                statistics.Flags |= SectionFlag.UpStreamQueueing;
+                                statistics.Flags |= SectionFlag.AutoQueueing;
                                 // The extra count keeps an upstream queue on one cycle longer than
                                 // the queue that triggered it.
                                 statistics.QueueBreakCount = ResetCountDown + 1;
@@ -566,8 +566,8 @@ namespace Witness.Framework.Common.Galvaza
                             {
                                 statistics.QueueReason = "Queue OFF";
                                 statistics.Flags &= ~SectionFlag.Queueing;
-                                statistics.Flags &= ~SectionFlag.UpStreamQueueing;
-                                statistics.Flags &= ~SectionFlag.JoiningcarriageWayWithNoLaneConfiguration;
+                                statistics.Flags &= ~SectionFlag.AutoQueueing;
+                                statistics.Flags &= ~SectionFlag.HeavyTraffic;
 
                                 allQueueIncidents.Add(cancelQueueWarning(fromSectionId, statistics.QueueReason));
                             }

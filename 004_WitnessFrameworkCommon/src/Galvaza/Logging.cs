@@ -334,9 +334,8 @@ namespace Witness.Framework.Common.Galvaza
 
             if (disposing)
             {
-                // Stops the worker queue; anything still waiting in it is handled by the queue
-                // thread's stop behaviour.
-                _messageQueue.Stop();
+                // Stops the worker queue once the messages still waiting in it have been written.
+                _messageQueue.Stop(true);
             }
 
             this._disposed = true;

@@ -171,6 +171,24 @@ namespace Witness.Framework.Common.Galvaza
         {
         }
 
+        /// <summary>
+        /// The clone has its own alarm list and health thresholds; firmware, connection provider,
+        /// coordinates and packet filter area stay shared with the original.
+        /// </summary>
+        public object Clone()
+        {
+            var radar = (RadarBase)MemberwiseClone();
+            if (Alarms != null)
+            {
+                radar.Alarms = new List<IAlarmInstance>(Alarms);
+            }
+            if (HealthThresholds != null)
+            {
+                radar.HealthThresholds = (IRadarHealthThresholds)HealthThresholds.Clone();
+            }
+            return radar;
+        }
+
         public RadarBase()
         {
             HealthThresholds = new RadarHealthThresholds();

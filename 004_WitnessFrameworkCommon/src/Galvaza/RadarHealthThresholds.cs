@@ -37,12 +37,12 @@ namespace Witness.Framework.Common.Galvaza
         {
             // The second and third arguments are -30 and 70 for temperature and -5 and 5 for both
             // drift groups. The last three arguments are the same for every threshold.
-            TemperatureThreshold = new HealthThreshold(HealthType.TemperatureType, -30, 70, 12, 20, 1);
-            RotationThreshold = new HealthThreshold(HealthType.RotationSpeedType, 0.3, 0.3, 12, 20, 1);
-            PktRateThreshold = new HealthThreshold(HealthType.PacketRateType, 30, 30, 12, 20, 1);
-            PingThreshold = new HealthThreshold(HealthType.PingType, 0, 30, 12, 20, 1);
-            SelfTestDriftGroup1 = new HealthThreshold(HealthType.SelfTestDrift, -5, 5, 12, 20, 1);
-            SelfTestDriftGroup2 = new HealthThreshold(HealthType.SelfTestDrift2, -5, 5, 12, 20, 1);
+            TemperatureThreshold = new HealthThreshold(HealthType.Temperature, -30, 70, 12, 20, 1);
+            RotationThreshold = new HealthThreshold(HealthType.Rotation, 0.3, 0.3, 12, 20, 1);
+            PktRateThreshold = new HealthThreshold(HealthType.PacketRate, 30, 30, 12, 20, 1);
+            PingThreshold = new HealthThreshold(HealthType.PingTime, 0, 30, 12, 20, 1);
+            SelfTestDriftGroup1 = new HealthThreshold(HealthType.SelfTestGroup1, -5, 5, 12, 20, 1);
+            SelfTestDriftGroup2 = new HealthThreshold(HealthType.SelfTestGroup2, -5, 5, 12, 20, 1);
         }
 
         /// <summary>

@@ -3,7 +3,6 @@ using YAXLib;
 using Witness.Framework.Interfaces;
 using Witness.Framework.Interfaces.Enums;
 using System.Xml.Serialization;
-using Witness.Framework.Core.Protobuf.Common;
 
 namespace Witness.Framework.Common.Galvaza
 {

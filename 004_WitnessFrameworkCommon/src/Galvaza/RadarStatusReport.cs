@@ -1,4 +1,3 @@
-using Witness.Framework.Core.Protobuf.Common;
 using Witness.Framework.Interfaces;
 
 namespace Witness.Framework.Common.Galvaza

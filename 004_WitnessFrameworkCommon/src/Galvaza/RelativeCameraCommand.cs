@@ -1,6 +1,5 @@
 using System.Runtime.Serialization;
 using System.Xml.Serialization;
-using Witness.Framework.Core.Protobuf.Common;
 using Witness.Framework.Interfaces;
 using Witness.Framework.Interfaces.Common;
 

@@ -22,7 +22,7 @@ namespace Witness.Framework.Common.Galvaza
         {
             Name = "";
             Position = new Vector3();
-            SensorType = StaticSensorType.LineCrossing;
+            SensorType = StaticSensorType.BrokenBeam;
             Description = "Static sensor";
             Enabled = true;
         }
@@ -89,10 +89,10 @@ namespace Witness.Framework.Common.Galvaza
         public DateTime StatusLastSet { get; set; }
 
         [YAXDontSerialize]
-        public Dictionary<int, Interfaces.IBreakCountData> BreakCount { get; set; } 
+        public Dictionary<int, Witness.Framework.Interfaces.IBreakCountData> BreakCount { get; set; } 
 
         [YAXDontSerialize]
-        public Interfaces.Enums.ThreatTypes Severity { get; set; }
+        public Witness.Framework.Interfaces.Enums.ThreatTypes Severity { get; set; }
 
         [YAXDontSerialize]
         public int Color { get; set; }

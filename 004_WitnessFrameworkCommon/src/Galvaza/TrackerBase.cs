@@ -3,7 +3,6 @@ using System.Xml.Serialization;
 using Witness.Framework.Common.Models;
 using Witness.Framework.Core.Common;
 using Witness.Framework.Core.ConnectionProviders;
-using Witness.Framework.Core.Interfaces;
 using Witness.Framework.Interfaces;
 using Witness.Framework.Interfaces.Common;
 using Witness.Framework.Interfaces.Enums;
@@ -114,6 +113,22 @@ namespace Witness.Framework.Common.Galvaza
         {
             // Not saved, so the offset must be set again after each load.
             get; set;
+        }
+
+        #endregion
+        #region ICloneable Members
+
+        /// <summary>
+        /// The clone has its own copy of the radar; the connection provider stays shared.
+        /// </summary>
+        public object Clone()
+        {
+            var tracker = (TrackerBase)MemberwiseClone();
+            if (Radar != null)
+            {
+                tracker.Radar = (IRadar)Radar.Clone();
+            }
+            return tracker;
         }
 
         #endregion

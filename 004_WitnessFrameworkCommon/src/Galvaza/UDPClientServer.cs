@@ -60,7 +60,7 @@ namespace Witness.Framework.Common.Galvaza
             }
             catch (Exception e)
             {
-                ReportMessage("Start - " + e.Message, Interfaces.Enums.LogLevel.Error);
+                ReportMessage("Start - " + e.Message, Witness.Framework.Interfaces.Enums.LogLevel.Error);
             }
         }
 
@@ -93,7 +93,7 @@ namespace Witness.Framework.Common.Galvaza
             }
             catch (Exception e)
             {
-                ReportMessage("SendData - " + e.Message, Interfaces.Enums.LogLevel.Error);
+                ReportMessage("SendData - " + e.Message, Witness.Framework.Interfaces.Enums.LogLevel.Error);
             }
         }
 
@@ -123,7 +123,7 @@ namespace Witness.Framework.Common.Galvaza
                         socketException.SocketErrorCode == SocketError.Interrupted)
                         break;
 
-                    ReportMessage("Read - " + e.Message, Interfaces.Enums.LogLevel.Error);
+                    ReportMessage("Read - " + e.Message, Witness.Framework.Interfaces.Enums.LogLevel.Error);
                 }
             }
         }
@@ -132,11 +132,11 @@ namespace Witness.Framework.Common.Galvaza
         {
             if(OnReportMessage != null)
             {
-                OnReportMessage(this, new OnTextMessageEventArgs(msg, Interfaces.Enums.LogLevel.Info, false));                
+                OnReportMessage(this, new OnTextMessageEventArgs(msg, Witness.Framework.Interfaces.Enums.LogLevel.Info, false));                
             }
         }
 
-        private void ReportMessage(string msg, Interfaces.Enums.LogLevel level)
+        private void ReportMessage(string msg, Witness.Framework.Interfaces.Enums.LogLevel level)
         {
             if (OnReportMessage != null)
             {

@@ -4,7 +4,6 @@ using Witness.Framework.Common.Interfaces;
 using Witness.Framework.Common.Galvaza;
 using Witness.Framework.Core.Common;
 using Witness.Framework.Core.ConnectionProviders;
-using Witness.Framework.Core.Interfaces;
 using Witness.Framework.Interfaces;
 using Witness.Framework.Interfaces.Common;
 using Witness.Framework.Interfaces.Enums;

@@ -21,7 +21,7 @@ namespace Witness.Framework.Common.Models
             // is about ±50 degrees.
             this.MinAngle = -0.873;
             this.MaxAngle = 0.873;
-            this.TrackingDirection = PanelTrackingDirection.All;
+            this.TrackingDirection = PanelTrackingDirection.Both;
             this.ObjectHold = 0;
             this.SampleRate = 4;
         }
@@ -40,7 +40,7 @@ namespace Witness.Framework.Common.Models
         public double MinAngle { get; set; }
         [YAXLib.YAXErrorIfMissed(YAXLib.YAXExceptionTypes.Ignore, DefaultValue = 0.873)]
         public double MaxAngle { get; set; }
-        [YAXLib.YAXErrorIfMissed(YAXLib.YAXExceptionTypes.Ignore, DefaultValue = PanelTrackingDirection.All)]
+        [YAXLib.YAXErrorIfMissed(YAXLib.YAXExceptionTypes.Ignore, DefaultValue = PanelTrackingDirection.Both)]
         public PanelTrackingDirection TrackingDirection { get; set; }
 
         /// <summary>

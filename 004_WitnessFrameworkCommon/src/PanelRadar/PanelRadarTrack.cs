@@ -34,20 +34,20 @@ namespace Witness.Framework.Common.PanelRadar
 			ExpiryPeriod = 1000;
 			RecordedTime = timestamp;
 
-			ClassificationType = ClassificationTypes.Unknown;
+			ClassificationType = ClassificationTypes.Unclassified;
 			// Lengths below 1 m, or exactly 1.4 m within a tolerance of 1e-10, stay Unknown. A
 			// length of exactly 3.2 matches no branch and also stays Unknown.
 			if (length < 1 || Math.Abs(length - 1.4) < 0.0000000001) // hack...
 			{
-				ClassificationType = ClassificationTypes.Unknown;
+				ClassificationType = ClassificationTypes.Unclassified;
 			}
 			else if (length > 1 && length < 3.2)
 			{
-				ClassificationType = ClassificationTypes.VehicleMedium;
+				ClassificationType = ClassificationTypes.Vehicle;
 			}
 			else if (length > 3.2)
 			{
-				ClassificationType = ClassificationTypes.VehicleLarge;
+				ClassificationType = ClassificationTypes.Vehicle;
 			}
 
 			ClassificationProbability = 1;

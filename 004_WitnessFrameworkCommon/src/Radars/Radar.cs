@@ -386,7 +386,7 @@ namespace Witness.Framework.Common.Radars
                 _readThread.Abort();
             _connecting = false;
             EventLog.WriteEntry("Galvaza Observer", @"Radar " + SerialNo + " has been disconnected.", EventLogEntryType.Warning);
-            UpdateConnectionState(ConnectionState.DisconnectedNormally);
+            UpdateConnectionState(ConnectionState.Disconnected);
         }
 
         #region Connectivity Member Variables
@@ -580,7 +580,7 @@ namespace Witness.Framework.Common.Radars
                 {
                     EventLog.WriteEntry("Galvaza Observer", "Failed to reconnect to Radar " + SerialNo
                         + " after " + _connectAttempts + " attempts.", EventLogEntryType.Warning);
-                    UpdateConnectionState(ConnectionState.DisconnectedNormally);
+                    UpdateConnectionState(ConnectionState.Disconnected);
                     break;
                 }
                 if (OnConnectionAttempt != null)

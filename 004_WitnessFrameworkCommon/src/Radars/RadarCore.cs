@@ -268,7 +268,7 @@ namespace Witness.Framework.Common.Radars
 
             if (timeDiff >= DisconnectedTimeOut)
                 ReportMessage("No packets received from radar " + Firmware.SerialNo + " for " +
-                              timeDiff + " secs. Radar will be disconnected.", LogLevel.Warning);
+                              timeDiff + " secs. Radar will be disconnected.", LogLevel.Warn);
 
             Disconnect();
         }

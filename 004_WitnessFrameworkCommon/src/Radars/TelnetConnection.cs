@@ -194,7 +194,7 @@ namespace Witness.Framework.Common.Radars
             if (timeDiff >= DisconnectedTimeOut)
                 ReportMessage("No data received from telnet connection for IP " + ServerIPAddress +
                               " for " + timeDiff + " secs. Client will disconnect.",
-                    LogLevel.Warning);
+                    LogLevel.Warn);
 
             Disconnect();
         }

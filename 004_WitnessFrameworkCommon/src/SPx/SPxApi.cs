@@ -179,7 +179,7 @@ namespace Witness.Framework.Common.SPx
         {
             if ( OnReportMessage != null )
             {
-                OnReportMessage( null, new OnTextMessageEventArgs( msg.ToString( "D" ), LogLevel.FINE, false ) );
+                OnReportMessage( null, new OnTextMessageEventArgs( msg.ToString( "D" ), LogLevel.Debug, false ) );
             }
         }
     }

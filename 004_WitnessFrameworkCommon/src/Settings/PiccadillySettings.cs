@@ -39,7 +39,7 @@ namespace Witness.Framework.Common.Settings
             PiccadillySearchTimeout = 5;
             CoreTimerSecs = 1;
             Priority = 0;
-            ProductMode = ProductMode.Operational;
+            ProductMode = ProductMode.None;
             RpcPort = 6317;
         }
     }

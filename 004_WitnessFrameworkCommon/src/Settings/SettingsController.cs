@@ -63,7 +63,7 @@ namespace Witness.Framework.Common.Settings
                         IsLoaded = false;
                         IsNew = true;
                         Settings = new T();
-                        ReportMessage( string.Format( "Error deserialising config file: {0}. Using default settings", configPath ), LogLevel.WARN );
+                        ReportMessage( string.Format( "Error deserialising config file: {0}. Using default settings", configPath ), LogLevel.Warn );
                         return false;
                     }
                     ReportMessage( "Succesfully read config file from " + configPath );
@@ -81,7 +81,7 @@ namespace Witness.Framework.Common.Settings
             }
             catch ( Exception ex )
             {
-                ReportMessage( string.Format( "Error loading config file: {0}. Using default settings. Error: {1}", configPath, ex.Message ), LogLevel.WARN );
+                ReportMessage( string.Format( "Error loading config file: {0}. Using default settings. Error: {1}", configPath, ex.Message ), LogLevel.Warn );
                 IsLoaded = false;
                 IsNew = true;
                 Settings = new T();
@@ -115,17 +115,17 @@ namespace Witness.Framework.Common.Settings
             }
             catch ( Exception ex )
             {
-                ReportMessage( "Error saving config file to " + ex.Message, LogLevel.WARN );
+                ReportMessage( "Error saving config file to " + ex.Message, LogLevel.Warn );
                 return false;
             }
         }
 
-        private void ReportMessage( string msg, LogLevel level = LogLevel.INFO )
+        private void ReportMessage( string msg, LogLevel level = LogLevel.Info )
         {
             ReportMessage( this, msg, level );
         }
 
-        private void ReportMessage( object sender, string msg, LogLevel level = LogLevel.INFO )
+        private void ReportMessage( object sender, string msg, LogLevel level = LogLevel.Info )
         {
             if ( OnReportMessage != null )
             {

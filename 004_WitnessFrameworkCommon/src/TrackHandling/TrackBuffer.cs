@@ -168,7 +168,7 @@ namespace Witness.Framework.Common.TrackHandling
             track.RecordedSizeRangeMetres = lastTrack.RecordedSizeRangeMetres;
 
             // An Unknown classification never overwrites a known one from the previous report.
-            if (track.ClassificationType == ClassificationTypes.Unknown && track.ClassificationType != lastTrack.ClassificationType)
+            if (track.ClassificationType == ClassificationTypes.Unclassified && track.ClassificationType != lastTrack.ClassificationType)
             {
                 track.ClassificationType = lastTrack.ClassificationType;
                 track.ClassificationProbability = lastTrack.ClassificationProbability;

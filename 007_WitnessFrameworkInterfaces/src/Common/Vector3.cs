@@ -40,6 +40,16 @@ namespace Witness.Framework.Interfaces.Common
             }
         }
 
+        public static bool operator ==(Vector3 left, Vector3 right)
+        {
+            return left.Equals(right);
+        }
+
+        public static bool operator !=(Vector3 left, Vector3 right)
+        {
+            return !left.Equals(right);
+        }
+
         public object Clone()
         {
             return this;

@@ -11,7 +11,8 @@ namespace Witness.Framework.Interfaces.Enums
     {
         None,
         Telnet,
-        SSH
+        SSH,
+        RawConsole
     }
 
     #endregion commands
@@ -261,6 +262,10 @@ namespace Witness.Framework.Interfaces.Enums
         Rotation,
         SelfTestGroup1,
         SelfTestGroup2,
+        Connection,
+        Disk,
+        CPU,
+        Memory,
     }
 
     /// <summary>
@@ -358,6 +363,9 @@ namespace Witness.Framework.Interfaces.Enums
         /// <summary>
         /// Signed values centred on Medium = 0, so priorities compare numerically.
         /// </summary>
+        [EnumMember]
+        None = -3,
+
         [EnumMember]
         Lowest = -2,
 
@@ -495,7 +503,9 @@ namespace Witness.Framework.Interfaces.Enums
         [EnumMember]
         Failure,
         [EnumMember]
-        Error
+        Error,
+
+        None
     }
 
     public enum RuleSubType
@@ -505,7 +515,10 @@ namespace Witness.Framework.Interfaces.Enums
         Slow,
         Debris,
         Reversing,
-        Queue
+        Queue,
+        Speeding,
+        AccelerationOrDeceleration,
+        InsufficientDistance
     }
 
 
@@ -689,6 +702,8 @@ namespace Witness.Framework.Interfaces.Enums
         None = 0,
         AdvanceGuard = 1,
         ClearWay = 2,
+        Marine = 3,
+        Land = 4,
     }
 
     public enum SpeedUnits

@@ -20,7 +20,7 @@ namespace Witness.Framework.Common.Galvaza.TrackerParam
             return MemberwiseClone();
         }
 
-        protected string StringFormatProperties(IReflect type, IEnumerable<string> filter)
+        protected string StringFormatProperties(IReflect type, IEnumerable<string> filter = null)
         {
             var sb = new StringBuilder();
 
@@ -29,7 +29,7 @@ namespace Witness.Framework.Common.Galvaza.TrackerParam
             // type's overrides apply.
             type.GetProperties(BindingFlags.Public | BindingFlags.Instance)
                 .Select(pi => pi.Name)
-                .Where(n => !filter.Contains(n))
+                .Where(n => filter == null || !filter.Contains(n))
                 .OrderBy(n => n)
                 .ToList()
                 .ForEach(n => sb.AppendFormat("{0} = [{1}]\r\n", n, GetType().GetProperty(n).GetValue(this, null)));
