@@ -37,7 +37,7 @@ namespace Witness.Framework.Core.Health
         /// <param name="status">The current <see cref="HealthStatus"/>.</param>
         /// <param name="value">The current value of this Health item.</param>
         /// <param name="delta">The distance between the last reading's value and the expected value</param>
-        public HealthInfo(HealthType healthType, HealthStatus status, double value, double delta)
+        public HealthInfo(HealthType healthType, HealthStatus status, double value, double delta = 0)
 			: this(healthType, status)
         {
             Value = value;

@@ -7,9 +7,9 @@ using Witness.Framework.Interfaces.Enums;
 namespace Witness.Framework.Core.Protobuf.Radar
 {
     /// <summary>
-    /// Without a ProtoContract attribute, protobuf-net does not treat this class as a contract by
-    /// default, so the tags here take effect only if the type is registered elsewhere.
+    /// Wire contract for one health threshold.
     /// </summary>
+    [ProtoContract]
     internal class ProtobufHealthThreshold : IProtobufHealthThreshold
     {
         [ProtoMember(7)]

@@ -10,6 +10,7 @@ namespace Witness.Framework.Core.Protobuf.Radar
     /// Wire contract for radar settings. Firmware, thresholds and filter area travel through
     /// private tagged fields 7, 11 and 13.
     /// </summary>
+    [ProtoContract]
     public class ProtobufRadar : IProtobufRadar
     {
         [ProtoMember(7)]

@@ -7,6 +7,7 @@ namespace Witness.Framework.Core.Protobuf.Radar{
     /// Maps each radar health threshold to its own protobuf tag. The tag numbers are the wire
     /// contract, so existing ones must not be renumbered or reused.
     /// </summary>
+    [ProtoContract]
     internal class ProtobufRadarThresholds : IProtobufRadarThresholds
     {
         [ProtoMember(1)]
