@@ -1,4 +1,3 @@
-using Witness.Config.Properties;
 // ReSharper disable InconsistentNaming
 namespace Witness.Config
 {

@@ -60,7 +60,7 @@ namespace Witness.Config
                 var mi = new ModuleInfo(_moduleUniqueId, _moduleSourceId, _moduleName, _moduleInfoType)
                 {
                     Raised = DateTime.UtcNow,
-                    ConnectionStatus = ConnectionStatus.Connected,
+                    ConnectionStatus = ConnectionStatus.Online,
                     Children = new List<IModuleChildInfo>(_childInfos),
                     Remove = _remove,
                 };

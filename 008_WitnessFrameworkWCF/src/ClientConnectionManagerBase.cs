@@ -8,7 +8,7 @@ using Witness.Framework.Interfaces.EventArgs;
 using Witness.Framework.WCF.Interfaces;
 using Witness.Framework.WCF.Enums;
 using Witness.Framework.WCF.EventArgs;
-using Witness.Framework.WCF.Utility.AppUtils;
+using static Witness.Framework.WCF.Utility.AppUtils;
 
 namespace Witness.Framework.WCF
 {

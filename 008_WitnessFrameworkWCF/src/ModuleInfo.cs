@@ -51,7 +51,7 @@ namespace Witness.Framework.WCF
             // entries, so HealthStatus reads Unknown until some are added.
             FirstTime = false;
             Remove = false;
-            ConnectionStatus = ConnectionStatus.Connected;
+            ConnectionStatus = ConnectionStatus.Online;
             HealthInfos = new List<IHealthInfo>();
         }
 
@@ -104,7 +104,7 @@ namespace Witness.Framework.WCF
                 }
                 if (HealthInfos.Any())
                 {
-                    if(ConnectionStatus == ConnectionStatus.Connected)
+                    if(ConnectionStatus == ConnectionStatus.Online)
                         return HealthInfos.OrderBy(h => h.HealthStatus).First().HealthStatus;
                     return HealthStatus.Unknown;
                 }

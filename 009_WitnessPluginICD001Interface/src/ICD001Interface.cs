@@ -119,7 +119,7 @@ namespace Witness.Plugin.ICD001Interface
             if (!Config.MonitorClientHealth) return;
             // Client health is tracked as a module; each incoming heartbeat raises it again in
             // OnNewXmlDataHandler.
-            _server.ModuleInfoRaise(UniqueId, 0, Name, ModuleInfoType.Enabled, null);
+            _server.ModuleInfoRaise(UniqueId, 0, Name, ModuleInfoType.CanaryPlugin, null);
         }
 
         public override void Stop()
@@ -170,12 +170,12 @@ namespace Witness.Plugin.ICD001Interface
 
             switch (Config.TrackOutputMode)
             {
-                case CanaryTrackOutputMode.Alarms:
+                case CanaryTrackOutputMode.AlarmOnly:
                     // Alarms mode forwards a track only when at least one alarm has a type other
                     // than None.
                     validTrack = (e.Track.Threat.Alarms != null && e.Track.Threat.Alarms.Count > 0 && e.Track.Threat.Alarms.Any(a => a.AlarmConfig.AlarmType != AlarmType.None));
                     break;
-                case CanaryTrackOutputMode.RulesBroken:
+                case CanaryTrackOutputMode.BrokenRule:
                     validTrack = (e.Track.Threat.RulesBroken != null && e.Track.Threat.RulesBroken.Length > 0);
                     break;
             }
@@ -326,12 +326,12 @@ namespace Witness.Plugin.ICD001Interface
             List<ITrack> tracksToSend;
             switch (Config.TrackOutputMode)
             {
-                case CanaryTrackOutputMode.Alarms:
+                case CanaryTrackOutputMode.AlarmOnly:
                     {
                         tracksToSend = Server.TrackBuffer.Values.Where(t => t.Threat.Alarms != null && t.Threat.Alarms.Count > 0 && t.Threat.Alarms.Any(a => a.AlarmConfig.AlarmType != AlarmType.None)).ToList();
                     }
                     break;
-                case CanaryTrackOutputMode.RulesBroken:
+                case CanaryTrackOutputMode.BrokenRule:
                     {
                         tracksToSend = Server.TrackBuffer.Values.Where(t => t.Threat.RulesBroken != null && t.Threat.RulesBroken.Length > 0).ToList();
                     }
@@ -436,11 +436,11 @@ namespace Witness.Plugin.ICD001Interface
 
         private void OnClientConnectionChangedHandler(object sender, TcpClientArgs e)
         {
-            ReportMessage("Client connection changed: " + e.Client.ClientIPAddress + " : " + e.State, LogLevel.Warning);
+            ReportMessage("Client connection changed: " + e.Client.ClientIPAddress + " : " + e.State, LogLevel.Warn);
 
             // A newly opened client gets every active alarm, because it missed the earlier
             // alarm-change events.
-            if (!Config.AutoSendAlarmReport || e.State != ConnectionState.Open)
+            if (!Config.AutoSendAlarmReport || e.State != ConnectionState.Connected)
                 return;
 
             SendAllActiveAlarmMessages(e.Client);

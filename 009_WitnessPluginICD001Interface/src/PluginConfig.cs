@@ -13,7 +13,7 @@ namespace Witness.Plugin.ICD001Interface
         {
             // The defaults send tracks buffered and all at once. The status, camera and alarm
             // reports go out only when a caller asks for them.
-            TrackOutputMode = CanaryTrackOutputMode.Send_All_Tracks_At_A_Time;
+            TrackOutputMode = CanaryTrackOutputMode.All;
             AutoSendStatusReport = false;
             AutoSendCameraReport = false;
             AutoSendAlarmReport = false;

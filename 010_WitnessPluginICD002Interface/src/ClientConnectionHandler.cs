@@ -20,6 +20,11 @@ namespace Witness.Plugin.ICD002Interface
 		private NetworkStream _clientStream;
 		private volatile bool _read = false;
 		private readonly Thread _readThread;
+		/// <summary>
+		/// Serialises writes to the stream: the pump timer, the message queue worker and the accept
+		/// callback all send, and their frames must not interleave.
+		/// </summary>
+		private readonly object _writeLock = new object();
 		private bool _disposed;
 
 		public bool IsReading { get { return _read; } }
@@ -66,13 +71,19 @@ namespace Witness.Plugin.ICD002Interface
 			Buffer.BlockCopy(transmitData, 0, data, 0, transmitData.Length);
 			Buffer.BlockCopy(bytes, 0, data, transmitData.Length, bytes.Length);
 
-			_clientStream.Write(data, 0, data.Length);
+			lock (_writeLock)
+			{
+				_clientStream.Write(data, 0, data.Length);
+			}
 		}
 
 		public void SendData(byte[] bytes)
 		{
-			if (_clientStream != null && bytes != null && bytes.Length > 0)
-				_clientStream.Write(bytes, 0, bytes.Length);
+			lock (_writeLock)
+			{
+				if (_clientStream != null && bytes != null && bytes.Length > 0)
+					_clientStream.Write(bytes, 0, bytes.Length);
+			}
 		}
 
 		public void Disconnect()

@@ -197,10 +197,10 @@ namespace Witness.Plugin.ICD002Interface
                     var healthAlarm = e.Alarm.AlarmSource as IHealthAlarmSource;
                     if (healthAlarm != null)
                     {
-                        // Check to make sure this is a sensor camera module type 
-                        if (healthAlarm.ModuleInfoType != ModuleInfoType.SensorCamera)
+                        // Check to make sure this is a radar module type 
+                        if (healthAlarm.ModuleInfoType != ModuleInfoType.Radar)
                         {
-                            // Health alarms from any module type other than SensorCamera are not
+                            // Health alarms from any module type other than Radar are not
                             // reported at all.
                             return;
                         }
@@ -216,9 +216,9 @@ namespace Witness.Plugin.ICD002Interface
             else
             {
                 var healthAlarm = e.Alarm.AlarmSource as IHealthAlarmSource;
-                // The same SensorCamera filter as for active alarms, so no clear is sent for an
+                // The same Radar filter as for active alarms, so no clear is sent for an
                 // alarm that was never reported.
-                if (healthAlarm != null && healthAlarm.ModuleInfoType != ModuleInfoType.SensorCamera)
+                if (healthAlarm != null && healthAlarm.ModuleInfoType != ModuleInfoType.Radar)
                 {
                     return;
                 }
@@ -319,8 +319,8 @@ namespace Witness.Plugin.ICD002Interface
         /// <param name="moduleInfoStatuses"></param>
         private void SendStatusReport(List<IModuleInfoStatus> moduleInfoStatuses)
         {
-            // Returns when the list has no SensorCamera entry; an empty list also returns here.
-            if (moduleInfoStatuses.All(m => m.Type != ModuleInfoType.SensorCamera))
+            // Returns when the list has no Radar entry; an empty list also returns here.
+            if (moduleInfoStatuses.All(m => m.Type != ModuleInfoType.Radar))
             {
                 return;
             }
@@ -339,13 +339,13 @@ namespace Witness.Plugin.ICD002Interface
                     ANV = radar.AssetCode,
                     InUse = radar.Enabled,
                     SensorId = radar.ObjectId,
-                    Type = radarStatus.ConnectionStatus == ConnectionStatus.Connected ? StatusTypeList.OperationalState : StatusTypeList.CommunicationState
+                    Type = radarStatus.ConnectionStatus == ConnectionStatus.Online ? StatusTypeList.OperationalState : StatusTypeList.CommunicationState
                 };
                 if (radar.Enabled)
                 {
-                    // Only Alert health entries are kept, so every fault maps to
+                    // Only Unhealthy health entries are kept, so every fault maps to
                     // HighPriorityFault. Disabled radars carry no fault list.
-                    status.Fault = radarStatus.HealthInfos.Where(h => h.HealthStatus == HealthStatus.Alert).Select(h => new Fault {Type = MapHealthStatusToFaultType(h.HealthStatus)}).ToList();    
+                    status.Fault = radarStatus.HealthInfos.Where(h => h.HealthStatus == HealthStatus.Unhealthy).Select(h => new Fault {Type = MapHealthStatusToFaultType(h.HealthStatus)}).ToList();    
                 }
                 report.Status.Add(status);
             }
@@ -447,7 +447,7 @@ namespace Witness.Plugin.ICD002Interface
         /// <param name="e"></param>
         private void OnClientConnectionChangedHandler(object sender, TcpClientArgs e)
         {
-            ReportMessage("Client connection changed: " + e.Client.ClientIPAddress + " : " + e.State, LogLevel.Warning);
+            ReportMessage("Client connection changed: " + e.Client.ClientIPAddress + " : " + e.State, LogLevel.Warn);
             if (e.State != ConnectionState.Connected)
             {
                 return;
@@ -497,7 +497,7 @@ namespace Witness.Plugin.ICD002Interface
             }
 
             // Set the module info to active
-            Server.ModuleInfoRaise(UniqueId, 0, Name, ModuleInfoType.Communication);
+            Server.ModuleInfoRaise(UniqueId, 0, Name, ModuleInfoType.CanaryPlugin, null);
 
             // Server set up
             _tcpServerInterface = new TcpServerInterface {Port = Config.TcpServer.Port};
@@ -537,7 +537,7 @@ namespace Witness.Plugin.ICD002Interface
         {
             switch (healthStatus)
             {
-                case HealthStatus.Alert:
+                case HealthStatus.Unhealthy:
                     return FaultTypeList.HighPriorityFault;
                 case HealthStatus.Warning:
                     return FaultTypeList.LowPriorityFault;
@@ -554,15 +554,15 @@ namespace Witness.Plugin.ICD002Interface
         /// <returns></returns>
         private static AlarmSeverityList ConvertAlarmPrioritytoAlarmSeverity(AlarmPriority priority)
         {
-            // Notice and Info map to Low, Warning and Emergency to High, and every other priority
+            // Low and Lowest map to Low, High and Highest to High, and every other priority (Medium)
             // to Normal.
             switch (priority)
             {
-                case AlarmPriority.Notice:
-                case AlarmPriority.Info:
+                case AlarmPriority.Low:
+                case AlarmPriority.Lowest:
                     return AlarmSeverityList.Low;
-                case AlarmPriority.Warning:
-                case AlarmPriority.Emergency:
+                case AlarmPriority.High:
+                case AlarmPriority.Highest:
                     return AlarmSeverityList.High;
                 default:
                     return AlarmSeverityList.Normal;
@@ -605,8 +605,8 @@ namespace Witness.Plugin.ICD002Interface
             {
                 return 0;
             }
-            // A Stop classification returns 4 whatever the rule subtype is.
-            if (alarmSource.ClassificationType == ClassificationTypes.Stop)
+            // A Stopped subtype returns 4.
+            if (alarmSource.RuleSubType == RuleSubType.Stopped)
             {
                 return 4;
             }
@@ -615,13 +615,13 @@ namespace Witness.Plugin.ICD002Interface
             {
                 case RuleSubType.Speeding:
                     return 1;
-                case RuleSubType.Wrongway:
+                case RuleSubType.Reversing:
                     return 2;
                 case RuleSubType.AccelerationOrDeceleration:
                     return 3;
                 case RuleSubType.InsufficientDistance:
                     return 5; 
-                case RuleSubType.TrafficJam:
+                case RuleSubType.Queue:
                     return 6;
                 default:
                     return 0;

@@ -5,7 +5,6 @@ using System.ComponentModel.Composition;
 using System.Collections.Concurrent;
 using System.Threading;
 using Witness.Framework.Common;
-using Witness.Framework.Common.Entities;
 using Witness.Framework.Common.Galvaza;
 using Witness.Framework.Interfaces;
 using Witness.Framework.Interfaces.Enums;
@@ -20,8 +19,6 @@ using Witness.Framework.Interfaces.Common;
 using Witness.Framework.WCF;
 using Witness.Plugin.ICD100Interface.Connections;
 using Witness.Plugin.ICD100Protocol;
-using Witness.Canary.Common.Entities;
-using Witness.Canary.Common.Extensions;
 
 namespace Witness.Plugin.ICD100Interface
 {
@@ -143,17 +140,17 @@ namespace Witness.Plugin.ICD100Interface
         {
             // In buffered mode tracks go out only from the pump, so live tracks are dropped here
             // to avoid sending them twice.
-            if (Config.BufferTrackOutput || Config.TrackOutputMode == CanaryTrackOutputMode.Disabled) return;
+            if (Config.BufferTrackOutput || Config.TrackOutputMode == CanaryTrackOutputMode.None) return;
 
             var send = true;
             switch (Config.TrackOutputMode)
             {
-                case CanaryTrackOutputMode.Alarms:
-                    // A track qualifies only if it has at least one alarm that is not
-                    // interference; a track with only interference alarms is not sent.
-                    send = e.Track.Threat.Alarms != null && e.Track.Threat.Alarms.Count > 0 && e.Track.Threat.Alarms.Any(a => a.AlarmConfig.AlarmType != AlarmType.Interference);
+                case CanaryTrackOutputMode.AlarmOnly:
+                    // A track qualifies only if it has at least one alarm whose type is not None;
+                    // a track with only None alarms is not sent.
+                    send = e.Track.Threat.Alarms != null && e.Track.Threat.Alarms.Count > 0 && e.Track.Threat.Alarms.Any(a => a.AlarmConfig.AlarmType != AlarmType.None);
                     break;
-                case CanaryTrackOutputMode.Rules:
+                case CanaryTrackOutputMode.BrokenRule:
                     send = e.Track.Threat.RulesBroken != null && e.Track.Threat.RulesBroken.Length > 0;
                     break;
             }
@@ -167,7 +164,7 @@ namespace Witness.Plugin.ICD100Interface
             // Only changed statuses update the cache, and an empty list leaves the cache
             // unchanged.
             UpdateModuleInfoStatuses(e.Statuses.Where(s => s.Changed).ToList());
-            SendChangedStatusReport(e.Statuses.Where(m => m.Type == ModuleInfoType.Device).ToList());
+            SendChangedStatusReport(e.Statuses.Where(m => m.Type == ModuleInfoType.Radar).ToList());
         }
 
         private void UpdateModuleInfoStatuses(List<IModuleInfoStatus> moduleInfoStatuses)
@@ -179,7 +176,7 @@ namespace Witness.Plugin.ICD100Interface
                 {
                     // The cache is replaced with a new list rather than edited, so a reader's
                     // snapshot is never changed under it.
-                    _moduleInfoStatuses = new List<IModuleInfoStatus>(moduleInfoStatuses.Where(m => m.Type == ModuleInfoType.Device).ToList());
+                    _moduleInfoStatuses = new List<IModuleInfoStatus>(moduleInfoStatuses.Where(m => m.Type == ModuleInfoType.Radar).ToList());
                 }
             }
         }
@@ -219,13 +216,13 @@ namespace Witness.Plugin.ICD100Interface
                                                                 Guid.NewGuid(), 
                                                                 1, 
                                                                 "Piccadilly", 
-                                                                ModuleInfoType.Master, 
+                                                                ModuleInfoType.Module, 
                                                                 new List<IHealthInfo>()))
                     {
                         ConnectionStatus = Server.IsPiccadillyConnected
                                                ? ConnectionStatus.Online
                                                : ConnectionStatus.Offline,
-                        HealthStatus = HealthStatus.Ok
+                        HealthStatus = HealthStatus.Healthy
                     }));
         }
 
@@ -303,7 +300,7 @@ namespace Witness.Plugin.ICD100Interface
         }
 
         /// <summary>
-        /// Uses the same filters as OnNewTrackHandler; Disabled falls to the default case and
+        /// Uses the same filters as OnNewTrackHandler; None falls to the default case and
         /// returns every buffered track.
         /// </summary>
         private List<ITrack> GetTracksToSendFromBuffer()
@@ -311,14 +308,14 @@ namespace Witness.Plugin.ICD100Interface
             List<ITrack> trackList;
             switch (Config.TrackOutputMode)
             {
-                case CanaryTrackOutputMode.Alarms:
+                case CanaryTrackOutputMode.AlarmOnly:
                     trackList =
                         Server.TrackBuffer.Values.Where(
                             t =>
-                            t.Threat.Alarms != null && t.Threat.Alarms.Count > 0 && t.Threat.Alarms.Any(a => a.AlarmConfig.AlarmType != AlarmType.Interference))
+                            t.Threat.Alarms != null && t.Threat.Alarms.Count > 0 && t.Threat.Alarms.Any(a => a.AlarmConfig.AlarmType != AlarmType.None))
                             .ToList();
                     break;
-                case CanaryTrackOutputMode.Rules:
+                case CanaryTrackOutputMode.BrokenRule:
                     trackList = Server.TrackBuffer.Values.Where(t => t.Threat.RulesBroken != null && t.Threat.RulesBroken.Length > 0).ToList();
                     break;
                 default:

@@ -74,7 +74,7 @@ namespace Witness.Canary.Common.Common
         }
 
 
-        protected void ReportMessage(string msg, LogLevel level = LogLevel.Information)
+        protected void ReportMessage(string msg, LogLevel level = LogLevel.Info)
         {
             Server.ReportMessage(msg, level);
         }

@@ -1,5 +1,6 @@
 using System;
 using Witness.Canary.Common.Interfaces;
+using Witness.Framework.Common.Events;
 using Witness.Framework.Interfaces;
 using Witness.Framework.Interfaces.Enums;
 using Witness.Framework.Interfaces.EventArgs;
@@ -58,7 +59,43 @@ namespace Witness.Canary.Common.Common
             ReportMessage(Name + " stopped.");
         }
 
-        protected void ReportMessage(string message, LogLevel level = LogLevel.Information)
+        #region Server event handlers
+
+        /// <summary>
+        /// Handles the server's OnNewTrack event; a derived plugin that sends tracks overrides it
+        /// and subscribes it in Start.
+        /// </summary>
+        protected virtual void OnNewTrackHandler(object sender, OnNewTrackEventArgs e)
+        {
+        }
+
+        /// <summary>
+        /// Handles the server's OnAlarmChange event; a derived plugin that sends alarms overrides
+        /// it and subscribes it in Start.
+        /// </summary>
+        protected virtual void OnAlarmChangeHandler(object sender, OnAlarmChangeEventArgs e)
+        {
+        }
+
+        /// <summary>
+        /// Handles the server's OnNewCameraStatus event; a derived plugin that sends camera
+        /// statuses overrides it and subscribes it in Start.
+        /// </summary>
+        protected virtual void OnNewCameraStatusHandler(object sender, OnNewCameraStatusEventArgs e)
+        {
+        }
+
+        /// <summary>
+        /// Handles the server's OnModuleInfoStatusUpdated event; a derived plugin that sends
+        /// module statuses overrides it and subscribes it in Start.
+        /// </summary>
+        protected virtual void OnModuleInfoStatusHandler(object sender, ModuleInfoStatusEventArgs e)
+        {
+        }
+
+        #endregion
+
+        protected void ReportMessage(string message, LogLevel level = LogLevel.Info)
         {
             ReportMessage(this, message, level);
         }
@@ -66,7 +103,7 @@ namespace Witness.Canary.Common.Common
         /// <summary>
         /// Every message is prefixed with Name, for example "MyPlugin: started.".
         /// </summary>
-        protected void ReportMessage(object sender, string message, LogLevel level = LogLevel.Information)
+        protected void ReportMessage(object sender, string message, LogLevel level = LogLevel.Info)
         {
             if (OnReportMessage != null)
             {
@@ -87,7 +124,7 @@ namespace Witness.Canary.Common.Common
             }
             catch (Exception e)
             {
-                ReportMessage("GetPluginConfig: " + e.Message, LogLevel.Critical);
+                ReportMessage("GetPluginConfig: " + e.Message, LogLevel.Fatal);
             }
             if (string.IsNullOrEmpty(config))
             {
@@ -97,7 +134,7 @@ namespace Witness.Canary.Common.Common
         }
 
         /// <summary>
-        /// Failures are logged as Critical and not rethrown, so callers cannot tell whether the
+        /// Failures are logged as Fatal and not rethrown, so callers cannot tell whether the
         /// save succeeded.
         /// </summary>
         protected void UpdatePluginConfig(IPluginConfig config)
@@ -108,7 +145,7 @@ namespace Witness.Canary.Common.Common
             }
             catch (Exception e)
             {
-                ReportMessage("UpdatePluginConfig: " + e.Message, LogLevel.Critical);
+                ReportMessage("UpdatePluginConfig: " + e.Message, LogLevel.Fatal);
             }
         }
 

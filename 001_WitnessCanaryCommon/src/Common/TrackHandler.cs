@@ -115,7 +115,7 @@ namespace Witness.Canary.Common.Common
         {
             if (OnReportMessage != null)
             {
-                OnReportMessage(sender, new OnTextMessageEventArgs(msg, LogLevel.Information));
+                OnReportMessage(sender, new OnTextMessageEventArgs(msg, LogLevel.Info));
             }
         }
 

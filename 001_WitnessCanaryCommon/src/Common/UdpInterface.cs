@@ -119,7 +119,7 @@ namespace Witness.Canary.Common.Common
             }
         }
 
-        private void ReportMessage(string msg, LogLevel level = LogLevel.Information)
+        private void ReportMessage(string msg, LogLevel level = LogLevel.Info)
         {
             if (OnReportMessage != null)
             {

@@ -81,7 +81,7 @@ namespace Witness.Canary.Common.Common
             }
             catch (Exception ex)
             {
-                ReportMessage("TransformMessage - Error processing XML message: " + ex.Message, LogLevel.ERROR);
+                ReportMessage("TransformMessage - Error processing XML message: " + ex.Message, LogLevel.Error);
                 // Any failure discards the template, so later calls return null until the file
                 // changes and is reloaded.
                 _xslTransform = null;
@@ -137,7 +137,7 @@ namespace Witness.Canary.Common.Common
             }
             catch (Exception ex)
             {
-                ReportMessage("Error starting Transform Engine: " + ex.Message, LogLevel.ERROR);
+                ReportMessage("Error starting Transform Engine: " + ex.Message, LogLevel.Error);
             }
         }
 
@@ -243,7 +243,7 @@ namespace Witness.Canary.Common.Common
                             }
                             catch (IOException ex)
                             {
-                                ReportMessage("Error accessing the XSL template: " + ex.Message, LogLevel.ERROR);
+                                ReportMessage("Error accessing the XSL template: " + ex.Message, LogLevel.Error);
                             }
 
                             // Failed so retry after pausing.
@@ -268,14 +268,14 @@ namespace Witness.Canary.Common.Common
                     }
                 }
 
-                ReportMessage("Error loading XSL template: " + ex.Message, LogLevel.ERROR);
+                ReportMessage("Error loading XSL template: " + ex.Message, LogLevel.Error);
             }
         }
         private void ReportMessage(string msg)
         {
             if (OnReportMessage != null)
             {
-                OnReportMessage(this, new OnTextMessageEventArgs(msg, LogLevel.INFO));
+                OnReportMessage(this, new OnTextMessageEventArgs(msg, LogLevel.Info));
             }
         }
 

@@ -11,6 +11,11 @@ namespace Witness.Canary.Common.Enums
         All = 0,
         AlarmOnly = 1,
         BrokenRule = 2,
-        None = 3
+        None = 3,
+
+        /// <summary>
+        /// Tracks are only kept in the server's track buffer; no track reports are sent.
+        /// </summary>
+        Buffer = 4
     }
 }

@@ -41,7 +41,7 @@ namespace Witness.Canary.Common.Interfaces
 
         IEnumerable<string> GetPluginNames();
 
-        void ReportMessage(string msg, LogLevel level = LogLevel.INFO);
+        void ReportMessage(string msg, LogLevel level = LogLevel.Info);
 
         /// <summary>
         /// Raises OnNewDataMessage, tagged as incoming data or a heartbeat.

@@ -38,6 +38,7 @@ namespace Witness.Canary.Simulator.Canary
         private List<ICamera> _cameras;
         private readonly object _lockRadars = new object();
         private readonly object _lockTrackers = new object();
+        private const string WitnessConfigName = "WitnessConfig";
         /// <summary>
         /// Static, so every instance in the process reports under the same module id, and the id
         /// changes on each process start.
@@ -70,11 +71,11 @@ namespace Witness.Canary.Simulator.Canary
             _trackHandler = new TrackHandler { SweepTime = 1000, ExpireTime = 2000 };
             _trackHandler.Start();
             _moduleChildInfoHelper = new ModuleInfoHelper(UniqueId, 1, "Canary Simulator", ModuleInfoType.Module);
-            // One status per radar, starting with every health entry Good and seeded from that
+            // One status per radar, starting with every health entry Healthy and seeded from that
             // radar's current data.
             _moduleInfoStatus.AddRange(Radars.Cast<ISimulatorRadar>().Select(radar =>
             {
-                var i = new ModuleInfoStatus(new ModuleChildInfo(radar.UniqueId, 0, radar.AssetCode, ModuleInfoType.Radar, healthInfos: new List<IHealthInfo>{ new HealthInfo(HealthType.Rpm, HealthStatus.Good, radar.RadarData.PacketRate), new HealthInfo(HealthType.Motor, HealthStatus.Good, radar.RadarData.Rotation), new HealthInfo(HealthType.Temperature, HealthStatus.Good, radar.RadarData.Temperature,5)}));
+                var i = new ModuleInfoStatus(new ModuleChildInfo(radar.UniqueId, 0, radar.AssetCode, ModuleInfoType.Radar, healthInfos: new List<IHealthInfo>{ new HealthInfo(HealthType.PacketRate, HealthStatus.Healthy, radar.RadarData.PacketRate), new HealthInfo(HealthType.Rotation, HealthStatus.Healthy, radar.RadarData.Rotation), new HealthInfo(HealthType.Temperature, HealthStatus.Healthy, radar.RadarData.Temperature,5)}));
                 i.LastUpdated = DateTime.Now;
                 return i;
             }));
@@ -256,8 +257,36 @@ namespace Witness.Canary.Simulator.Canary
             }
         }
 
+        /// <summary>
+        /// Marks the active alarm whose UniqueId is <paramref name="id"/> acknowledged and raises
+        /// OnAlarmChange with it, as for any other alarm change. An id that is not a Guid, or that
+        /// no active alarm has, is only logged.
+        /// </summary>
         public void AcknowledgeAlarm(string id, string source)
         {
+            Guid uniqueId;
+            if (!Guid.TryParse(id, out uniqueId))
+            {
+                ReportMessage($"Alarm acknowledgement from {source} ignored: {id} is not an alarm id.", LogLevel.Warn);
+                return;
+            }
+
+            // ToArray copies the shared list without enumerating it, so a change made meanwhile
+            // on another thread cannot break the search.
+            var alarm = _activeAlarms.ToArray().FirstOrDefault(a => a != null && a.UniqueId == uniqueId);
+            if (alarm == null)
+            {
+                ReportMessage($"Alarm acknowledgement from {source} ignored: no active alarm has the id {id}.", LogLevel.Warn);
+                return;
+            }
+
+            alarm.IsAcknowledged = true;
+            ReportMessage($"Alarm Id: {alarm.AlarmId} has been acknowledged by {source}.");
+
+            if (OnAlarmChange != null)
+            {
+                OnAlarmChange(this, new OnAlarmChangeEventArgs(alarm));
+            }
         }
 
         /// <summary>
@@ -323,6 +352,84 @@ namespace Witness.Canary.Simulator.Canary
             ReportMessage($"A Camera report message has been received. {Environment.NewLine}Camera Id: {cameraId} {Environment.NewLine}Camera Mode: {cameraMode} {Environment.NewLine}");
         }
 
+        /// <summary>
+        /// Only logs the command; the simulator has no tracker zones.
+        /// </summary>
+        public void UpdateTrackerZone(ICommand command)
+        {
+            ReportMessage($"A Tracker Zone update message has been received. {Environment.NewLine}{DescribeCommand(command)}");
+        }
+
+        /// <summary>
+        /// Only logs the command; the simulator has no tracker zones.
+        /// </summary>
+        public void DeleteTrackerZones(ICommand command)
+        {
+            ReportMessage($"A Tracker Zones delete message has been received. {Environment.NewLine}{DescribeCommand(command)}");
+        }
+
+        /// <summary>
+        /// Only logs the changed inputs; the simulator has no relays to drive.
+        /// </summary>
+        public void RelayInputChanged(List<IDiChangeState> changes)
+        {
+            var states = changes == null
+                ? string.Empty
+                : string.Concat(changes.Where(c => c != null).Select(c => $"Input {c.GlobalIndex}: {(c.CurrentState ? "On" : "Off")} {Environment.NewLine}"));
+            ReportMessage($"A Relay Input Changed message has been received. {Environment.NewLine}{states}");
+        }
+
+        /// <summary>
+        /// The simulator has no Witness server behind it: like the plugin configurations, the
+        /// Witness configuration is read from a file beside the executable, "WitnessConfig.xml".
+        /// Null when there is no such file or it cannot be read.
+        /// </summary>
+        public XDocument GetWitnessConfig()
+        {
+            var config = GetPluginConfig(WitnessConfigName);
+            return string.IsNullOrEmpty(config) ? null : XDocument.Parse(config);
+        }
+
+        /// <summary>
+        /// Passes the message on to the plugins through OnNewICDMessage.
+        /// </summary>
+        public void SendIcdMessage(ICanaryICDMessage msg)
+        {
+            if (msg != null && OnNewICDMessage != null)
+            {
+                OnNewICDMessage(this, new CanaryICDMessageEventArgs(msg));
+            }
+        }
+
+        /// <summary>
+        /// Only logs the request; the simulator has no rules to switch.
+        /// </summary>
+        public void ToggleRuleStatus(int ruleId, bool status, string source)
+        {
+            ReportMessage($"A Toggle Rule Status message has been received. {Environment.NewLine}Rule Id: {ruleId} {Environment.NewLine}Status: {status} {Environment.NewLine}Source: {source} {Environment.NewLine}");
+        }
+
+        /// <summary>
+        /// Only logs the request; the simulator has no rules to switch.
+        /// </summary>
+        public void ToggleRuleStatus(RuleSubType subType, bool status, string source)
+        {
+            ReportMessage($"A Toggle Rule Status message has been received. {Environment.NewLine}Rule Sub Type: {subType} {Environment.NewLine}Status: {status} {Environment.NewLine}Source: {source} {Environment.NewLine}");
+        }
+
+        /// <summary>
+        /// Hands the track to the callbacks, which stand in for the Witness server: once started,
+        /// the server buffers it and passes it to the plugins as a new track, as it does for the
+        /// tracks of the track dialog.
+        /// </summary>
+        public void SendTrack(ITrack track)
+        {
+            if (track != null)
+            {
+                _callbacks.NewTrack(track);
+            }
+        }
+
         #region Private Methods
         private void OnNewTrackHandler(object sender, NewTrackEventArgs e)
         {
@@ -362,9 +469,9 @@ namespace Witness.Canary.Simulator.Canary
                     var healthInfo = moduleInfo.HealthInfos.SingleOrDefault(h => (int)h.HealthType == alarmSource.Id);
                     if (healthInfo != null)
                     {
-                        // An active alarm marks the health entry Bad, and clearing the alarm sets
-                        // it back to Good.
-                        healthInfo.HealthStatus = e.Alarm.IsActive ? HealthStatus.Bad : HealthStatus.Good;
+                        // An active alarm marks the health entry Unhealthy, and clearing the alarm
+                        // sets it back to Healthy.
+                        healthInfo.HealthStatus = e.Alarm.IsActive ? HealthStatus.Unhealthy : HealthStatus.Healthy;
                         moduleInfo.Changed = true;
                     }
                     // The full status list is raised whenever the radar is known, even when no
@@ -412,7 +519,7 @@ namespace Witness.Canary.Simulator.Canary
                 {
                     Radars.Remove(radar);
                 }
-                // Update and post both replace the existing entry. Only Delete leaves it removed.
+                // Update and Add both replace the existing entry. Only Delete leaves it removed.
                 if (e.Action != ServiceUpdateAction.Delete)
                 {
                     Radars.Add(e.Tracker.Radar);
@@ -433,8 +540,8 @@ namespace Witness.Canary.Simulator.Canary
                 }
             }
 
-            // Listeners hear only about newly posted trackers, not updates or deletes.
-            if (e.Action == ServiceUpdateAction.Post && OnTrackerUpdated != null)
+            // Listeners hear only about newly added trackers, not updates or deletes.
+            if (e.Action == ServiceUpdateAction.Add && OnTrackerUpdated != null)
             {
                 OnTrackerUpdated(this, new OnTrackerUpdatedEventArgs(e.Tracker));
             }
@@ -473,12 +580,12 @@ namespace Witness.Canary.Simulator.Canary
                 if (e.Radar.Enabled)
                 {
                     moduleInfo.HealthInfos = new List<IHealthInfo>{
-                        new HealthInfo(HealthType.Rpm, e.Radar.IsConnected ? HealthStatus.Good : HealthStatus.Bad, e.Radar.RadarData.PacketRate),
-                        new HealthInfo(HealthType.Temperature, HealthStatus.Good, e.Radar.RadarData.Temperature),
-                        new HealthInfo(HealthType.Motor, HealthStatus.Good, e.Radar.RadarData.Rotation,5)};
+                        new HealthInfo(HealthType.PacketRate, e.Radar.IsConnected ? HealthStatus.Healthy : HealthStatus.Unhealthy, e.Radar.RadarData.PacketRate),
+                        new HealthInfo(HealthType.Temperature, HealthStatus.Healthy, e.Radar.RadarData.Temperature),
+                        new HealthInfo(HealthType.Rotation, HealthStatus.Healthy, e.Radar.RadarData.Rotation,5)};
                 }
                 moduleInfo.LastUpdated = DateTime.Now;
-                moduleInfo.ConnectionStatus = e.Radar.IsConnected ? ConnectionStatus.Connected : ConnectionStatus.Disconnected;
+                moduleInfo.ConnectionStatus = e.Radar.IsConnected ? ConnectionStatus.Online : ConnectionStatus.Offline;
                 // Changed flags the entry for listeners that only act on modified statuses.
                 moduleInfo.Changed = true;
             }
@@ -505,6 +612,16 @@ namespace Witness.Canary.Simulator.Canary
             string prefix = baseDir.EndsWith(Path.DirectorySeparatorChar.ToString()) ? baseDir : baseDir + Path.DirectorySeparatorChar;
             // Windows paths are case-insensitive, so the containment test ignores case.
             return filePath.StartsWith(prefix, StringComparison.OrdinalIgnoreCase) ? filePath : null;
+        }
+
+        private static string DescribeCommand(ICommand command)
+        {
+            if (command == null)
+            {
+                return string.Empty;
+            }
+
+            return $"Command Id: {command.CommandId} {Environment.NewLine}Data: {command.Data1}, {command.Data2}, {command.Data3}, {command.Data4} {Environment.NewLine}";
         }
 
         private void ReportMessage(string msg, LogLevel level = LogLevel.Info)

@@ -134,10 +134,9 @@ namespace Witness.Canary.Simulator.UI
 
         private void ReportMessageHandler(object sender, OnTextMessageEventArgs e)
         {
-            // The cast assumes every report event carries OnReportLogMessageArgs. Any other
-            // OnTextMessageEventArgs makes the cast yield null, and reading MessageLogLevel then
-            // throws.
-            LogMessage((e as OnReportLogMessageArgs).MessageLogLevel, e.Message);
+            // The plugins, the plugin server and the enterprise container all report plain
+            // OnTextMessageEventArgs, which carry their own level.
+            LogMessage(e.MessageLogLevel, e.Message);
         }
 
         /// <summary>
@@ -786,11 +785,11 @@ namespace Witness.Canary.Simulator.UI
         {
             switch (state)
             {
-                case ConnectionState.Gone:
-                case ConnectionState.New:
+                case ConnectionState.Disconnected:
+                case ConnectionState.Connected:
                     // Each of these is a toggle rather than a fixed value. The controls stay in
-                    // sync only while New and Gone events alternate, and a repeated state flips
-                    // them back.
+                    // sync only while Connected and Disconnected events alternate, and a repeated
+                    // state flips them back.
                     tscmdStart.Enabled = !tscmdStart.Enabled;
                     tscmdStop.Enabled = !tscmdStop.Enabled;
                     tsdMessages.Enabled = !tsdMessages.Enabled;

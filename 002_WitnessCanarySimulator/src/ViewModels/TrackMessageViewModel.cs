@@ -300,8 +300,9 @@ namespace Witness.Canary.Simulator.ViewModels
 
         private ITrack GetTrackInstance(List<IAlarmInstance> alarms)
         {
-            // Each send builds a new track stamped with the current local time for both recorded
-            // and NTP time.
+            // Each send builds a new, confirmed track (the server's track buffer keeps only
+            // confirmed ones), recorded in UTC, the clock the buffer ages tracks by; the NTP time
+            // is local time.
             var track = new TrackBase(new Vector3 {X = X, Y = Y, Z = Z})
             {
                 ClassificationType = ClassificationType,
@@ -310,7 +311,8 @@ namespace Witness.Canary.Simulator.ViewModels
                 Threat = new ThreatBase("Simulated Threat", ThreatTypes.None),
                 SenderId = SensorId,
                 SpeedMps = Speed,
-                RecordedTime = DateTime.Now,
+                Status = TrackStatus.Confirmed,
+                RecordedTime = DateTime.UtcNow,
                 NtpDateTime = DateTime.Now,
                 TrackId = TrackId,
                 UniqueId = TrackUniqueId,

@@ -3,7 +3,6 @@ using System.Xml.Serialization;
 using YAXLib;
 using Witness.Framework.Interfaces;
 using Witness.Framework.Interfaces.Enums;
-using Witness.Framework.Core.Cameras;
 using Witness.Framework.Core.ConnectionProviders;
 
 namespace Witness.Config.Modules
@@ -112,7 +111,7 @@ namespace Witness.Config.Modules
         /// </summary>
         [YAXAttributeForClass]
         [XmlAttribute]
-        [YAXErrorIfMissed(YAXExceptionTypes.Ignore, DefaultValue = SpeedUnits.KiloMetersPerHour)]
+        [YAXErrorIfMissed(YAXExceptionTypes.Ignore, DefaultValue = SpeedUnits.KilometersPerHour)]
         public SpeedUnits OnScreenDisplaySpeedUnit { get; set; }
     }
 }

@@ -70,7 +70,7 @@ namespace Witness.Config.Modules
         public PiccadillyDbSettings()
         {
             BatchPeriod = 5;
-            SaveMode = DbSavingMode.EveryScan;
+            SaveMode = DbSavingMode.SaveAll;
             CleanTracksPeriodDays = 4;
             CleanIncidentsPeriodDays = 30;
             CleanCountClassifyPeriodDays = 30;

@@ -15,7 +15,7 @@ namespace Witness.Config.Modules
 
         public PiccadillyGlobalConfig()
         {
-            ProductMode = ProductMode.Standard;
+            ProductMode = ProductMode.None;
             TrackFilterMode = TrackFilterMode.Red;
             EditTimeAllowedMin = 15;
             MaxNoOfBackupFilesKept = 300;
@@ -51,11 +51,11 @@ namespace Witness.Config.Modules
             DefaultSystemProfileRelayInputId = 1;
             EnableTrafficAnalysis = false;
             ExportAsLocalTime = true;
-            ExportSpeedUnit = SpeedUnits.Kmh;
+            ExportSpeedUnit = SpeedUnits.KilometersPerHour;
             ForceRadarHealthCheck = false;
         }
 
-        [YAXErrorIfMissed(YAXExceptionTypes.Ignore, DefaultValue = ProductMode.Standard)]
+        [YAXErrorIfMissed(YAXExceptionTypes.Ignore, DefaultValue = ProductMode.None)]
         [YAXAttributeForClass]
         public ProductMode ProductMode { get; set; }
 
@@ -172,7 +172,7 @@ namespace Witness.Config.Modules
         [YAXErrorIfMissed(YAXExceptionTypes.Ignore, DefaultValue = true)]
         public bool ExportAsLocalTime { get; set; }
 
-        [YAXErrorIfMissed(YAXExceptionTypes.Ignore, DefaultValue = SpeedUnits.Kmh)]
+        [YAXErrorIfMissed(YAXExceptionTypes.Ignore, DefaultValue = SpeedUnits.KilometersPerHour)]
         public SpeedUnits ExportSpeedUnit { get; set; }
 
         /// <summary>

@@ -114,8 +114,8 @@ namespace Witness.Config.Modules
 
             VideoViewers = new List<IVideoViewerConfig>();
 
-            SpeedDisplayUnit = SpeedUnits.MetrePerSecond;
-		    PositionDisplayGridReference = PositionGridReference.LatLong;
+            SpeedDisplayUnit = SpeedUnits.MetresPerSecond;
+		    PositionDisplayGridReference = PositionGridReference.WGS84;
 
             ClassificationVisible = true;
 
@@ -385,10 +385,10 @@ namespace Witness.Config.Modules
         /// Enum defaults in the attribute must match the constructor so that old files and new
         /// instances agree.
         /// </summary>
-        [YAXErrorIfMissed(YAXExceptionTypes.Ignore, DefaultValue = SpeedUnits.MetrePerSecond)]
+        [YAXErrorIfMissed(YAXExceptionTypes.Ignore, DefaultValue = SpeedUnits.MetresPerSecond)]
         public SpeedUnits SpeedDisplayUnit { get; set; }
 
-        [YAXErrorIfMissed(YAXExceptionTypes.Ignore, DefaultValue = PositionGridReference.LatLong)]
+        [YAXErrorIfMissed(YAXExceptionTypes.Ignore, DefaultValue = PositionGridReference.WGS84)]
         public PositionGridReference PositionDisplayGridReference { get; set; }
 	    
         [YAXErrorIfMissed(YAXExceptionTypes.Ignore, DefaultValue = true)]

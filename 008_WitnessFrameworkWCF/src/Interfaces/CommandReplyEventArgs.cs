@@ -10,7 +10,7 @@ using Witness.Framework.Interfaces.Enums;
 namespace Witness.Framework.WCF.Interfaces
 {
     [DataContract]
-    public class CommandReplyEventArgs:EventArgs
+    public class CommandReplyEventArgs:System.EventArgs
     {
         [DataMember]
         public ICommand CommandInstr { get; private set; }

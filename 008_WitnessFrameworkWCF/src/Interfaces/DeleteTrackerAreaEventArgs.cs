@@ -9,7 +9,7 @@ using Witness.Framework.Interfaces;
 namespace Witness.Framework.WCF.Interfaces
 {
     [DataContract]
-    public class DeleteTrackerAreaEventArgs:EventArgs
+    public class DeleteTrackerAreaEventArgs:System.EventArgs
     {
         [DataMember]
         public int TrackerId { get; private set; }

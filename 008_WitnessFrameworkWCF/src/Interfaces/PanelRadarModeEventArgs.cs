@@ -6,7 +6,7 @@ using Witness.Framework.Interfaces.Enums;
 namespace Witness.Framework.WCF.Interfaces
 {
     [DataContract]
-    public class PanelRadarModeEventArgs : EventArgs
+    public class PanelRadarModeEventArgs : System.EventArgs
     {
         /// <summary>
         /// simulationTargets defaults to 103 when omitted, so the payload always carries a value

@@ -10,7 +10,7 @@ using Witness.Framework.Interfaces;
 namespace Witness.Framework.WCF.Interfaces
 {
     [DataContract]
-    public class RadarStatusReportEventArgs:EventArgs
+    public class RadarStatusReportEventArgs:System.EventArgs
     {
         /// <summary>
         /// The sequence is stored as passed, not materialized; a deferred query runs again on each

@@ -10,7 +10,7 @@ using Witness.Framework.Interfaces;
 namespace Witness.Framework.WCF.Interfaces
 {
     [DataContract]
-    public class RelayInputChangedEventArgs:EventArgs
+    public class RelayInputChangedEventArgs:System.EventArgs
     {
         [DataMember]
         public List < IDiChangeState > DiChanges { get; private set; }

@@ -9,7 +9,7 @@ using Witness.Framework.Interfaces;
 namespace Witness.Framework.WCF.Interfaces
 {
     [DataContract]
-    public class TrackerActivityStatusEventArgs:EventArgs
+    public class TrackerActivityStatusEventArgs:System.EventArgs
     {
         /// <summary>
         /// Private setters keep the payload read-only for callers; DataContractSerializer still

@@ -5,7 +5,7 @@ using Witness.Framework.Interfaces;
 namespace Witness.Framework.WCF.Interfaces
 {
     [DataContract]
-    public class TrackerDistConfigEventArgs : EventArgs
+    public class TrackerDistConfigEventArgs : System.EventArgs
     {
         public TrackerDistConfigEventArgs(int trackerId, IProcessedDistributionConfig config)
         {

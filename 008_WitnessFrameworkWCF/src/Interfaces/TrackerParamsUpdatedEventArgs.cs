@@ -6,7 +6,7 @@ using Witness.Framework.Interfaces.Enums;
 namespace Witness.Framework.WCF.Interfaces
 {
     [DataContract]
-    public class TrackerParamsUpdatedEventArgs : EventArgs
+    public class TrackerParamsUpdatedEventArgs : System.EventArgs
     {
         public TrackerParamsUpdatedEventArgs(ITrackerRegionParams regionParams, ServiceUpdateAction action)
         {

@@ -10,7 +10,7 @@ using Witness.Framework.Interfaces;
 namespace Witness.Framework.WCF.Interfaces
 {
     [DataContract]
-    public class TrackerSaveClutterMapEventArgs:EventArgs,IAuditable
+    public class TrackerSaveClutterMapEventArgs:System.EventArgs,IAuditable
     {
         /// <summary>
         /// The tracker list is kept by reference, not copied. The audit members below are not set

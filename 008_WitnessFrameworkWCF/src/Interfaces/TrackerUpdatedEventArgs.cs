@@ -6,7 +6,7 @@ using Witness.Framework.Interfaces.Enums;
 namespace Witness.Framework.WCF.Interfaces
 {
     [DataContract]
-    public class TrackerUpdatedEventArgs : EventArgs
+    public class TrackerUpdatedEventArgs : System.EventArgs
     {
         /// <summary>
         /// radarAreaChanged defaults to false, so callers reporting only the tracker change can

@@ -10,7 +10,7 @@ using Witness.Framework.Interfaces.Enums;
 namespace Witness.Framework.WCF.Interfaces
 {
     [DataContract]
-    public class UpdateTrackerAreaEventArgs:EventArgs
+    public class UpdateTrackerAreaEventArgs:System.EventArgs
     {
         [DataMember]
         public int TrackerId { get; private set; }

@@ -6,7 +6,6 @@ using System.Threading;
 using System.Xml.Linq;
 using Witness.Framework.Core.Common;
 using Witness.Framework.Core.Extensions;
-using Witness.Framework.Core.Logging.Common;
 using Witness.Framework.Interfaces;
 using Witness.Framework.Interfaces.Enums;
 using Witness.Framework.Interfaces.EventArgs;

@@ -34,7 +34,7 @@ namespace Witness.Plugin.ICD001Interface.Reports
             // the value is forced to 0, so stale readings are never reported.
             var packetsHealth =
                 moduleInfoStatus.HealthInfos.FirstOrDefault(
-                    h => h.HealthType == HealthType.TrackReportsProcessedPerSecond);
+                    h => h.HealthType == HealthType.PacketRate);
             if (packetsHealth != null)
             {
                 // Status must be set before this point, because the Online test reads it.

@@ -29,20 +29,20 @@ namespace Witness.Plugin.ICD001Interface.Reports
         public int RelayId { get; set; }
 
         /// <summary>
-        /// Warning maps to Follow, and WarningAndAlarm maps to AlarmAndFollow. Any value not
-        /// handled here falls back to None.
+        /// Each alarm type maps to the ICD001 type of the same name. Any value not handled here
+        /// falls back to None.
         /// </summary>
         private ICD001AlarmType MapAlarmType(AlarmType alarmType)
         {
             switch (alarmType)
             {
-                case AlarmType.Warning:
+                case AlarmType.Follow:
                     return ICD001AlarmType.Follow;
                 case AlarmType.Alarm:
                     return ICD001AlarmType.Alarm;
-                case AlarmType.WarningAndAlarm:
+                case AlarmType.AlarmAndFollow:
                     return ICD001AlarmType.AlarmAndFollow;
-                case AlarmType.NoAlarm:
+                case AlarmType.None:
                     return ICD001AlarmType.None;
                 default:
                     return ICD001AlarmType.None;

@@ -49,7 +49,15 @@ namespace Witness.Plugin.ICD002Interface.ICD002
     {
         NotConnected,
         NoCommunications,
-        Connected
+        Connected,
+        /// <summary>
+        /// The sensor is online; the status reports its operational state and faults.
+        /// </summary>
+        OperationalState,
+        /// <summary>
+        /// The sensor is not online; the status reports its communication state.
+        /// </summary>
+        CommunicationState
     }
 
     public enum FaultTypeList
