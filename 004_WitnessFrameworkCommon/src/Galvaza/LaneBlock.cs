@@ -300,9 +300,10 @@ namespace Witness.Framework.Common.Galvaza
 
             for (int pointIndex = 1; pointIndex < points; pointIndex++)
             {
-                // Section k is built with distance 100·k. Its Id is offset by the block's highest
+                // Section k is built with distance 100·k and the system clock, which
+                // UpdateCountClassify reads. Its Id is offset by the block's highest
                 // section Id, while SectionId stays local to the carriageway (1..points-1).
-                LaneSection laneSection = new LaneSection(100*pointIndex)
+                LaneSection laneSection = new LaneSection(100*pointIndex, new Witness.Framework.Core.Utility.GalvazaClock())
                 {
                     Id = maxSection + pointIndex,
                     SectionId = pointIndex,
