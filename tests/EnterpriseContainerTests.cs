@@ -1,3 +1,4 @@
+using System;
 using System.ComponentModel.Composition;
 using System.IO;
 using Witness.Framework.Common.Enterprise;
@@ -15,18 +16,20 @@ namespace Witness.Tests
         public void ResolvesPluginExportByNameWithTheRegisteredParameter()
         {
             // The container scans "<folder of Witness.Framework.Common.dll>\Plugins"; this test
-            // assembly holds the exported part below and goes there.
+            // assembly holds the exported part below and goes there, under a name of its own so
+            // that runs sharing the output folder never overwrite a loaded file.
             var commonFolder = Path.GetDirectoryName(typeof(EnterpriseContainer).Assembly.Location);
             var pluginFolder = Path.Combine(commonFolder, "Plugins");
-            var pluginFile = Path.Combine(pluginFolder, "Witness.Tests.dll");
+            var pluginName = "Witness.Tests." + Guid.NewGuid().ToString("N") + ".dll";
+            var pluginFile = Path.Combine(pluginFolder, pluginName);
             Directory.CreateDirectory(pluginFolder);
-            File.Copy(typeof(EnterpriseContainerTests).Assembly.Location, pluginFile, true);
+            File.Copy(typeof(EnterpriseContainerTests).Assembly.Location, pluginFile);
             try
             {
                 var container = new EnterpriseContainer();
-                container.Initialise("Witness.Tests.dll");
+                container.Initialise(pluginName);
                 container.RegisterType<ITestPluginParameter, TestPluginParameter>();
-                var parameter = new TestPluginParameter { Name = "server" };
+                var parameter = new TestPluginParameter();
                 container.RegisterInstance(parameter);
 
                 var plugin = container.Resolve<ITestPlugin>("TestPluginInterface");
@@ -48,12 +51,10 @@ namespace Witness.Tests
 
     public interface ITestPluginParameter
     {
-        string Name { get; }
     }
 
     public class TestPluginParameter : ITestPluginParameter
     {
-        public string Name { get; set; }
     }
 
     public interface ITestPlugin

@@ -19,13 +19,10 @@ namespace Witness.Tests
     /// </summary>
     public class TrackHandlingTests
     {
-        private static TrackBase Track(double x, double y, TrackStatus status = TrackStatus.New, ITrack sameAs = null)
+        private static TrackBase Track(double x, double y, TrackStatus status = TrackStatus.New, ITrack sameAs = null, double ageSeconds = 0)
         {
-            var track = new TrackBase(new Vector3 { X = x, Y = y }) { Status = status };
-            if (sameAs != null)
-            {
-                track.UniqueId = sameAs.UniqueId;
-            }
+            var track = new TrackBase(new Vector3 { X = x, Y = y }) { Status = status, RecordedTime = DateTime.UtcNow.AddSeconds(-ageSeconds) };
+            track.UniqueId = sameAs?.UniqueId ?? track.UniqueId;
             return track;
         }
 
@@ -54,8 +51,7 @@ namespace Witness.Tests
         public void TrackBufferListsTracksOlderThanTheirExpiryPeriodAsExpired()
         {
             var buffer = new TrackBuffer();
-            var old = Track(10, 20);
-            old.RecordedTime = DateTime.UtcNow.AddMilliseconds(-old.ExpiryPeriod - 500);
+            var old = Track(10, 20, ageSeconds: TrackBase.DefaultExpiryPeriod / 1000.0 + 0.5);
             buffer.Add(old);
             buffer.Add(Track(30, 40));
 
@@ -103,8 +99,7 @@ namespace Witness.Tests
         public void LastSightingBufferRemovesSightingsOlderThanTheirExpiryPeriod()
         {
             var buffer = new LastSightingBuffer();
-            var old = Track(10, 20);
-            old.RecordedTime = DateTime.UtcNow.AddMilliseconds(-old.ExpiryPeriod - 500);
+            var old = Track(10, 20, ageSeconds: TrackBase.DefaultExpiryPeriod / 1000.0 + 0.5);
             var fresh = Track(30, 40);
             buffer.Update(old);
             buffer.Update(fresh);
@@ -113,6 +108,13 @@ namespace Witness.Tests
 
             Assert.Null(buffer.GetLastSighting(old.UniqueId));
             Assert.NotNull(buffer.GetLastSighting(fresh.UniqueId));
+        }
+
+        private static TrackBase Report(int trackId, TrackStatus status, double ageSeconds = 0)
+        {
+            var track = Track(0, 0, status, null, ageSeconds);
+            track.TrackId = trackId;
+            return track;
         }
 
         [Fact]
@@ -124,17 +126,16 @@ namespace Witness.Tests
                 var processed = new List<ITrack>();
                 handler.OnNewTrackProcessed += (s, e) => processed.Add(e.Track);
                 handler.Start();
-
-                handler.Add(new TrackBase(new Vector3 { X = 1 }) { TrackId = 7 });
-                handler.Add(new TrackBase(new Vector3 { X = 2 }) { TrackId = 7, Status = TrackStatus.Updated });
-                handler.Add(new TrackBase(new Vector3 { X = 3 }) { TrackId = 7, Status = TrackStatus.Expired });
-                handler.Add(new TrackBase(new Vector3 { X = 4 }) { TrackId = 7 });
+                foreach (var status in new[] { TrackStatus.New, TrackStatus.Updated, TrackStatus.Expired, TrackStatus.New })
+                {
+                    handler.Add(Report(7, status));
+                }
                 handler.Stop();
 
-                Assert.Equal(4, processed.Count);
-                Assert.Equal(processed[0].UniqueId, processed[1].UniqueId);
-                Assert.Equal(processed[0].UniqueId, processed[2].UniqueId);
-                Assert.NotEqual(processed[0].UniqueId, processed[3].UniqueId);
+                var ids = processed.Select(t => t.UniqueId).ToList();
+                Assert.Equal(4, ids.Count);
+                Assert.Equal(new[] { ids[0], ids[0], ids[0] }, ids.Take(3));
+                Assert.NotEqual(ids[0], ids[3]);
             }
         }
 
@@ -145,16 +146,12 @@ namespace Witness.Tests
             {
                 var handler = new TrackerTrackHandler(new TestThreadQueue<ITrack>(), timer);
                 handler.Start();
-                var stale = new TrackBase(new Vector3 { X = 1 }) { TrackId = 5, RecordedTime = DateTime.UtcNow.AddSeconds(-5) };
-                var live = new TrackBase(new Vector3 { X = 1 }) { TrackId = 6 };
+                ITrack stale = Report(5, TrackStatus.New, 5), live = Report(6, TrackStatus.New);
                 handler.Add(stale);
                 handler.Add(live);
-
                 // The handler's own sweep, run now rather than on the timer's next tick.
                 timer.Callback(null);
-
-                var staleAgain = new TrackBase(new Vector3 { X = 2 }) { TrackId = 5, Status = TrackStatus.Updated };
-                var liveAgain = new TrackBase(new Vector3 { X = 2 }) { TrackId = 6, Status = TrackStatus.Updated };
+                ITrack staleAgain = Report(5, TrackStatus.Updated), liveAgain = Report(6, TrackStatus.Updated);
                 handler.Add(staleAgain);
                 handler.Add(liveAgain);
                 handler.Stop();
