@@ -1,0 +1,126 @@
+using System;
+using System.Collections.Concurrent;
+using System.Net;
+using System.Net.Sockets;
+using System.ServiceModel;
+using System.Threading;
+using Witness.Framework.Core.Common;
+using Witness.Framework.Interfaces.Enums;
+using Witness.Framework.WCF;
+using Witness.Framework.WCF.Interfaces;
+using WitnessServer;
+using Xunit;
+
+namespace Witness.Tests
+{
+    /// <summary>
+    /// Job L9: a ClientConnectionManagerBase whose BaseConnection opens the discovery service of the plain
+    /// stand-in server (stubs/WitnessServer) on 127.0.0.1, and what Mono's WCF does not carry.
+    /// </summary>
+    public class WcfLinkTests
+    {
+        private const int WaitMs = 10000;
+
+        [Fact]
+        public void ManagerConnectsRegistersCallsAndReceivesACallback()
+        {
+            using (var server = new WitnessServerHost(FreeTcpPort()))
+            {
+                server.Discovery.WitnessConfig = "<WitnessConfig />";
+                var settings = new Settings { PiccadillyAddress = server.Address, ModuleName = "L9 client" };
+                var callback = new Callback();
+                using (var manager = new Manager(settings, callback))
+                {
+                    var connected = new ManualResetEventSlim();
+                    manager.OnConnectionStateChange += (s, e) =>
+                    {
+                        if (e.State == WCFConnectionState.Connected)
+                        {
+                            connected.Set();
+                        }
+                    };
+                    manager.Connect();
+
+                    Assert.True(connected.Wait(WaitMs), "the manager did not connect");
+                    Assert.Equal(new[] { "L9 client" }, server.Discovery.RegisteredClients);
+                    var channel = manager.Discovery.Channel;
+                    Assert.Equal("<WitnessConfig />", channel.GetWitnessConfig());
+
+                    Assert.Equal(1, server.Discovery.PublishWitnessConfig("<WitnessConfig Name=\"new\" />"));
+                    string config;
+                    Assert.True(callback.Configs.TryTake(out config, WaitMs), "no WitnessConfigUpdated callback");
+                    Assert.Equal("<WitnessConfig Name=\"new\" />", config);
+
+                    // Mono: GetCallbackChannel gives a new proxy on every call, so ContractImplementation's
+                    // UnRegister (a match by reference) finds no entry and the client stays registered.
+                    Assert.True(channel.UnRegister());
+                    Assert.Equal(new[] { "L9 client" }, server.Discovery.RegisteredClients);
+
+                    // Mono: closing a duplex channel waits for a signal that never comes, so it times out
+                    // (BaseConnection.Disconnect waits the binding's 30 s CloseTimeout, then aborts).
+                    var contextChannel = (IClientChannel)channel;
+                    Assert.Throws<TimeoutException>(() => contextChannel.Close(TimeSpan.FromMilliseconds(500)));
+                    contextChannel.Abort();
+                }
+            }
+        }
+
+        /// <summary>
+        /// UDP discovery (AutoDiscovery) cannot run under Mono. Its ServiceHost refuses a UdpDiscoveryEndpoint
+        /// beside the service, as asserted here. Its DiscoveryClient, which the manager uses with
+        /// UseAutoDiscovery, is not run: it connects its UDP socket to the multicast group, so no answer can
+        /// reach it; Find throws after the search time, and then a send on the closed socket raises an
+        /// unhandled ObjectDisposedException that ends the test process.
+        /// </summary>
+        [Fact]
+        public void AutoDiscoveryIsStoppedByMonosUdpDiscovery()
+        {
+            var error = Assert.Throws<InvalidOperationException>(() => new WitnessServerHost(FreeTcpPort(), true));
+            Assert.Contains("Contract 'TargetService' is not implemented", error.Message);
+        }
+
+        private static int FreeTcpPort()
+        {
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+
+        private sealed class Settings : BaseSettings
+        {
+        }
+
+        private sealed class Callback : WitnessCallbackHandler
+        {
+            public readonly BlockingCollection<string> Configs = new BlockingCollection<string>();
+
+            public override void WitnessConfigUpdated(string witnessConfig)
+            {
+                Configs.Add(witnessConfig);
+            }
+        }
+
+        /// <summary>
+        /// Opens one channel, to the discovery service at the address the base class builds.
+        /// </summary>
+        private sealed class Manager : ClientConnectionManagerBase
+        {
+            public Manager(BaseSettings settings, IWitnessCallbackHandler callback)
+                : base(settings, ApplicationTypes.Canary, callback)
+            {
+            }
+
+            public BaseConnection<IDiscoveryChannel> Discovery { get; private set; }
+
+            protected override bool OpenChannels()
+            {
+                Discovery = new BaseConnection<IDiscoveryChannel>("DiscoveryService", EndpointUrls.DiscoveryServiceUrl,
+                    Context, ModuleType, ModuleSettings.ModuleName);
+                Discovery.OnChannelFault += ChannelFaultHandler;
+                return Discovery.Connect(true);
+            }
+        }
+    }
+}
