@@ -142,6 +142,7 @@ namespace Witness.Framework.Common.Galvaza
             FilePath = args.FilePath;
             TimeStamp = args.TimeStamp;
             Catageory = args.Catageory;
+            Data = args.Data;
             _data = args.Data as Byte[];
         }
 
@@ -168,6 +169,7 @@ namespace Witness.Framework.Common.Galvaza
             TimeStamp = args.TimeStamp;
             // The category is not copied, so string entries are written as the raw text with no
             // timestamp or category.
+            Data = args.Data;
             _data = args.Data as String;
         }
 

@@ -30,6 +30,11 @@ namespace Witness.Framework.Common.Galvaza
 
         public bool IsRunning { get; set; }
 
+        /// <summary>
+        /// The UDP port listened on; the standard syslog port 514 unless set before Start.
+        /// </summary>
+        public int Port { get; set; } = 514;
+
         #endregion
 
         #region General Methods
@@ -38,10 +43,9 @@ namespace Witness.Framework.Common.Galvaza
         {
             try
             {
-                // Binds to the standard syslog UDP port 514. If the port is already in use, or the
-                // address fails to parse, the exception is only reported and IsRunning stays
-                // false.
-                _udpClient = new UdpClient(514);
+                // Binds to Port (514 by default). If the port is already in use, or the address
+                // fails to parse, the exception is only reported and IsRunning stays false.
+                _udpClient = new UdpClient(Port);
                 // Port 0 lets Receive accept a sender on any port. Receive overwrites this
                 // endpoint with each actual sender, so it does not restrict later reads.
                 _clientIpEndPoint = new IPEndPoint(IPAddress.Parse(sourceIpAddress), 0);

@@ -150,6 +150,10 @@ namespace Witness.Framework.Common.Radars
                 try
                 {
                     var toSend = _reader.ReadLine();
+                    // ReadLine gives null once the console has closed the link; that ends the
+                    // connection like a read error instead of raising empty lines forever.
+                    if (toSend == null)
+                        throw new System.IO.EndOfStreamException("The console closed the connection.");
                     ProcessNewData(toSend);
                 }
                 catch (Exception ex)
