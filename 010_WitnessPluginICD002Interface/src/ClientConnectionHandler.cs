@@ -118,7 +118,12 @@ namespace Witness.Plugin.ICD002Interface
 					var headerBuffer = new byte[HeaderLength];
 
 					while (bytesRead < HeaderLength)
-						bytesRead += _clientStream.Read(headerBuffer, bytesRead, HeaderLength - bytesRead);
+					{
+						var read = _clientStream.Read(headerBuffer, bytesRead, HeaderLength - bytesRead);
+						if (read == 0)
+							throw new EndOfStreamException();
+						bytesRead += read;
+					}
 
 					int messageLength = Utility.SwapInt32(BitConverter.ToInt32(headerBuffer, 0));
 

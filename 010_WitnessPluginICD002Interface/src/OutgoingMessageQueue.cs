@@ -81,12 +81,14 @@ namespace Witness.Plugin.ICD002Interface
 
             lock (_lockQueue)
             {
-                //If present remove it
-                if (ContainsKey(report.UniqueId))
+                //If present remove it. Only an alarm never sent needs no clear report: one already
+                //sent and waiting for its accepted report is dropped but still gets the clear.
+                QueuedMessage queued;
+                if (TryGetValue(report.UniqueId, out queued))
                 {
                     Remove(report.UniqueId);
                     ReportMessage("Alarm ID: " + report.UniqueId + " has been cleared and removed from the queue.");
-                    return true;
+                    return queued.LastSent == DateTime.MinValue;
                 }
             }
             return false;

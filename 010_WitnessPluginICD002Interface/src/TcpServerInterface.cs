@@ -117,7 +117,8 @@ namespace Witness.Plugin.ICD002Interface
 
             if (_clientHandlers != null)
             {
-                foreach (var handler in _clientHandlers)
+                // A copy: a client closing meanwhile removes itself from the list.
+                foreach (var handler in _clientHandlers.ToArray())
                 {
                     handler.OnNewClientData -= OnNewClientDataHandler;
                     handler.OnNewClientHeartbeat -= OnNewClientHeartbeatHandler;
@@ -221,7 +222,8 @@ namespace Witness.Plugin.ICD002Interface
 
                 lock (_clientlock)
                 {
-                    _clientHandlers.Remove(client);
+                    // Null once Stop has run.
+                    _clientHandlers?.Remove(client);
                 }
 
                 client.Dispose();

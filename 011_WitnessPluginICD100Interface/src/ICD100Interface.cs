@@ -192,9 +192,8 @@ namespace Witness.Plugin.ICD100Interface
                 {
                     var module = _moduleInfoStatuses.ToList();
 
-                    // First() throws when a status has no radar with a matching UniqueId, and that
-                    // aborts the rest of the loop.
-                    module.ForEach(m => SendMessageToNetwork(new DeviceStatusReport(m, Server.Radars.First(r => r.UniqueId == m.UniqueId), Server.RadarModels), client));
+                    // A status with no radar of the same UniqueId goes out without its Device.
+                    module.ForEach(m => SendMessageToNetwork(new DeviceStatusReport(m, Server.Radars.FirstOrDefault(r => r.UniqueId == m.UniqueId), Server.RadarModels), client));
                 }
             }
             
@@ -204,7 +203,7 @@ namespace Witness.Plugin.ICD100Interface
 
         private void SendChangedStatusReport(IEnumerable<IModuleInfoStatus> moduleInfoStatuses)
         {
-            moduleInfoStatuses.Where(m => m.Changed).ToList().ForEach(m => SendMessageToNetwork(new DeviceStatusReport(m, Server.Radars.First(r => r.UniqueId == m.UniqueId), Server.RadarModels)));
+            moduleInfoStatuses.Where(m => m.Changed).ToList().ForEach(m => SendMessageToNetwork(new DeviceStatusReport(m, Server.Radars.FirstOrDefault(r => r.UniqueId == m.UniqueId), Server.RadarModels)));
         }
 
         private void SendPiccadillyStatusReport()

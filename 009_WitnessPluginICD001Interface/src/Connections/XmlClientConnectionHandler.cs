@@ -85,7 +85,12 @@ namespace Witness.Plugin.ICD001Interface.Connections
                     int receivedLength = 0;
                     var data = new byte[ICDMessage.HeaderLength];
                     while (receivedLength < ICDMessage.HeaderLength)
-                        receivedLength += _clientStream.Read(data, receivedLength, ICDMessage.HeaderLength - receivedLength);
+                    {
+                        int read = _clientStream.Read(data, receivedLength, ICDMessage.HeaderLength - receivedLength);
+                        if (read <= 0)
+                            throw new IOException("Connection closed while reading message header.");
+                        receivedLength += read;
+                    }
 
                     ICDMessage message = new ICDMessage(data);
                     if (!message.IsValid) continue;

@@ -181,7 +181,8 @@ namespace Witness.Plugin.ICD001Interface.Connections
 
             if (_clientHandlers != null)
             {
-                foreach (var handler in _clientHandlers)
+                // A copy: a client closing meanwhile removes itself from the list.
+                foreach (var handler in _clientHandlers.ToArray())
                 {
                     // Events are detached before Disconnect so errors raised while closing do not
                     // come back into DisconnectClient.
@@ -304,7 +305,8 @@ namespace Witness.Plugin.ICD001Interface.Connections
 
                 lock (_clientlock)
                 {
-                    _clientHandlers.Remove(client);
+                    // Null once Stop has run.
+                    _clientHandlers?.Remove(client);
                 }
 
                 // The Disconnected event fires before Dispose, so listeners can still read the
