@@ -54,10 +54,19 @@ namespace Witness.Plugin.ICD002Interface
 			if (endpoint != null)
 				ClientIPAddress = endpoint.Address.ToString();
 
-			//start read thread
+			//read thread, started by Start once the owner has subscribed
 			_readThread = new Thread(ReadData) {IsBackground = true};
 			_read = true;
-			_readThread.Start();
+		}
+
+		/// <summary>
+		/// Starts reading. The owner calls it once it has subscribed, so the first message a client
+		/// sends is not read before anyone listens.
+		/// </summary>
+		public void Start()
+		{
+			if (_readThread != null)
+				_readThread.Start();
 		}
 
 		public void SendData(XDocument xml)

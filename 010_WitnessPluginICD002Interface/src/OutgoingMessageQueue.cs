@@ -116,6 +116,9 @@ namespace Witness.Plugin.ICD002Interface
             lock (_lockQueue)
             {
                 timedOutMessages = Values.Where(m => m.LastSent != DateTime.MinValue && m.LastSent.AddSeconds(_timeout) <= DateTime.UtcNow).ToList();
+                //Stamped now, or the next ticks (every _checkInterval ms) queue the same message
+                //again before the worker has sent it.
+                timedOutMessages.ForEach(m => m.LastSent = DateTime.UtcNow);
             }
 
             foreach (var message in timedOutMessages)

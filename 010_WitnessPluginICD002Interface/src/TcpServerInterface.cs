@@ -183,6 +183,7 @@ namespace Witness.Plugin.ICD002Interface
             {
                 _clientHandlers.Add(handler);
             }
+            handler.Start();
 
             ClientConnected(handler);
         }

@@ -28,12 +28,21 @@ namespace Witness.Plugin.ICD001Interface.Connections
             _clientStream = client.GetStream();
             _readThread = new Thread(ReadData) { IsBackground = true };
             _read = true;
-            _readThread.Start();
         }
 
         #endregion Constructors
 
         #region Public methods
+
+        /// <summary>
+        /// Starts reading. The owner calls it once it has subscribed, so the first message a
+        /// client sends is not read before anyone listens.
+        /// </summary>
+        public void Start()
+        {
+            if (_readThread != null)
+                _readThread.Start();
+        }
 
         public void SendData(XDocument xml)
         {

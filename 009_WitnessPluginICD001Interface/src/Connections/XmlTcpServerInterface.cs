@@ -259,8 +259,8 @@ namespace Witness.Plugin.ICD001Interface.Connections
             _connectionWaitHandle.Set();
 
             var client = new XmlClientConnectionHandler(tcpClient);
-            // Handlers are attached before the client is listed, so its first data or error is not
-            // missed.
+            // Handlers are attached and the client listed before it starts reading, so its first
+            // data or error is not missed.
             client.OnNewClientData += OnNewClientDataHandler;
             client.OnIOError += OnClientIOErrorHandler;
 
@@ -268,6 +268,7 @@ namespace Witness.Plugin.ICD001Interface.Connections
             {
                 _clientHandlers.Add(client);
             }
+            client.Start();
 
             ClientConnected(client);
         }

@@ -1,0 +1,162 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Text;
+using System.Xml.Linq;
+using Witness.Framework.Common.Extensions;
+using Witness.Framework.Interfaces.EventArgs;
+using Witness.Plugin.ICD002Interface;
+using Witness.Plugin.ICD002Interface.ICD002;
+using Xunit;
+using Icd002Config = Witness.Plugin.ICD002Interface.PluginConfig;
+
+namespace Witness.Tests
+{
+    /// <summary>
+    /// ICD002 (job P3) hosted on the simulator's CanaryPluginServer, with a plain TCP client on
+    /// 127.0.0.1 speaking its 4-byte length framing.
+    /// </summary>
+    [Collection("Plugins")]
+    public class Icd002Tests
+    {
+        [Fact]
+        public void ExportedPluginStartsAndSendsAConnectingClientTheStatusReport()
+        {
+            var port = Wire.FreeTcpPort();
+            using (var host = new PluginHost(typeof(ICD002Interface).Assembly, "ICD002Interface", new Icd002Config { TcpServer = new TcpXmlServer { Port = port } }))
+            {
+                host.Start();
+                using (var client = Wire.Connect(port))
+                {
+                    var report = Read(client.GetStream());
+                    Assert.Equal("StatusReport", report.Name.LocalName);
+                    Assert.Equal(host.Configuration.Radars.Count, report.Elements().Count(e => e.Name.LocalName == "Status"));
+                }
+            }
+        }
+
+        [Fact]
+        public void AlarmIsResentUntilAcceptedThenAcknowledgedAndCleared()
+        {
+            var port = Wire.FreeTcpPort();
+            using (var host = new PluginHost(typeof(ICD002Interface).Assembly, "ICD002Interface", new Icd002Config { TcpServer = new TcpXmlServer { Port = port }, PumpTimerInterval = 100, HeartbeatInterval = 2, AlarmResponseTimeout = 1 }))
+            {
+                host.Start();
+                using (var client = Wire.Connect(port))
+                {
+                    var stream = client.GetStream();
+                    // FrmMain keeps a raised alarm in the list it shares with the server.
+                    var alarm = PluginHost.NewAlarm(host.Configuration.Radars[0]);
+                    host.Alarms.Add(alarm);
+                    host.Callbacks.AlarmUpdated(new AlarmUpdatedEventArgs(alarm));
+
+                    int reports = 0, heartbeats = 0;
+                    var started = DateTime.UtcNow;
+                    while (reports < 2 && DateTime.UtcNow < started.AddSeconds(5))
+                    {
+                        var message = Read(stream);
+                        heartbeats += message.Name.LocalName == "Heartbeat" ? 1 : 0;
+                        if (message.Name.LocalName == "AlarmReport")
+                        {
+                            Assert.Equal(alarm.UniqueId.ToString(), message.Attribute("UniqueId").Value);
+                            reports++;
+                        }
+                    }
+                    // The re-send waits AlarmResponseTimeout (1 s); heartbeats go out meanwhile.
+                    Assert.Equal(2, reports);
+                    Assert.True(DateTime.UtcNow - started >= TimeSpan.FromSeconds(0.9));
+                    Assert.True(heartbeats > 0);
+
+                    Write(stream, new AlarmAcceptedReport { UniqueId = alarm.UniqueId, Reported = DateTime.Now });
+                    Assert.True(host.WaitForLog("has been accepted"));
+                    // Past another AlarmResponseTimeout: the accepted alarm is not sent again.
+                    for (var until = DateTime.UtcNow.AddSeconds(1.5); DateTime.UtcNow < until;)
+                    {
+                        Assert.NotEqual("AlarmReport", Read(stream).Name.LocalName);
+                    }
+
+                    Write(stream, new AcknowledgmentReport { UniqueId = alarm.UniqueId, Reported = DateTime.Now });
+                    Assert.True(Wire.Until(() => alarm.IsAcknowledged));
+                    stream.Write(new byte[4], 0, 4);
+                    Assert.True(host.WaitForLog("sent a heartbeat"));
+
+                    alarm.IsActive = false;
+                    host.Callbacks.AlarmUpdated(new AlarmUpdatedEventArgs(alarm));
+                    XElement next;
+                    var deadline = DateTime.UtcNow.AddSeconds(5);
+                    while ((next = Read(stream)).Name.LocalName != "ClearedReport" && DateTime.UtcNow < deadline)
+                    {
+                    }
+                    Assert.Equal("ClearedReport", next.Name.LocalName);
+                    Assert.Equal(alarm.UniqueId.ToString(), next.Attribute("UniqueId").Value);
+                }
+            }
+        }
+
+        [Fact]
+        public void UnacceptedAlarmIsDroppedAfterTheRetryLimit()
+        {
+            var port = Wire.FreeTcpPort();
+            using (var host = new PluginHost(typeof(ICD002Interface).Assembly, "ICD002Interface", new Icd002Config { TcpServer = new TcpXmlServer { Port = port }, PumpTimerInterval = 100, HeartbeatInterval = 2, AlarmResponseTimeout = 1, AlarmQueueMaxRetries = 2 }))
+            {
+                host.Start();
+                using (var client = Wire.Connect(port))
+                {
+                    var stream = client.GetStream();
+                    host.Callbacks.AlarmUpdated(new AlarmUpdatedEventArgs(PluginHost.NewAlarm(host.Configuration.Radars[0])));
+                    Assert.True(host.WaitForLog("removed from the queue after 2 failed attempts"));
+                    // One more timeout's worth of traffic (heartbeats every 300 ms) shows no third send.
+                    var reports = 0;
+                    for (var until = DateTime.UtcNow.AddSeconds(1.5); DateTime.UtcNow < until;)
+                    {
+                        reports += Read(stream).Name.LocalName == "AlarmReport" ? 1 : 0;
+                    }
+                    Assert.Equal(2, reports);
+                }
+            }
+        }
+
+        [Fact]
+        public void BadXmlIsLoggedAndARemoteCloseDropsTheClient()
+        {
+            var port = Wire.FreeTcpPort();
+            using (var host = new PluginHost(typeof(ICD002Interface).Assembly, "ICD002Interface", new Icd002Config { TcpServer = new TcpXmlServer { Port = port } }))
+            {
+                host.Start();
+                using (var client = Wire.Connect(port))
+                {
+                    var stream = client.GetStream();
+                    Write(stream, "<AlarmAcceptedReport UniqueId=");
+                    Assert.True(host.WaitForLog("Incoming message is invalid"));
+                    Write(stream, "<SomethingElse />");
+                    Assert.True(host.WaitForLog("OnNewXmlDataHandler:"));
+
+                    client.Client.Shutdown(System.Net.Sockets.SocketShutdown.Both);
+                    client.Close();
+                    Assert.True(host.WaitForLog(": Disconnected"));
+                }
+            }
+        }
+
+        /// <summary>
+        /// Reads one frame: a 4-byte big-endian length, then that many bytes of UTF-8 XML; a zero
+        /// length is a heartbeat.
+        /// </summary>
+        private static XElement Read(Stream stream)
+        {
+            var length = IPAddress.NetworkToHostOrder(BitConverter.ToInt32(Wire.ReadExactly(stream, 4), 0));
+            return length == 0 ? new XElement("Heartbeat") : XDocument.Parse(Encoding.UTF8.GetString(Wire.ReadExactly(stream, length))).Root;
+        }
+
+        /// <summary>
+        /// Writes a report (or XML text) as one length-framed message.
+        /// </summary>
+        private static void Write(Stream stream, object report)
+        {
+            var body = Encoding.UTF8.GetBytes(report as string ?? report.ToXMLDocument().ToStringWithDeclaration());
+            var frame = Wire.BigEndian(body.Length).Concat(body).ToArray();
+            stream.Write(frame, 0, frame.Length);
+        }
+    }
+}
