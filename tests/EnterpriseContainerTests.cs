@@ -10,6 +10,7 @@ namespace Witness.Tests
     /// EnterpriseContainer as FrmMain uses it: a part exported by contract name from an assembly in
     /// the Plugins folder is resolved with the parameter instance registered in the container.
     /// </summary>
+    [Collection("Plugins")]
     public class EnterpriseContainerTests
     {
         [Fact]

@@ -251,10 +251,8 @@ namespace Witness.Canary.Simulator.ViewModels
             // SingleOrDefault throws if more than one sensor shares the selected ObjectId; with no
             // match the alarm is sent without trigger, asset code or sensor id.
             var sensor = Sensors.SingleOrDefault(r => r.ObjectId == SensorId);
-            // Here the post-increment returns the current AlarmId and then advances it, while the
-            // sensor path below advances it first. So the two paths number the same starting value
-            // differently: from AlarmId 5, this path sends 5 and the other sends 6, and both leave
-            // AlarmId at 6.
+            // Both paths send the current AlarmId and then advance it, as the other alarm view
+            // models do, so no two alarms share an id: from AlarmId 5, either sends 5 and leaves 6.
             if (sensor == null) return new AlarmInstance(AlarmId++, config, source);
 
             // Trigger, asset code and sensor id are copied from the matched sensor only, so they
@@ -263,7 +261,7 @@ namespace Witness.Canary.Simulator.ViewModels
             source.AssetCode = sensor.AssetCode;
             source.SensorId = sensor.ObjectId;
             
-            return new AlarmInstance(++AlarmId, config, source);
+            return new AlarmInstance(AlarmId++, config, source);
         }
     }
 }

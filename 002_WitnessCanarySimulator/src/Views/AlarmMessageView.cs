@@ -69,7 +69,8 @@ namespace Witness.Canary.Simulator.Views
             txtAlarmId.DataBindings.Add("Text", Data, "AlarmId", false, DataSourceUpdateMode.OnPropertyChanged);
 
             cboCategory.DataSource = Enum.GetValues(typeof(AlarmSourceType));
-            // Only this binding turns formatting on; the others pass false.
+            // This binding and the number boxes' turn formatting on, so text that is no number (an
+            // emptied box) is not written, nor thrown; the others pass false.
             cboCategory.DataBindings.Add("SelectedItem", Data, "Category", true, DataSourceUpdateMode.OnPropertyChanged);
 
             cboSeverity.DataSource = Enum.GetValues(typeof(ThreatTypes));
@@ -79,11 +80,11 @@ namespace Witness.Canary.Simulator.Views
             cboPriority.DataBindings.Add("SelectedItem", Data, "Priority", false, DataSourceUpdateMode.OnPropertyChanged);
 
             lblRuleId.DataBindings.Add("Visible", Data, "IsRuleCategory", false, DataSourceUpdateMode.OnPropertyChanged);
-            txtRuleId.DataBindings.Add("Text", Data, "RuleId", false, DataSourceUpdateMode.OnPropertyChanged);
+            txtRuleId.DataBindings.Add("Text", Data, "RuleId", true, DataSourceUpdateMode.OnPropertyChanged);
             txtRuleId.DataBindings.Add("Visible", Data, "IsRuleCategory", false, DataSourceUpdateMode.OnPropertyChanged);
 
             lblRelayId.DataBindings.Add("Visible", Data, "IsRuleCategory", false, DataSourceUpdateMode.OnPropertyChanged);
-            txtRelayId.DataBindings.Add("Text", Data, "RelayId", false, DataSourceUpdateMode.OnPropertyChanged);
+            txtRelayId.DataBindings.Add("Text", Data, "RelayId", true, DataSourceUpdateMode.OnPropertyChanged);
             txtRelayId.DataBindings.Add("Visible", Data, "IsRuleCategory", false, DataSourceUpdateMode.OnPropertyChanged);
 
             lblAlarmType.DataBindings.Add("Visible", Data, "IsRuleCategory", false, DataSourceUpdateMode.OnPropertyChanged);

@@ -29,16 +29,17 @@ namespace Witness.Canary.Simulator.Views
             Text = @"Send Camera Message";
 
 
-            txtCameraId.DataBindings.Add("Text", _data, "CameraId", false, DataSourceUpdateMode.OnPropertyChanged);
+            // Formatting on: text that is no number (an emptied box) is not written, nor thrown.
+            txtCameraId.DataBindings.Add("Text", _data, "CameraId", true, DataSourceUpdateMode.OnPropertyChanged);
 
             // Lists every CameraMoveSourceType value, so SelectedValue can be cast back to that
             // enum in the handler.
             cboMoveType.DataSource = Enum.GetValues(typeof(CameraMoveSourceType));
             cboMoveType.DataBindings.Add("SelectedItem", _data, "MoveType", false, DataSourceUpdateMode.OnPropertyChanged);
 
-            txtRelayId.DataBindings.Add("Text", _data, "RelayId", false, DataSourceUpdateMode.OnPropertyChanged);
+            txtRelayId.DataBindings.Add("Text", _data, "RelayId", true, DataSourceUpdateMode.OnPropertyChanged);
 
-            txtTrackId.DataBindings.Add("Text", _data, "TrackId", false, DataSourceUpdateMode.OnPropertyChanged);
+            txtTrackId.DataBindings.Add("Text", _data, "TrackId", true, DataSourceUpdateMode.OnPropertyChanged);
             // The track ID box is editable only while the view model's CanEditTrackId is true.
             txtTrackId.DataBindings.Add("Enabled", _data, "CanEditTrackId", false, DataSourceUpdateMode.OnPropertyChanged);
 

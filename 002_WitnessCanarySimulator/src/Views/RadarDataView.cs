@@ -36,9 +36,10 @@ namespace Witness.Canary.Simulator.Views
             // The health readings group shows only while the radar is in use, and its fields can
             // be edited only while it is also connected.
             gbxHealthAttributes.DataBindings.Add("Visible", _data, "IsEnabled", false, DataSourceUpdateMode.OnPropertyChanged);
-            txtPacketRate.DataBindings.Add("Text", _data, "PacketRate", false, DataSourceUpdateMode.OnPropertyChanged);
-            txtTemperature.DataBindings.Add("Text", _data, "Temperature", false, DataSourceUpdateMode.OnPropertyChanged);
-            txtRotation.DataBindings.Add("Text", _data, "Rotation", false, DataSourceUpdateMode.OnPropertyChanged);
+            // Formatting on: text that is no number (an emptied box) is not written, nor thrown.
+            txtPacketRate.DataBindings.Add("Text", _data, "PacketRate", true, DataSourceUpdateMode.OnPropertyChanged);
+            txtTemperature.DataBindings.Add("Text", _data, "Temperature", true, DataSourceUpdateMode.OnPropertyChanged);
+            txtRotation.DataBindings.Add("Text", _data, "Rotation", true, DataSourceUpdateMode.OnPropertyChanged);
         }
 
         public bool UpdateData()

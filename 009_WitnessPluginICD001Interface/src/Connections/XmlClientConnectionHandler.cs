@@ -26,6 +26,8 @@ namespace Witness.Plugin.ICD001Interface.Connections
 
             _client = client;
             _clientStream = client.GetStream();
+            var endPoint = client.Client.RemoteEndPoint as IPEndPoint;
+            ClientIPAddress = endPoint == null ? null : endPoint.Address.ToString();
             _readThread = new Thread(ReadData) { IsBackground = true };
             _read = true;
         }
@@ -162,19 +164,11 @@ namespace Witness.Plugin.ICD001Interface.Connections
 
         #region Public properties
 
-        public string ClientIPAddress
-        {
-            get
-            {
-                if (_client != null)
-                {
-                    var endPoint = _client.Client.RemoteEndPoint as IPEndPoint;
-                    if (endPoint != null)
-                        return endPoint.Address.ToString();
-                }
-                return null;
-            }
-        }
+        /// <summary>
+        /// Taken when the client connects: once the socket is reset its remote end point can no
+        /// longer be read.
+        /// </summary>
+        public string ClientIPAddress { get; private set; }
 
         #endregion Public properties
 
