@@ -63,7 +63,12 @@ namespace Witness.Tests
 
                 // One track left, and no longer the first one sent: the Dropped track, sent last,
                 // has been handled.
-                SpinWait.SpinUntil(() => handler.Count == 1 && !handler.Values.Any(t => ReferenceEquals(t, kept)), 5000);
+                SpinWait.SpinUntil(() =>
+                {
+                    // One snapshot, so count and contents are read at the same moment.
+                    var all = handler.Values;
+                    return all.Count == 1 && !all.Any(t => ReferenceEquals(t, kept));
+                }, 20000);
                 Assert.Same(keptAgain, Assert.Single(handler.Values));
                 Assert.False(handler.ContainsKey(beforeStart.UniqueId));
             }

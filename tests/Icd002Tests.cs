@@ -46,6 +46,7 @@ namespace Witness.Tests
                 using (var client = Wire.Connect(port))
                 {
                     var stream = client.GetStream();
+                    Assert.True(host.WaitForLog(": Connected"));
                     // FrmMain keeps a raised alarm in the list it shares with the server.
                     var alarm = PluginHost.NewAlarm(host.Configuration.Radars[0]);
                     host.Alarms.Add(alarm);
@@ -104,6 +105,7 @@ namespace Witness.Tests
                 using (var client = Wire.Connect(port))
                 {
                     var stream = client.GetStream();
+                    Assert.True(host.WaitForLog(": Connected"));
                     host.Callbacks.AlarmUpdated(new AlarmUpdatedEventArgs(PluginHost.NewAlarm(host.Configuration.Radars[0])));
                     Assert.True(host.WaitForLog("removed from the queue after 2 failed attempts"));
                     // One more timeout's worth of traffic (heartbeats every 300 ms) shows no third send.

@@ -176,6 +176,7 @@ namespace Witness.Tests
         {
             var sim = Open(Icd001);
             var client = Connect(sim.Port);
+            sim.WaitForLog(": Connected");
             var dialog = sim.OpenDialog("tsmTrackReport");
             sim.Enter(dialog, "txtId", "42");
             sim.Enter(dialog, "txtTrackX", "120");
@@ -205,6 +206,7 @@ namespace Witness.Tests
             server.OnModuleInfoStatusUpdated += (s, e) => Interlocked.Increment(ref statusUpdates);
             var alarms = sim.Get<List<IAlarmInstance>>("_activeAlarms");
             var client = Connect(sim.Port);
+            sim.WaitForLog(": Connected");
             foreach (var menu in new[] { "tsmDefaultAlarmReport", "tsmHighwayAlarmReport", "tsmHealthAlarmReport" })
             {
                 var dialog = sim.OpenDialog(menu);
@@ -239,6 +241,7 @@ namespace Witness.Tests
             // The plug-in's default leaves AutoSendCameraReport off: it is switched on here.
             var sim = Open(Icd001, "<AutoSendCameraReport>true</AutoSendCameraReport>");
             var client = Connect(sim.Port);
+            sim.WaitForLog(": Connected");
             var dialog = sim.OpenDialog("tsmCameraReport");
             sim.Enter(dialog, "txtCameraId", string.Empty); // emptied on the way: no number, no harm
             sim.Enter(dialog, "txtCameraId", "5");
@@ -256,6 +259,7 @@ namespace Witness.Tests
             var sim = Open(Icd002);
             var alarms = sim.Get<List<IAlarmInstance>>("_activeAlarms");
             var client = Connect(sim.Port);
+            sim.WaitForLog(": Connected");
             var dialog = sim.OpenDialog("tsmDefaultAlarmReport");
             foreach (var text in new[] { "Gate A", "Gate B" })
             {
@@ -363,7 +367,6 @@ namespace Witness.Tests
         private TcpClient Connect(int port)
         {
             Assert.True(WaitFor(() => Listens(port)), "nothing listens on " + port);
-            Thread.Sleep(200); // the server takes the client in before anything is sent
             return _clients.Last();
         }
 
