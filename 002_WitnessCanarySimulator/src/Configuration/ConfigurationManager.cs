@@ -116,11 +116,6 @@ namespace Witness.Canary.Simulator.Configuration
                 trackers = radars.Select(CreateDefaultTracker).ToList();
             }
 
-            foreach (var radar in radars.OfType<SimulatorRadar>().Where(r => r.Alarms == null))
-            {
-                radar.Alarms = new List<IAlarmInstance>();
-            }
-
             // The file holds a copy of the radar inside each tracker: point the tracker back at
             // the radar of the list, so that both see the same changes.
             foreach (var tracker in trackers.Where(t => t.Radar != null))

@@ -62,16 +62,11 @@ namespace Witness.Canary.Simulator.Configuration
         }
 
         /// <summary>
-        /// Returns a copy made as <see cref="RadarBase.Clone"/> makes it, with its own readings
-        /// and an alarm list that is never null.
+        /// Returns a copy made as <see cref="RadarBase.Clone"/> makes it, with its own readings.
         /// </summary>
         public new object Clone()
         {
             var radar = (SimulatorRadar)base.Clone();
-            if (radar.Alarms == null)
-            {
-                radar.Alarms = new List<IAlarmInstance>();
-            }
             if (RadarData != null)
             {
                 radar.RadarData = new RadarData(RadarData.PacketRate, RadarData.Temperature, RadarData.Rotation);
