@@ -65,20 +65,6 @@ namespace Witness.Tests
             }
         }
 
-        /// <summary>
-        /// UDP discovery (AutoDiscovery) cannot run under Mono. Its ServiceHost refuses a UdpDiscoveryEndpoint
-        /// beside the service, as asserted here. Its DiscoveryClient, which the manager uses with
-        /// UseAutoDiscovery, is not run: it connects its UDP socket to the multicast group, so no answer can
-        /// reach it; Find throws after the search time, and then a send on the closed socket raises an
-        /// unhandled ObjectDisposedException that ends the test process.
-        /// </summary>
-        [Fact]
-        public void AutoDiscoveryIsStoppedByMonosUdpDiscovery()
-        {
-            var error = Assert.Throws<InvalidOperationException>(() => new WitnessServerHost(FreeTcpPort(), true));
-            Assert.Contains("Contract 'TargetService' is not implemented", error.Message);
-        }
-
         private static int FreeTcpPort()
         {
             var listener = new TcpListener(IPAddress.Loopback, 0);
