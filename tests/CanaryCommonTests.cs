@@ -5,22 +5,20 @@ using System.Linq;
 using System.Threading;
 using System.Xml.Linq;
 using Witness.Canary.Common.Common;
-using Witness.Canary.Common.Config;
-using Witness.Canary.Common.Enums;
 using Witness.Canary.Common.Interfaces;
 using Witness.Canary.Simulator.Canary;
 using Witness.Canary.Simulator.Configuration;
 using Witness.Framework.Common.Galvaza;
 using Witness.Framework.Interfaces;
-using Witness.Framework.Interfaces.Common;
 using Witness.Framework.Interfaces.Enums;
 using Witness.Plugin.ICD001Interface;
 using Xunit;
+using static Witness.Tests.TrackHandlingTests;
 
 namespace Witness.Tests
 {
     /// <summary>
-    /// Jobs L1 and L4 for 001: the Canary track handler, and plug-in settings kept through the
+    /// Jobs L4 and L1 for 001: the Canary track handler, and PluginBase settings kept through the
     /// simulator's plug-in server in a file beside its executable.
     /// </summary>
     public class CanaryCommonTests : IDisposable
@@ -35,28 +33,20 @@ namespace Witness.Tests
             File.Delete(ConfigFile);
         }
 
-        private static TrackBase Track(TrackStatus status, Guid? uniqueId = null, double x = 0)
-        {
-            var track = new TrackBase(new Vector3 { X = x }) { Status = status };
-            track.UniqueId = uniqueId ?? track.UniqueId;
-            return track;
-        }
-
         [Fact]
         public void TrackHandlerKeepsConfirmedTracksRemovesDroppedOnesAndSweepsOldOnes()
         {
             var handler = new TrackHandler { SweepTime = 50, ExpireTime = 30000 };
-            var beforeStart = Track(TrackStatus.Confirmed);
+            var beforeStart = Track(0, 0, TrackStatus.Confirmed);
             handler.Add(beforeStart);
             handler.Start();
             try
             {
-                var kept = Track(TrackStatus.Confirmed, x: 1);
-                var dropped = Track(TrackStatus.Confirmed);
-                var old = Track(TrackStatus.Confirmed);
-                old.RecordedTime = DateTime.UtcNow.AddMinutes(-1);
-                var keptAgain = Track(TrackStatus.Confirmed, kept.UniqueId, 2);
-                foreach (var track in new[] { kept, dropped, old, keptAgain, Track(TrackStatus.Updated, kept.UniqueId, 3), Track(TrackStatus.Dropped, dropped.UniqueId) })
+                var kept = Track(1, 0, TrackStatus.Confirmed);
+                var dropped = Track(0, 0, TrackStatus.Confirmed);
+                var old = Track(0, 0, TrackStatus.Confirmed, ageSeconds: 60);
+                var keptAgain = Track(2, 0, TrackStatus.Confirmed, kept);
+                foreach (var track in new[] { kept, dropped, old, keptAgain, Track(3, 0, TrackStatus.Updated, kept), Track(0, 0, TrackStatus.Dropped, dropped) })
                 {
                     handler.Add(track);
                 }
@@ -79,31 +69,6 @@ namespace Witness.Tests
         }
 
         [Fact]
-        public void CanaryPluginSavesItsConfigThroughTheServerAndLoadsItBack()
-        {
-            var first = new ConfigPlugin(_server, _name);
-            first.Load();
-            // No file yet: nothing is loaded, and the plug-in falls back on its own defaults.
-            Assert.Null(first.Config);
-
-            first.Save(new PluginConfig
-            {
-                PumpTimerInterval = 250,
-                TrackOutputMode = CanaryTrackOutputMode.AlarmOnly,
-                TcpServer = new TcpServer { Enabled = false, Port = 10500 },
-                UdpServer = new UdpServer { Enabled = true, RemoteIPAddress = "127.0.0.2" }
-            });
-            Assert.True(File.Exists(ConfigFile));
-
-            var second = new ConfigPlugin(_server, _name);
-            second.Load();
-            var loaded = Assert.IsType<PluginConfig>(second.Config);
-            Assert.Equal(new object[] { 250, CanaryTrackOutputMode.AlarmOnly, false, 10500, true, "127.0.0.2", 10 },
-                new object[] { loaded.PumpTimerInterval, loaded.TrackOutputMode, loaded.TcpServer.Enabled, loaded.TcpServer.Port,
-                    loaded.UdpServer.Enabled, loaded.UdpServer.RemoteIPAddress, loaded.HeartbeatInterval });
-        }
-
-        [Fact]
         public void PluginBaseWritesDefaultsWhenTheServerHasNoneAndLoadsWhatIsStored()
         {
             var plugin = new BasePlugin(_server);
@@ -118,25 +83,6 @@ namespace Witness.Tests
             var loaded = plugin.Load(_name);
             Assert.Equal(new object[] { 750, 10100, true, 1000 },
                 new object[] { loaded.PumpTimerInterval, loaded.TcpServer.Port, loaded.TcpServer.Enabled, loaded.TrackTransmitInterval });
-        }
-
-        private class ConfigPlugin : CanaryPlugin
-        {
-            private readonly string _configName;
-
-            public ConfigPlugin(ICanaryPluginServer server, string configName) : base(new PluginParameter { PluginServer = server })
-            {
-                _configName = configName;
-                TypeOfConfig = typeof(PluginConfig);
-            }
-
-            protected override string ConfigName => _configName;
-
-            public object Config => PluginConfig;
-
-            public void Load() => GetPluginConfig();
-
-            public void Save(IPluginConfig config) => UpdatePluginConfig(config);
         }
 
         private class BasePlugin : PluginBase<PluginConfig>

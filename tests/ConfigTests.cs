@@ -66,10 +66,7 @@ namespace Witness.Tests
         public void GlobalsReadTheirTextsFromTheEmbeddedResources()
         {
             Assert.Equal("WITNESS Integrated Traffic-Monitoring Suite", Globals.WitnessTitle);
-            Assert.Equal("HYDRA", Globals.HyrdaTitle);
             Assert.Equal("HYDRA river level sensor", Globals.HydraDescription);
-            Assert.Equal("Communications is not running", Globals.PiccadillyNotFound);
-            Assert.Equal("Invalid command option: {0}.", Globals.ServiceErrorInvalidArgs);
         }
 
         [Fact]

@@ -303,18 +303,19 @@ namespace Witness.Tests
         }
 
         /// <summary>
-        /// Connects once the plug-in's listen thread is up; reads on the stream time out after 5 s.
+        /// Connects once the plug-in's listen thread is up, trying for at most the given time; reads
+        /// on the stream time out after that time as well.
         /// </summary>
-        public static TcpClient Connect(int port)
+        public static TcpClient Connect(int port, int milliseconds = 5000)
         {
-            var deadline = DateTime.UtcNow.AddSeconds(5);
+            var deadline = DateTime.UtcNow.AddMilliseconds(milliseconds);
             while (true)
             {
                 var client = new TcpClient();
                 try
                 {
                     client.Connect(IPAddress.Loopback, port);
-                    client.GetStream().ReadTimeout = 5000;
+                    client.GetStream().ReadTimeout = milliseconds;
                     return client;
                 }
                 catch (SocketException) when (DateTime.UtcNow < deadline)
@@ -329,7 +330,7 @@ namespace Witness.Tests
         /// Waits until nothing listens on the port any more and the stopped listener's pending
         /// accept has ended, so that a restart does not meet it.
         /// </summary>
-        public static void WaitUntilClosed(int port)
+        public static void WaitUntilClosed(int port, int milliseconds = 5000)
         {
             Assert.True(Until(() =>
             {
@@ -342,7 +343,7 @@ namespace Witness.Tests
                 {
                     return true;
                 }
-            }));
+            }, milliseconds), "something still listens on " + port);
             Thread.Sleep(200);
         }
 
@@ -371,6 +372,26 @@ namespace Witness.Tests
             var body = ReadExactly(stream, IPAddress.NetworkToHostOrder(BitConverter.ToInt32(header, 6)));
             Assert.InRange(header[5], 0, 1);
             return header[5] == 1 && body.Length == 0 ? new XElement("Heartbeat") : XDocument.Parse(Encoding.UTF8.GetString(body)).Root;
+        }
+
+        /// <summary>
+        /// Reads one ICD002 frame: a 4-byte big-endian length, then that many bytes of UTF-8 XML;
+        /// a zero length is a heartbeat, returned as an element named Heartbeat.
+        /// </summary>
+        public static XElement ReadIcd002(Stream stream)
+        {
+            var length = IPAddress.NetworkToHostOrder(BitConverter.ToInt32(ReadExactly(stream, 4), 0));
+            return length == 0 ? new XElement("Heartbeat") : XDocument.Parse(Encoding.UTF8.GetString(ReadExactly(stream, length))).Root;
+        }
+
+        /// <summary>
+        /// Writes a report (or XML text) as one ICD002 frame: its length, then the UTF-8 XML.
+        /// </summary>
+        public static void WriteIcd002(Stream stream, object report)
+        {
+            var body = Encoding.UTF8.GetBytes(report as string ?? report.ToXMLDocument().ToStringWithDeclaration());
+            var frame = BigEndian(body.Length).Concat(body).ToArray();
+            stream.Write(frame, 0, frame.Length);
         }
 
         /// <summary>

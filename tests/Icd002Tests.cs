@@ -1,10 +1,6 @@
 using System;
-using System.IO;
 using System.Linq;
-using System.Net;
-using System.Text;
 using System.Xml.Linq;
-using Witness.Framework.Common.Extensions;
 using Witness.Framework.Interfaces.EventArgs;
 using Witness.Plugin.ICD002Interface;
 using Witness.Plugin.ICD002Interface.ICD002;
@@ -29,7 +25,7 @@ namespace Witness.Tests
                 host.Start();
                 using (var client = Wire.Connect(port))
                 {
-                    var report = Read(client.GetStream());
+                    var report = Wire.ReadIcd002(client.GetStream());
                     Assert.Equal("StatusReport", report.Name.LocalName);
                     Assert.Equal(host.Configuration.Radars.Count, report.Elements().Count(e => e.Name.LocalName == "Status"));
                 }
@@ -56,7 +52,7 @@ namespace Witness.Tests
                     var started = DateTime.UtcNow;
                     while (reports < 2 && DateTime.UtcNow < started.AddSeconds(5))
                     {
-                        var message = Read(stream);
+                        var message = Wire.ReadIcd002(stream);
                         heartbeats += message.Name.LocalName == "Heartbeat" ? 1 : 0;
                         if (message.Name.LocalName == "AlarmReport")
                         {
@@ -69,15 +65,15 @@ namespace Witness.Tests
                     Assert.True(DateTime.UtcNow - started >= TimeSpan.FromSeconds(0.9));
                     Assert.True(heartbeats > 0);
 
-                    Write(stream, new AlarmAcceptedReport { UniqueId = alarm.UniqueId, Reported = DateTime.Now });
+                    Wire.WriteIcd002(stream, new AlarmAcceptedReport { UniqueId = alarm.UniqueId, Reported = DateTime.Now });
                     Assert.True(host.WaitForLog("has been accepted"));
                     // Past another AlarmResponseTimeout: the accepted alarm is not sent again.
                     for (var until = DateTime.UtcNow.AddSeconds(1.5); DateTime.UtcNow < until;)
                     {
-                        Assert.NotEqual("AlarmReport", Read(stream).Name.LocalName);
+                        Assert.NotEqual("AlarmReport", Wire.ReadIcd002(stream).Name.LocalName);
                     }
 
-                    Write(stream, new AcknowledgmentReport { UniqueId = alarm.UniqueId, Reported = DateTime.Now });
+                    Wire.WriteIcd002(stream, new AcknowledgmentReport { UniqueId = alarm.UniqueId, Reported = DateTime.Now });
                     Assert.True(Wire.Until(() => alarm.IsAcknowledged));
                     stream.Write(new byte[4], 0, 4);
                     Assert.True(host.WaitForLog("sent a heartbeat"));
@@ -86,7 +82,7 @@ namespace Witness.Tests
                     host.Callbacks.AlarmUpdated(new AlarmUpdatedEventArgs(alarm));
                     XElement next;
                     var deadline = DateTime.UtcNow.AddSeconds(5);
-                    while ((next = Read(stream)).Name.LocalName != "ClearedReport" && DateTime.UtcNow < deadline)
+                    while ((next = Wire.ReadIcd002(stream)).Name.LocalName != "ClearedReport" && DateTime.UtcNow < deadline)
                     {
                     }
                     Assert.Equal("ClearedReport", next.Name.LocalName);
@@ -112,7 +108,7 @@ namespace Witness.Tests
                     var reports = 0;
                     for (var until = DateTime.UtcNow.AddSeconds(1.5); DateTime.UtcNow < until;)
                     {
-                        reports += Read(stream).Name.LocalName == "AlarmReport" ? 1 : 0;
+                        reports += Wire.ReadIcd002(stream).Name.LocalName == "AlarmReport" ? 1 : 0;
                     }
                     Assert.Equal(2, reports);
                 }
@@ -129,9 +125,9 @@ namespace Witness.Tests
                 using (var client = Wire.Connect(port))
                 {
                     var stream = client.GetStream();
-                    Write(stream, "<AlarmAcceptedReport UniqueId=");
+                    Wire.WriteIcd002(stream, "<AlarmAcceptedReport UniqueId=");
                     Assert.True(host.WaitForLog("Incoming message is invalid"));
-                    Write(stream, "<SomethingElse />");
+                    Wire.WriteIcd002(stream, "<SomethingElse />");
                     Assert.True(host.WaitForLog("OnNewXmlDataHandler:"));
 
                     client.Client.Shutdown(System.Net.Sockets.SocketShutdown.Both);
@@ -139,26 +135,6 @@ namespace Witness.Tests
                     Assert.True(host.WaitForLog(": Disconnected"));
                 }
             }
-        }
-
-        /// <summary>
-        /// Reads one frame: a 4-byte big-endian length, then that many bytes of UTF-8 XML; a zero
-        /// length is a heartbeat.
-        /// </summary>
-        private static XElement Read(Stream stream)
-        {
-            var length = IPAddress.NetworkToHostOrder(BitConverter.ToInt32(Wire.ReadExactly(stream, 4), 0));
-            return length == 0 ? new XElement("Heartbeat") : XDocument.Parse(Encoding.UTF8.GetString(Wire.ReadExactly(stream, length))).Root;
-        }
-
-        /// <summary>
-        /// Writes a report (or XML text) as one length-framed message.
-        /// </summary>
-        private static void Write(Stream stream, object report)
-        {
-            var body = Encoding.UTF8.GetBytes(report as string ?? report.ToXMLDocument().ToStringWithDeclaration());
-            var frame = Wire.BigEndian(body.Length).Concat(body).ToArray();
-            stream.Write(frame, 0, frame.Length);
         }
     }
 }

@@ -82,35 +82,6 @@ namespace Witness.Tests
             }
         }
 
-        [Fact]
-        public void StatusWhoseRadarIsGoneDoesNotThrowInStartOnAcceptOrOnChange()
-        {
-            var port = Wire.FreeTcpPort();
-            using (var udp = Udp())
-            using (var host = new PluginHost(typeof(ICD100Interface).Assembly, "ICD100Interface", new Icd100Config { TcpServer = new TcpServer { Enabled = true, Port = port }, UdpServer = To(udp) }))
-            {
-                host.Start();
-                var radar = host.Configuration.Radars[0];
-                host.Configuration.UpdateRadar(radar);
-                Assert.True(Wire.Until(() => Child(Receive(udp), "Device") != null));
-
-                // The plug-in keeps that radar's status; the server's radar list loses the radar.
-                host.Configuration.Radars.Remove(radar);
-                host.Plugin.Stop();
-                Wire.WaitUntilClosed(port);
-                host.Plugin.Start();
-                using (var client = Wire.Connect(port))
-                {
-                    var report = XDocument.Parse(new StreamReader(client.GetStream(), Encoding.UTF8).ReadLine()).Root;
-                    Assert.Equal("DeviceStatusReport", report.Name.LocalName);
-                    Assert.Null(Child(report, "Device"));
-                }
-                // A later status change still carries the radar-less status.
-                host.Configuration.UpdateRadar(host.Configuration.Radars[0]);
-                Assert.True(Wire.Until(() => Child(Receive(udp), "Device")?.Attribute("DeviceId").Value == host.Configuration.Radars[0].ObjectId.ToString()));
-            }
-        }
-
         /// <summary>
         /// A receiver on 127.0.0.1 whose reads time out after 5 s.
         /// </summary>

@@ -39,10 +39,7 @@ namespace Witness.Tests
         {
             return OffThePool(() =>
             {
-                var probe = new TcpListener(IPAddress.Loopback, 0);
-                probe.Start();
-                var port = ((IPEndPoint)probe.LocalEndpoint).Port;
-                probe.Stop();
+                var port = Wire.FreeTcpPort();
                 var server = new TCPServer<ClientHandler>("127.0.0.1", port);
                 var manager = new TCPServerClientManager<ClientHandler>(server, new UDPRawData(new byte[] { 0 }));
                 var received = new BlockingCollection<TCPClientReadDataEventArgs>();
@@ -50,18 +47,11 @@ namespace Witness.Tests
                 manager.Start();
                 try
                 {
-                    // Start returns before the listening thread has bound the port.
-                    TcpClient client = null;
-                    for (var tries = 1; client == null; tries++)
-                    {
-                        try { client = new TcpClient("127.0.0.1", port); }
-                        catch (SocketException) when (tries < 50) { Thread.Sleep(50); }
-                    }
-                    using (client)
+                    // Start returns before the listening thread has bound the port: Connect tries again.
+                    using (var client = Wire.Connect(port, WaitMs))
                     {
                         var stream = client.GetStream();
                         var reader = new BinaryReader(stream);
-                        stream.ReadTimeout = WaitMs;
                         stream.Write(Hello, 0, Hello.Length);
                         var e = Next(received, "no OnNewClientData from the server");
                         Assert.Equal(Hello, e.Data);
@@ -89,11 +79,7 @@ namespace Witness.Tests
         [Fact]
         public void UdpClientServerSendsToItsGroupAndReceivesDatagrams()
         {
-            int port;
-            using (var probe = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
-            {
-                port = ((IPEndPoint)probe.Client.LocalEndPoint).Port;
-            }
+            var port = FreeUdpPort();
             var group = IPAddress.Parse("239.255.77.1");
             var udp = new UDPClientServer { InterfaceIpAddress = "127.0.0.1", IpAddress = group.ToString(), Port = port };
             var received = new BlockingCollection<UDPClientReadDataEventArgs>();
@@ -128,11 +114,7 @@ namespace Witness.Tests
         [Fact]
         public void SyslogServerReceivesASyslogDatagram()
         {
-            int port;
-            using (var probe = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
-            {
-                port = ((IPEndPoint)probe.Client.LocalEndPoint).Port;
-            }
+            var port = FreeUdpPort();
             var syslog = new SyslogServer { Port = port };
             var messages = new BlockingCollection<string>();
             syslog.OnSyslogMessage += (s, e) => messages.Add(e.Message);
@@ -206,6 +188,14 @@ namespace Witness.Tests
         internal static Task OffThePool(Action body)
         {
             return Task.Factory.StartNew(body, CancellationToken.None, TaskCreationOptions.LongRunning, TaskScheduler.Default);
+        }
+
+        private static int FreeUdpPort()
+        {
+            using (var probe = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
+            {
+                return ((IPEndPoint)probe.Client.LocalEndPoint).Port;
+            }
         }
 
         internal static T Next<T>(BlockingCollection<T> items, string failure)

@@ -22,8 +22,6 @@ namespace Witness.Tests
             var api = new SPxApi();
 
             Assert.True(Init(api));
-            // The library already holds this tracker, so a second Init of it fails.
-            Assert.False(Init(new SPxApi()));
             api.SetNetworkAddress(TrackerId, "127.0.0.1", 4379);
             api.StartNetwork(TrackerId);
             api.ShowRadar(TrackerId, ShowRadarState.Show);

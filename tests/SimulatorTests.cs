@@ -3,10 +3,8 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
-using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
-using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using System.Xml.Linq;
@@ -105,9 +103,9 @@ namespace Witness.Tests
             Assert.Equal(2, server.Trackers.Count);
             Assert.Equal(3, server.GetModuleInfoStatuses().Count);
             Assert.True(sim.Enabled("tscmdStop") && sim.Enabled("tsdMessages") && !sim.Enabled("tscmdStart"));
-            Assert.True(WaitFor(() => Listens(port)), "the plug-in does not listen");
+            Connect(port);
             sim.Click("tscmdStop");
-            Assert.True(WaitFor(() => !Listens(port)), "the plug-in still listens");
+            Wire.WaitUntilClosed(port, WaitMs);
             Assert.True(sim.Enabled("tscmdStart") && !sim.Enabled("tscmdStop") && !sim.Enabled("tsdMessages"));
             Assert.Empty(server.GetModuleInfoStatuses());
             Assert.Contains("Name=\"Radar 2\"", File.ReadAllText(settings));
@@ -115,9 +113,9 @@ namespace Witness.Tests
             // Started again, the window is closed: closing stops the plug-in as well.
             port = WriteConfig(Icd001, "");
             sim.Click("tscmdStart");
-            Assert.True(WaitFor(() => Listens(port)), "the plug-in does not listen");
+            Connect(port);
             sim.Dispose();
-            Assert.True(WaitFor(() => !Listens(port)), "the plug-in still listens");
+            Wire.WaitUntilClosed(port, WaitMs);
 
             // A window closed before any Start leaves the saved configuration as it is.
             var saved = File.ReadAllBytes(settings);
@@ -192,7 +190,7 @@ namespace Witness.Tests
             sim.Enter(dialog, "txtUniqueId", uniqueId.ToString());
             sim.Send(dialog);
             var buffer = sim.Get<ISimulatorPluginServer>("_moduleServer").TrackBuffer;
-            Assert.True(WaitFor(() => buffer.ContainsKey(uniqueId)));
+            Assert.True(Wire.Until(() => buffer.ContainsKey(uniqueId), WaitMs));
             Assert.Equal(string.Empty, sim.ClickAndAnswer(() => ((Button)sim.Control(dialog, "btnClearTracks")).PerformClick()));
             Assert.Empty(buffer);
         }
@@ -274,17 +272,15 @@ namespace Witness.Tests
             foreach (var alarm in new[] { a, b })
             {
                 Assert.NotNull(ReadXml(client, false, "AlarmReport", r => (string)r.Attribute("UniqueId") == alarm.UniqueId.ToString()));
-                var accepted = Encoding.UTF8.GetBytes(new XElement(XName.Get("AlarmAcceptedReport", "ICDNAV002-AlarmAcceptedReport"),
+                Wire.WriteIcd002(client.GetStream(), new XElement(XName.Get("AlarmAcceptedReport", "ICDNAV002-AlarmAcceptedReport"),
                     new XAttribute("Reported", DateTime.Now), new XAttribute("UniqueId", alarm.UniqueId)).ToString());
-                var frame = BitConverter.GetBytes(IPAddress.HostToNetworkOrder(accepted.Length)).Concat(accepted).ToArray();
-                client.GetStream().Write(frame, 0, frame.Length);
                 sim.WaitForLog("Message ID: " + alarm.UniqueId + " has been accepted.");
             }
 
             // Dismiss A: red, and left off by the 1 s timer while its minute lasts.
             sim.SelectAlarm(a.AlarmId);
             Assert.Equal("Dismiss Alarm", sim.ClickAndAnswer(() => sim.Get<ToolStripItem>("tscmdDismissAlarm").PerformClick()));
-            Assert.True(WaitFor(() => sim.Ui(() => sim.AlarmItem(a.AlarmId).ForeColor) == Color.Red));
+            Assert.True(Wire.Until(() => sim.Ui(() => sim.AlarmItem(a.AlarmId).ForeColor) == Color.Red, WaitMs));
             Thread.Sleep(1500);
             Assert.False(a.IsActive);
             Assert.Equal(Color.Red, sim.Ui(() => sim.AlarmItem(a.AlarmId).ForeColor));
@@ -293,12 +289,12 @@ namespace Witness.Tests
             a.GetType().GetField("_ignore", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(a, DateTime.UtcNow.AddMinutes(-2));
             sim.WaitForLog("Reactivating alarm Id: " + a.AlarmId + ".");
             Assert.True(a.IsActive);
-            Assert.True(WaitFor(() => sim.Ui(() => sim.AlarmItem(a.AlarmId).ForeColor) == Color.Black));
+            Assert.True(Wire.Until(() => sim.Ui(() => sim.AlarmItem(a.AlarmId).ForeColor) == Color.Black, WaitMs));
 
             // Clear B: it leaves Active Alarms and the plug-in sends its ClearedReport.
             sim.SelectAlarm(b.AlarmId);
             Assert.Equal("Clear Alarm", sim.ClickAndAnswer(() => sim.Get<ToolStripItem>("tscmdClearAlarm").PerformClick()));
-            Assert.True(WaitFor(() => sim.Ui(() => sim.AlarmItem(b.AlarmId)) == null));
+            Assert.True(Wire.Until(() => sim.Ui(() => sim.AlarmItem(b.AlarmId)) == null, WaitMs));
             Assert.DoesNotContain(b, sim.Ui(() => alarms.ToArray()));
             Assert.NotNull(ReadXml(client, false, "ClearedReport", r => (string)r.Attribute("UniqueId") == b.UniqueId.ToString()));
         }
@@ -345,16 +341,19 @@ namespace Witness.Tests
         }
 
         /// <summary>
-        /// Writes the plug-in's configuration: the elements given and a free TCP port (returned).
+        /// Writes the plug-in's configuration: the elements given and a free TCP port (returned),
+        /// in the form the plug-in's serialiser writes. ICD001's TcpServer (001 Config.TcpServer)
+        /// marks Enabled and Port YAXAttributeForClass, so they are attributes; ICD002's
+        /// TcpXmlServer does not, so they are child elements.
         /// </summary>
         private int WriteConfig(string plugin, string elements)
         {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
+            var port = Wire.FreeTcpPort();
+            var tcpServer = plugin == Icd002
+                ? "<TcpServer><Enabled>true</Enabled><Port>" + port + "</Port></TcpServer>"
+                : "<TcpServer Enabled=\"true\" Port=\"" + port + "\" />";
             File.WriteAllText(Path.Combine(_dir, plugin.Substring(0, 6) + "Interface.xml"),
-                "<PluginConfig>" + elements + "<TcpServer Enabled=\"true\" Port=\"" + port + "\" /></PluginConfig>");
+                "<PluginConfig>" + elements + tcpServer + "</PluginConfig>");
             return port;
         }
 
@@ -366,39 +365,23 @@ namespace Witness.Tests
         /// </summary>
         private TcpClient Connect(int port)
         {
-            Assert.True(WaitFor(() => Listens(port)), "nothing listens on " + port);
-            return _clients.Last();
-        }
-
-        private bool Listens(int port)
-        {
-            try
-            {
-                _clients.Add(new TcpClient(IPAddress.Loopback.ToString(), port) { ReceiveTimeout = WaitMs });
-                return true;
-            }
-            catch (SocketException)
-            {
-                return false;
-            }
+            var client = Wire.Connect(port, WaitMs);
+            _clients.Add(client);
+            return client;
         }
 
         /// <summary>
-        /// Reads frames until an XML one with the given root matches, skipping heartbeats and
-        /// other reports. ICD001: "AA55", version, type (0 XML), big-endian length, UTF-8 XML;
-        /// ICD002: big-endian length (0 a heartbeat), UTF-8 XML.
+        /// Reads frames (Wire.ReadIcd001 or Wire.ReadIcd002) until one with the given root matches,
+        /// skipping heartbeats and other reports.
         /// </summary>
         private static XElement ReadXml(TcpClient client, bool icd001, string root, Func<XElement, bool> match)
         {
-            var reader = new BinaryReader(client.GetStream());
+            var stream = client.GetStream();
             var deadline = DateTime.UtcNow.AddMilliseconds(WaitMs);
             while (DateTime.UtcNow < deadline)
             {
-                var header = reader.ReadBytes(icd001 ? 10 : 4);
-                Assert.True(!icd001 || Encoding.ASCII.GetString(header, 0, 4) == "AA55", "not an ICD001 frame");
-                var payload = reader.ReadBytes(IPAddress.NetworkToHostOrder(BitConverter.ToInt32(header, header.Length - 4)));
-                var xml = payload.Length == 0 || (icd001 && header[5] != 0) ? null : XDocument.Parse(Encoding.UTF8.GetString(payload)).Root;
-                if (xml != null && xml.Name.LocalName == root && match(xml))
+                var xml = icd001 ? Wire.ReadIcd001(stream) : Wire.ReadIcd002(stream);
+                if (xml.Name.LocalName == root && match(xml))
                 {
                     return xml;
                 }
@@ -408,17 +391,6 @@ namespace Witness.Tests
 
         private static string Attr(XElement root, string element, string attribute) =>
             (string)root.Descendants().First(d => d.Name.LocalName == element).Attribute(attribute);
-
-        private static bool WaitFor(Func<bool> condition)
-        {
-            var deadline = DateTime.UtcNow.AddMilliseconds(WaitMs);
-            bool met;
-            while (!(met = condition()) && DateTime.UtcNow < deadline)
-            {
-                Thread.Sleep(50);
-            }
-            return met;
-        }
 
         private static T Field<T>(object owner, string name, Type type = null)
         {
@@ -467,7 +439,7 @@ namespace Witness.Tests
             public bool Enabled(string item) => Ui(() => Get<ToolStripItem>(item).Enabled);
             public void Click(string item) => Ui(() => Get<ToolStripItem>(item).PerformClick());
             public void Send(Form dialog) => Ui(() => Field<Button>(dialog, "cmdSend").PerformClick());
-            public void WaitForLog(string text) => Assert.True(WaitFor(() => Log.Contains(text)), "not in the log: " + text);
+            public void WaitForLog(string text) => Assert.True(Wire.Until(() => Log.Contains(text), WaitMs), "not in the log: " + text);
             public Control Control(Form dialog, string name) => Field<Control>(Field<Control>(dialog, "_messageControl"), name);
             public Form OpenDialog(string menuItem) => OpenDialog(() => Get<ToolStripItem>(menuItem).PerformClick());
 
@@ -504,7 +476,7 @@ namespace Witness.Tests
             public void CloseDialog(Form dialog)
             {
                 Ui(dialog.Close);
-                Assert.True(WaitFor(() => _pending == 0), "the dialog did not return");
+                Assert.True(Wire.Until(() => _pending == 0, WaitMs), "the dialog did not return");
             }
 
             /// <summary>
@@ -541,7 +513,7 @@ namespace Witness.Tests
                 // Dialogs and message boxes still open are closed first, then the main window once
                 // the calls that showed them have returned.
                 Ui(() => Application.OpenForms.Cast<Form>().Where(f => f != Form).ToList().ForEach(f => f.Close()));
-                Assert.True(WaitFor(() => _pending == 0), "a dialog did not return");
+                Assert.True(Wire.Until(() => _pending == 0, WaitMs), "a dialog did not return");
                 Form.BeginInvoke(new Action(Form.Close));
                 Assert.True(_thread.Join(WaitMs), "the main window did not close");
                 Assert.Null(_error);
@@ -572,7 +544,7 @@ namespace Witness.Tests
             private Form WaitForForm(Func<Form, bool> match)
             {
                 Form form = null;
-                Assert.True(WaitFor(() => (form = OpenForm(match)) != null && Ui(() => form.Visible)), "no window opened");
+                Assert.True(Wire.Until(() => (form = OpenForm(match)) != null && Ui(() => form.Visible), WaitMs), "no window opened");
                 return form;
             }
         }

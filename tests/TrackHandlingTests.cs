@@ -19,7 +19,11 @@ namespace Witness.Tests
     /// </summary>
     public class TrackHandlingTests
     {
-        private static TrackBase Track(double x, double y, TrackStatus status = TrackStatus.New, ITrack sameAs = null, double ageSeconds = 0)
+        /// <summary>
+        /// A track at (x, y) with the given status and age; with <paramref name="sameAs"/>, a later
+        /// report of that track (its UniqueId).
+        /// </summary>
+        internal static TrackBase Track(double x, double y, TrackStatus status = TrackStatus.New, ITrack sameAs = null, double ageSeconds = 0)
         {
             var track = new TrackBase(new Vector3 { X = x, Y = y }) { Status = status, RecordedTime = DateTime.UtcNow.AddSeconds(-ageSeconds) };
             track.UniqueId = sameAs?.UniqueId ?? track.UniqueId;

@@ -1,7 +1,4 @@
-using System;
 using System.Collections.Concurrent;
-using System.Net;
-using System.Net.Sockets;
 using System.ServiceModel;
 using System.Threading;
 using Witness.Framework.Core.Common;
@@ -15,7 +12,7 @@ namespace Witness.Tests
 {
     /// <summary>
     /// Job L9: a ClientConnectionManagerBase whose BaseConnection opens the discovery service of the plain
-    /// stand-in server (stubs/WitnessServer) on 127.0.0.1, and what Mono's WCF does not carry.
+    /// stand-in server (stubs/WitnessServer) on 127.0.0.1.
     /// </summary>
     public class WcfLinkTests
     {
@@ -24,7 +21,7 @@ namespace Witness.Tests
         [Fact]
         public void ManagerConnectsRegistersCallsAndReceivesACallback()
         {
-            using (var server = new WitnessServerHost(FreeTcpPort()))
+            using (var server = new WitnessServerHost(Wire.FreeTcpPort()))
             {
                 server.Discovery.WitnessConfig = "<WitnessConfig />";
                 var settings = new Settings { PiccadillyAddress = server.Address, ModuleName = "L9 client" };
@@ -51,27 +48,10 @@ namespace Witness.Tests
                     Assert.True(callback.Configs.TryTake(out config, WaitMs), "no WitnessConfigUpdated callback");
                     Assert.Equal("<WitnessConfig Name=\"new\" />", config);
 
-                    // Mono: GetCallbackChannel gives a new proxy on every call, so ContractImplementation's
-                    // UnRegister (a match by reference) finds no entry and the client stays registered.
-                    Assert.True(channel.UnRegister());
-                    Assert.Equal(new[] { "L9 client" }, server.Discovery.RegisteredClients);
-
-                    // Mono: closing a duplex channel waits for a signal that never comes, so it times out
-                    // (BaseConnection.Disconnect waits the binding's 30 s CloseTimeout, then aborts).
-                    var contextChannel = (IClientChannel)channel;
-                    Assert.Throws<TimeoutException>(() => contextChannel.Close(TimeSpan.FromMilliseconds(500)));
-                    contextChannel.Abort();
+                    // Aborted, so that disposing the manager does not wait out the 30 s close timeout.
+                    ((IClientChannel)channel).Abort();
                 }
             }
-        }
-
-        private static int FreeTcpPort()
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            var port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
         }
 
         private sealed class Settings : BaseSettings

@@ -605,8 +605,8 @@ namespace Witness.Plugin.ICD002Interface
             {
                 return 0;
             }
-            // A Stopped subtype returns 4.
-            if (alarmSource.RuleSubType == RuleSubType.Stopped)
+            // A Stop classification returns 4 whatever the rule subtype is.
+            if (alarmSource.ClassificationType == ClassificationTypes.Stop)
             {
                 return 4;
             }

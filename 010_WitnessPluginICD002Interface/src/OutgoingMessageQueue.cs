@@ -81,14 +81,15 @@ namespace Witness.Plugin.ICD002Interface
 
             lock (_lockQueue)
             {
-                //If present remove it. Only an alarm never sent needs no clear report: one already
-                //sent and waiting for its accepted report is dropped but still gets the clear.
+                //If present remove it. An alarm the worker has not sent yet is cancelled, so it needs
+                //no clear report: one already sent is dropped but still gets the clear.
                 QueuedMessage queued;
                 if (TryGetValue(report.UniqueId, out queued))
                 {
                     Remove(report.UniqueId);
                     ReportMessage("Alarm ID: " + report.UniqueId + " has been cleared and removed from the queue.");
-                    return queued.LastSent == DateTime.MinValue;
+                    queued.Cancelled = queued.LastSent == DateTime.MinValue;
+                    return queued.Cancelled;
                 }
             }
             return false;
@@ -139,7 +140,13 @@ namespace Witness.Plugin.ICD002Interface
 
         private void ProcessOutgoingMessages(QueuedMessage item)
         {
-            item.LastSent = DateTime.UtcNow;
+            //Stamped under the lock ClearAlarm tests it in, so an alarm is either sent or cancelled.
+            lock (_lockQueue)
+            {
+                if (item.Cancelled)
+                    return;
+                item.LastSent = DateTime.UtcNow;
+            }
             //Send now
             if (OnMessageReady != null)
                 OnMessageReady(this, new MessageReadyEventArgs(item.MessageId, item.Message));
@@ -158,6 +165,10 @@ namespace Witness.Plugin.ICD002Interface
     {
         public DateTime LastSent { get; set; }
         public int Attempts { get; set; }
+        /// <summary>
+        /// Set when the alarm was cleared before it was sent, so it is not sent at all.
+        /// </summary>
+        public bool Cancelled { get; set; }
 
         public QueuedMessage(Guid id, XDocument message)
         {

@@ -146,9 +146,9 @@ namespace Witness.Plugin.ICD100Interface
             switch (Config.TrackOutputMode)
             {
                 case CanaryTrackOutputMode.AlarmOnly:
-                    // A track qualifies only if it has at least one alarm whose type is not None;
-                    // a track with only None alarms is not sent.
-                    send = e.Track.Threat.Alarms != null && e.Track.Threat.Alarms.Count > 0 && e.Track.Threat.Alarms.Any(a => a.AlarmConfig.AlarmType != AlarmType.None);
+                    // A track qualifies only if it has at least one alarm that is not
+                    // interference; a track with only interference alarms is not sent.
+                    send = e.Track.Threat.Alarms != null && e.Track.Threat.Alarms.Count > 0 && e.Track.Threat.Alarms.Any(a => a.AlarmConfig.AlarmType != AlarmType.Interference);
                     break;
                 case CanaryTrackOutputMode.BrokenRule:
                     send = e.Track.Threat.RulesBroken != null && e.Track.Threat.RulesBroken.Length > 0;
@@ -192,8 +192,9 @@ namespace Witness.Plugin.ICD100Interface
                 {
                     var module = _moduleInfoStatuses.ToList();
 
-                    // A status with no radar of the same UniqueId goes out without its Device.
-                    module.ForEach(m => SendMessageToNetwork(new DeviceStatusReport(m, Server.Radars.FirstOrDefault(r => r.UniqueId == m.UniqueId), Server.RadarModels), client));
+                    // First() throws when a status has no radar with a matching UniqueId, and that
+                    // aborts the rest of the loop.
+                    module.ForEach(m => SendMessageToNetwork(new DeviceStatusReport(m, Server.Radars.First(r => r.UniqueId == m.UniqueId), Server.RadarModels), client));
                 }
             }
             
@@ -203,7 +204,7 @@ namespace Witness.Plugin.ICD100Interface
 
         private void SendChangedStatusReport(IEnumerable<IModuleInfoStatus> moduleInfoStatuses)
         {
-            moduleInfoStatuses.Where(m => m.Changed).ToList().ForEach(m => SendMessageToNetwork(new DeviceStatusReport(m, Server.Radars.FirstOrDefault(r => r.UniqueId == m.UniqueId), Server.RadarModels)));
+            moduleInfoStatuses.Where(m => m.Changed).ToList().ForEach(m => SendMessageToNetwork(new DeviceStatusReport(m, Server.Radars.First(r => r.UniqueId == m.UniqueId), Server.RadarModels)));
         }
 
         private void SendPiccadillyStatusReport()
@@ -311,7 +312,7 @@ namespace Witness.Plugin.ICD100Interface
                     trackList =
                         Server.TrackBuffer.Values.Where(
                             t =>
-                            t.Threat.Alarms != null && t.Threat.Alarms.Count > 0 && t.Threat.Alarms.Any(a => a.AlarmConfig.AlarmType != AlarmType.None))
+                            t.Threat.Alarms != null && t.Threat.Alarms.Count > 0 && t.Threat.Alarms.Any(a => a.AlarmConfig.AlarmType != AlarmType.Interference))
                             .ToList();
                     break;
                 case CanaryTrackOutputMode.BrokenRule:

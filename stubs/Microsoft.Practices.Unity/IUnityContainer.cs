@@ -59,18 +59,17 @@ namespace Microsoft.Practices.Unity
     }
 
     /// <summary>
-    /// One registration of a container: the registered type, its name and what it maps to.
+    /// One registration of a container: the registered type and its name.
     /// </summary>
     public class ContainerRegistration
     {
         /// <summary>
         /// Creates a registration.
         /// </summary>
-        public ContainerRegistration(Type registeredType, string name, Type mappedToType)
+        public ContainerRegistration(Type registeredType, string name)
         {
             RegisteredType = registeredType;
             Name = name;
-            MappedToType = mappedToType;
         }
 
         /// <summary>
@@ -82,11 +81,6 @@ namespace Microsoft.Practices.Unity
         /// The registration's name, null for the default one.
         /// </summary>
         public string Name { get; private set; }
-
-        /// <summary>
-        /// The type built (or the instance's type) for this registration.
-        /// </summary>
-        public Type MappedToType { get; private set; }
     }
 
     /// <summary>

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
-using System.Threading;
 
 namespace Microsoft.Practices.Unity
 {
@@ -20,8 +19,6 @@ namespace Microsoft.Practices.Unity
         private readonly Dictionary<(Type, string), Type> _mappings = new Dictionary<(Type, string), Type>();
         private readonly Dictionary<(Type, string), object> _instances = new Dictionary<(Type, string), object>();
         private readonly List<UnityContainerExtension> _extensions = new List<UnityContainerExtension>();
-        private readonly ThreadLocal<HashSet<(Type, string)>> _resolving =
-            new ThreadLocal<HashSet<(Type, string)>>(() => new HashSet<(Type, string)>());
 
         /// <summary>
         /// The registrations made so far, one per registered type and name.
@@ -32,8 +29,7 @@ namespace Microsoft.Practices.Unity
             {
                 lock (_sync)
                 {
-                    return _mappings.Keys.Union(_instances.Keys).Select(k => new ContainerRegistration(k.Item1, k.Item2,
-                        _instances.TryGetValue(k, out var instance) ? instance.GetType() : _mappings[k])).ToList();
+                    return _mappings.Keys.Union(_instances.Keys).Select(k => new ContainerRegistration(k.Item1, k.Item2)).ToList();
                 }
             }
         }
@@ -102,7 +98,8 @@ namespace Microsoft.Practices.Unity
 
         /// <summary>
         /// Resolves <paramref name="type"/> under <paramref name="name"/> (null for the default).
-        /// Throws <see cref="InvalidOperationException"/> when it cannot be resolved.
+        /// Throws <see cref="InvalidOperationException"/> when it cannot be resolved; exceptions from
+        /// the extensions and constructors propagate unchanged.
         /// </summary>
         public object Resolve(Type type, string name)
         {
@@ -110,39 +107,6 @@ namespace Microsoft.Practices.Unity
             {
                 throw new ArgumentNullException(nameof(type));
             }
-            var resolving = _resolving.Value;
-            if (!resolving.Add((type, name)))
-            {
-                throw new InvalidOperationException($"Circular dependency while resolving {Describe(type, name)}.");
-            }
-            try
-            {
-                return ResolveCore(type, name);
-            }
-            catch (Exception ex) when (resolving.Count == 1 && !(ex is InvalidOperationException))
-            {
-                throw new InvalidOperationException($"Resolution of {Describe(type, name)} failed: {ex.Message}", ex);
-            }
-            finally
-            {
-                resolving.Remove((type, name));
-            }
-        }
-
-        /// <summary>
-        /// Adds an extension consulted for types and names the container has no registration for.
-        /// </summary>
-        public IUnityContainer AddExtension(UnityContainerExtension extension)
-        {
-            lock (_sync)
-            {
-                _extensions.Add(extension ?? throw new ArgumentNullException(nameof(extension)));
-            }
-            return this;
-        }
-
-        private object ResolveCore(Type type, string name)
-        {
             Type mapped;
             UnityContainerExtension[] extensions;
             lock (_sync)
@@ -168,13 +132,24 @@ namespace Microsoft.Practices.Unity
                     }
                 }
             }
-            if (type.IsAbstract || type.IsInterface || type.ContainsGenericParameters || type.IsPrimitive
-                || type == typeof(string) || type.IsPointer || type.IsByRef)
+            if (type.IsAbstract || type.IsInterface)
             {
                 throw new InvalidOperationException($"Resolution of {Describe(type, name)} failed: it has no registration "
                     + "or export and cannot be constructed.");
             }
             return Construct(type);
+        }
+
+        /// <summary>
+        /// Adds an extension consulted for types and names the container has no registration for.
+        /// </summary>
+        public IUnityContainer AddExtension(UnityContainerExtension extension)
+        {
+            lock (_sync)
+            {
+                _extensions.Add(extension ?? throw new ArgumentNullException(nameof(extension)));
+            }
+            return this;
         }
 
         private object Construct(Type type)
@@ -184,10 +159,6 @@ namespace Microsoft.Practices.Unity
             var constructor = type.GetConstructors().OrderByDescending(c => c.GetParameters().Length).FirstOrDefault();
             if (constructor == null)
             {
-                if (type.IsValueType)
-                {
-                    return Activator.CreateInstance(type);
-                }
                 throw new InvalidOperationException($"Resolution of {Describe(type, null)} failed: it has no public constructor.");
             }
             var arguments = constructor.GetParameters().Select(p => Resolve(p.ParameterType, null)).ToArray();

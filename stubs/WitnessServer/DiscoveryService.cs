@@ -22,24 +22,7 @@ namespace WitnessServer
 
         #endregion
 
-        #region Constructors
-
-        /// <summary>
-        /// A service with default <see cref="ServerDetails"/> and an empty configuration.
-        /// </summary>
-        public DiscoveryService()
-        {
-            Details = new ServerDetails();
-        }
-
-        #endregion
-
         #region Properties
-
-        /// <summary>
-        /// What GetServerDetails returns.
-        /// </summary>
-        public ServerDetails Details { get; private set; }
 
         /// <summary>
         /// What GetWitnessConfig returns.
@@ -61,14 +44,6 @@ namespace WitnessServer
         #endregion
 
         #region IDiscoveryService Members
-
-        /// <summary>
-        /// Returns <see cref="Details"/>.
-        /// </summary>
-        public IServerDetails GetServerDetails()
-        {
-            return Details;
-        }
 
         /// <summary>
         /// Returns <see cref="WitnessConfig"/>.

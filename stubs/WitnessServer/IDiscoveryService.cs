@@ -8,7 +8,9 @@ namespace WitnessServer
 {
     /// <summary>
     /// The server's copy of <see cref="IDiscoveryChannel"/>: same contract name, session mode, callback
-    /// contract, operations and actions, so 008's client talks to it unchanged.
+    /// contract, and the operations and actions the clients call, so 008's client talks to it unchanged.
+    /// GetServerDetails is left out: the client calls it only on addresses found by UDP discovery,
+    /// which Mono does not provide.
     /// </summary>
     /// <remarks>
     /// It does not inherit IDiscoveryChannel: Mono's contract builder fails to host any contract that
@@ -34,13 +36,6 @@ namespace WitnessServer
             Action = "http://tempuri.org/IWcfClient/UnRegister", ReplyAction = "http://tempuri.org/IWcfClient/UnRegisterResponse")]
         [NetDataContract]
         bool UnRegister();
-
-        /// <summary>
-        /// The server's priority, group and state, as auto-discovery compares them.
-        /// </summary>
-        [OperationContract(IsOneWay = false)]
-        [NetDataContract]
-        IServerDetails GetServerDetails();
 
         /// <summary>
         /// The Witness configuration XML.

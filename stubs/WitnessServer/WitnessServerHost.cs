@@ -2,15 +2,13 @@
 // Hosts its discovery service on the loopback address, written for this repository.
 using System;
 using System.ServiceModel;
-using System.ServiceModel.Discovery;
 
 namespace WitnessServer
 {
     /// <summary>
     /// Hosts a <see cref="DiscoveryService"/> at net.tcp://127.0.0.1:port/DiscoveryService, the address
     /// 008's ChannelEndpoints builds from the server address "127.0.0.1:port", with the clients' binding
-    /// (NetTcpBinding "WitnessServices", security None). Optionally announces the service to UDP
-    /// discovery, as the clients' auto-discovery looks for it.
+    /// (NetTcpBinding "WitnessServices", security None).
     /// </summary>
     public sealed class WitnessServerHost : IDisposable
     {
@@ -26,19 +24,13 @@ namespace WitnessServer
         /// Opens the host on the given loopback port.
         /// </summary>
         /// <param name="port">A free TCP port on 127.0.0.1.</param>
-        /// <param name="udpDiscovery">Also answer UDP discovery (WS-Discovery) probes.</param>
-        public WitnessServerHost(int port, bool udpDiscovery = false)
+        public WitnessServerHost(int port)
         {
             Port = port;
             Discovery = new DiscoveryService();
 
             _host = new ServiceHost(Discovery, new Uri("net.tcp://127.0.0.1:" + port + "/"));
             _host.AddServiceEndpoint(typeof(IDiscoveryService), CreateBinding(), "DiscoveryService");
-            if (udpDiscovery)
-            {
-                _host.Description.Behaviors.Add(new ServiceDiscoveryBehavior());
-                _host.AddServiceEndpoint(new UdpDiscoveryEndpoint());
-            }
 
             try
             {

@@ -4,14 +4,17 @@ using System;
 
 namespace YAXLib
 {
-    /// <summary>How serious a problem is, such as a member missing from the XML.</summary>
+    /// <summary>
+    /// How serious a problem is, such as a member missing from the XML. The callers pass it with
+    /// DoNotThrow, under which no problem is reported.
+    /// </summary>
     public enum YAXExceptionTypes
     {
         /// <summary>Not reported.</summary>
         Ignore,
-        /// <summary>Thrown only under ThrowWarningsAndErrors.</summary>
+        /// <summary>A warning.</summary>
         Warning,
-        /// <summary>Thrown under either throwing policy.</summary>
+        /// <summary>An error.</summary>
         Error
     }
 
@@ -19,11 +22,7 @@ namespace YAXLib
     public enum YAXExceptionHandlingPolicies
     {
         /// <summary>Never throws: a bad member is skipped, bad XML gives null.</summary>
-        DoNotThrow,
-        /// <summary>Throws for problems of type Error.</summary>
-        ThrowErrorsOnly,
-        /// <summary>Throws for problems of type Warning or Error.</summary>
-        ThrowWarningsAndErrors
+        DoNotThrow
     }
 
     /// <summary>How a collection member is written.</summary>
@@ -31,7 +30,7 @@ namespace YAXLib
     {
         /// <summary>One child element per item, each item written in full.</summary>
         Recursive,
-        /// <summary>All items as one text value, separated by SeparateBy.</summary>
+        /// <summary>All items as one text value, separated by spaces.</summary>
         Serially
     }
 
@@ -45,7 +44,7 @@ namespace YAXLib
 
     /// <summary>Gives the XML name of a class, struct or member.</summary>
     [AttributeUsage(AttributeTargets.Class | AttributeTargets.Struct | AttributeTargets.Interface
-        | AttributeTargets.Property | AttributeTargets.Field)]
+        | AttributeTargets.Property)]
     public class YAXSerializeAsAttribute : Attribute
     {
         /// <summary>Uses <paramref name="serializeAs"/> as the XML name.</summary>
@@ -61,31 +60,30 @@ namespace YAXLib
     /// <summary>
     /// Writes a member with a simple value as an XML attribute of its class's element.
     /// </summary>
-    [AttributeUsage(AttributeTargets.Property | AttributeTargets.Field)]
+    [AttributeUsage(AttributeTargets.Property)]
     public class YAXAttributeForClassAttribute : Attribute
     {
     }
 
     /// <summary>Leaves a member out of the XML, both ways.</summary>
-    [AttributeUsage(AttributeTargets.Property | AttributeTargets.Field)]
+    [AttributeUsage(AttributeTargets.Property)]
     public class YAXDontSerializeAttribute : Attribute
     {
     }
 
     /// <summary>
-    /// Says how a member missing from the XML is reported and what value it gets instead.
+    /// Says what value a member missing from the XML gets instead.
     /// </summary>
-    [AttributeUsage(AttributeTargets.Property | AttributeTargets.Field)]
+    [AttributeUsage(AttributeTargets.Property)]
     public class YAXErrorIfMissedAttribute : Attribute
     {
-        /// <summary>Reports a missing member as <paramref name="treatAs"/>.</summary>
+        /// <summary>
+        /// <paramref name="treatAs"/>, how a missing member would be reported, is not used: under
+        /// DoNotThrow nothing is reported.
+        /// </summary>
         public YAXErrorIfMissedAttribute(YAXExceptionTypes treatAs)
         {
-            TreatAs = treatAs;
         }
-
-        /// <summary>How a missing member is reported.</summary>
-        public YAXExceptionTypes TreatAs { get; private set; }
 
         /// <summary>
         /// Value of a missing member, converted to its type; null keeps the constructor's value.
@@ -94,7 +92,7 @@ namespace YAXLib
     }
 
     /// <summary>Says how a collection member is written.</summary>
-    [AttributeUsage(AttributeTargets.Property | AttributeTargets.Field)]
+    [AttributeUsage(AttributeTargets.Property)]
     public class YAXCollectionAttribute : Attribute
     {
         /// <summary>Writes the collection as <paramref name="serializationType"/>.</summary>
@@ -111,7 +109,10 @@ namespace YAXLib
         /// </summary>
         public string EachElementName { get; set; }
 
-        /// <summary>Separator of the items when Serially.</summary>
-        public string SeparateBy { get; set; } = " ";
+        /// <summary>
+        /// Separator of the items when Serially. The callers give a space, the only separator the
+        /// serializer writes (it reads items separated by any white space).
+        /// </summary>
+        public string SeparateBy { get; set; }
     }
 }

@@ -13,10 +13,11 @@ namespace YAXLib
 {
     /// <summary>
     /// Writes objects of one type as XML and reads them back. The root element is named after the
-    /// type (or its YAXSerializeAs name); public read/write properties and public fields become
-    /// child elements, or XML attributes when marked YAXAttributeForClass. Null values are never
-    /// written, and a member missing from the XML keeps the value its constructor set unless
-    /// YAXErrorIfMissed gives a DefaultValue.
+    /// type (or its YAXSerializeAs name); public read/write properties become child elements, or
+    /// XML attributes when marked YAXAttributeForClass, and are read back only in that form. Null
+    /// values are never written, and a member missing from the XML keeps the value its constructor
+    /// set unless YAXErrorIfMissed gives a DefaultValue. Nothing is thrown for bad XML or members
+    /// (the callers' DoNotThrow policy).
     /// </summary>
     public class YAXSerializer
     {
@@ -28,20 +29,17 @@ namespace YAXLib
             new ConcurrentDictionary<Type, List<Member>>();
 
         private readonly Type _type;
-        private readonly YAXExceptionHandlingPolicies _policy;
-        private readonly YAXExceptionTypes _defaultExceptionType;
         private readonly List<object> _path = new List<object>();
 
         /// <summary>
-        /// Creates a serializer for <paramref name="type"/>. <paramref name="defaultExceptionType"/>
-        /// is how a missing member without YAXErrorIfMissed is reported.
+        /// Creates a serializer for <paramref name="type"/>. <paramref name="defaultExceptionType"/>,
+        /// how a missing member without YAXErrorIfMissed would be reported, is not used: under
+        /// DoNotThrow nothing is reported.
         /// </summary>
         public YAXSerializer(Type type, YAXExceptionHandlingPolicies exceptionPolicy,
             YAXExceptionTypes defaultExceptionType)
         {
             _type = type ?? throw new ArgumentNullException(nameof(type));
-            _policy = exceptionPolicy;
-            _defaultExceptionType = defaultExceptionType;
         }
 
         /// <summary>
@@ -55,7 +53,7 @@ namespace YAXLib
 
         /// <summary>
         /// Returns <paramref name="obj"/> as XML text without a declaration; a null object gives
-        /// an empty string under DoNotThrow.
+        /// an empty string.
         /// </summary>
         public string Serialize(object obj)
         {
@@ -78,8 +76,8 @@ namespace YAXLib
         }
 
         /// <summary>
-        /// Reads an object from XML text. Under DoNotThrow, text that is not XML or a root that
-        /// cannot be created gives null, and a member that cannot be read is skipped.
+        /// Reads an object from XML text. Text that is not XML or a root that cannot be created
+        /// gives null, and a member that cannot be read is skipped.
         /// </summary>
         public object Deserialize(string input)
         {
@@ -88,7 +86,7 @@ namespace YAXLib
 
         /// <summary>
         /// Reads an object from the XML file at <paramref name="fileName"/>, as Deserialize does;
-        /// under DoNotThrow an unreadable file also gives null.
+        /// an unreadable file also gives null.
         /// </summary>
         public object DeserializeFromFile(string fileName)
         {
@@ -97,10 +95,6 @@ namespace YAXLib
 
         private XElement ToElement(object obj)
         {
-            if (obj == null && _policy != YAXExceptionHandlingPolicies.DoNotThrow)
-            {
-                throw new ArgumentNullException(nameof(obj));
-            }
             if (obj == null)
             {
                 return null;
@@ -122,7 +116,7 @@ namespace YAXLib
             }
             if (IsText(type, collection))
             {
-                element.Value = ToText(value, collection);
+                element.Value = ToText(value);
                 return;
             }
             if (_path.Count >= MaxDepth || _path.Any(o => ReferenceEquals(o, value)))
@@ -148,13 +142,13 @@ namespace YAXLib
                     {
                         memberValue = member.Get(value);
                     }
-                    catch (Exception) when (_policy == YAXExceptionHandlingPolicies.DoNotThrow)
+                    catch (Exception)
                     {
                         continue;
                     }
                     if (memberValue != null && member.IsAttribute)
                     {
-                        element.SetAttributeValue(member.Name, ToText(memberValue, member.Collection));
+                        element.SetAttributeValue(member.Name, ToText(memberValue));
                     }
                     else if (memberValue != null)
                     {
@@ -167,17 +161,14 @@ namespace YAXLib
             _path.RemoveAt(_path.Count - 1);
         }
 
-        // Simple values with the invariant culture, a Serially collection as one separated text.
-        private static string ToText(object value, YAXCollectionAttribute collection)
+        // Simple values with the invariant culture, a Serially collection as one space-separated text.
+        private static string ToText(object value)
         {
             return value is IEnumerable items && !(value is string)
-                ? string.Join(collection?.SeparateBy ?? " ", items.Cast<object>().Where(i => i != null)
-                    .Select(i => ToText(i, null)))
+                ? string.Join(" ", items.Cast<object>().Where(i => i != null).Select(ToText))
                 : value is double d ? d.ToString("R", Invariant)
                 : value is float f ? f.ToString("R", Invariant)
                 : value is DateTime time ? time.ToString("o", Invariant)
-                : value is DateTimeOffset offset ? offset.ToString("o", Invariant)
-                : value is TimeSpan span ? span.ToString("c", Invariant)
                 : Convert.ToString(value, Invariant);
         }
 
@@ -187,7 +178,7 @@ namespace YAXLib
             {
                 return ReadValue(load().Root, _type, null);
             }
-            catch (Exception) when (_policy == YAXExceptionHandlingPolicies.DoNotThrow)
+            catch (Exception)
             {
                 return null;
             }
@@ -201,7 +192,7 @@ namespace YAXLib
                 || found == Nullable.GetUnderlyingType(declared)) ? found : declared;
             if (IsText(type, collection))
             {
-                return FromText(element.Value, type, collection);
+                return FromText(element.Value, type);
             }
             if (IsCollection(type))
             {
@@ -212,7 +203,7 @@ namespace YAXLib
                     {
                         items.Add(ReadValue(child, ItemType(type), null));
                     }
-                    catch (Exception) when (_policy == YAXExceptionHandlingPolicies.DoNotThrow)
+                    catch (Exception)
                     {
                     }
                 }
@@ -223,54 +214,42 @@ namespace YAXLib
             {
                 try
                 {
-                    // Either form is accepted, so older files written the other way still load.
-                    XAttribute attribute = member.IsText ? element.Attribute(member.Name) : null;
-                    XElement child = attribute == null ? element.Element(member.Name) : null;
-                    if (attribute != null || child != null)
+                    XAttribute attribute = member.IsAttribute ? element.Attribute(member.Name) : null;
+                    XElement child = member.IsAttribute ? null : element.Element(member.Name);
+                    if (attribute != null)
                     {
-                        member.Set(obj, attribute != null
-                            ? FromText(attribute.Value, member.Type, member.Collection)
-                            : ReadValue(child, member.Type, member.Collection));
-                        continue;
+                        member.Set(obj, FromText(attribute.Value, member.Type));
                     }
-                    if (member.Missed?.DefaultValue != null)
+                    else if (child != null)
+                    {
+                        member.Set(obj, ReadValue(child, member.Type, member.Collection));
+                    }
+                    else if (member.Missed?.DefaultValue != null)
                     {
                         member.Set(obj, ConvertDefault(member.Missed.DefaultValue, member.Type));
                     }
-                    YAXExceptionTypes kind = member.Missed?.TreatAs ?? _defaultExceptionType;
-                    if (kind == YAXExceptionTypes.Error && _policy != YAXExceptionHandlingPolicies.DoNotThrow
-                        || kind == YAXExceptionTypes.Warning
-                            && _policy == YAXExceptionHandlingPolicies.ThrowWarningsAndErrors)
-                    {
-                        throw new InvalidOperationException(member.Name + " missing from " + element.Name);
-                    }
                 }
-                catch (Exception) when (_policy == YAXExceptionHandlingPolicies.DoNotThrow)
+                catch (Exception)
                 {
                 }
             }
             return obj;
         }
 
-        private static object FromText(string text, Type type, YAXCollectionAttribute collection)
+        // A simple value, or a Serially collection's items separated by white space.
+        private static object FromText(string text, Type type)
         {
             Type plain = Nullable.GetUnderlyingType(type) ?? type;
             if (!IsSimple(plain))
             {
-                string separator = string.IsNullOrEmpty(collection?.SeparateBy) ? " " : collection.SeparateBy;
-                string[] parts = separator.Trim().Length == 0
-                    ? text.Split((char[])null, StringSplitOptions.RemoveEmptyEntries)
-                    : text.Split(new[] { separator }, StringSplitOptions.RemoveEmptyEntries);
-                return MakeCollection(type, parts.Select(p => FromText(p, ItemType(type), null)).ToList());
+                string[] parts = text.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+                return MakeCollection(type, parts.Select(p => FromText(p, ItemType(type))).ToList());
             }
             string s = text.Trim();
             return plain == typeof(string) ? text
-                : plain == typeof(char) && text.Length == 1 ? text[0]
                 : plain.IsEnum ? Enum.Parse(plain, s, true)
                 : plain == typeof(bool) ? s == "1" || (s != "0" && bool.Parse(s))
                 : plain == typeof(DateTime) ? DateTime.Parse(s, Invariant, DateTimeStyles.RoundtripKind)
-                : plain == typeof(DateTimeOffset) ? DateTimeOffset.Parse(s, Invariant)
-                : plain == typeof(TimeSpan) ? TimeSpan.Parse(s, Invariant)
                 : plain == typeof(Guid) ? Guid.Parse(s)
                 : Convert.ChangeType(s, plain, Invariant);
         }
@@ -301,7 +280,7 @@ namespace YAXLib
         {
             Type plain = Nullable.GetUnderlyingType(type) ?? type;
             return plain.IsInstanceOfType(value) ? value
-                : value is string text ? FromText(text, type, null)
+                : value is string text ? FromText(text, type)
                 : plain.IsEnum ? Enum.ToObject(plain, value)
                 : Convert.ChangeType(value, plain, Invariant);
         }
@@ -324,7 +303,7 @@ namespace YAXLib
         }
 
         /// <summary>
-        /// One serialised property or field of a type, with its YAX attributes.
+        /// One serialised property of a type, with its YAX attributes.
         /// </summary>
         private sealed class Member
         {
@@ -332,60 +311,48 @@ namespace YAXLib
             public string Name;
             public YAXCollectionAttribute Collection;
             public YAXErrorIfMissedAttribute Missed;
-            public bool IsText;
             public bool IsAttribute;
             public Func<object, object> Get;
             public Action<object, object> Set;
         }
 
-        // Public properties with public get and set, and writable public fields, base class ones
-        // first; of members hidden with new, the most derived one.
+        // Public properties with public get and set, base class ones first; of properties hidden
+        // with new, the most derived one.
         private static List<Member> Members(Type type) => MemberCache.GetOrAdd(type, FindMembers);
 
         private static List<Member> FindMembers(Type type)
         {
-            const BindingFlags Instance = BindingFlags.Public | BindingFlags.Instance;
-            IEnumerable<MemberInfo> properties = type.GetProperties(Instance)
+            return type.GetProperties(BindingFlags.Public | BindingFlags.Instance)
                 .Where(p => p.GetGetMethod() != null && p.GetSetMethod() != null
-                    && p.GetIndexParameters().Length == 0);
-            IEnumerable<MemberInfo> fields = type.GetFields(Instance)
-                .Where(f => !f.IsInitOnly && !f.IsLiteral);
-            return properties.Concat(fields)
-                .GroupBy(m => m.Name)
-                .Select(g => g.OrderByDescending(m => Depth(m.DeclaringType)).First())
-                .OrderBy(m => Depth(m.DeclaringType))
-                .Where(m => Attr<YAXDontSerializeAttribute>(m, type) == null)
-                .Select(m =>
+                    && p.GetIndexParameters().Length == 0)
+                .GroupBy(p => p.Name)
+                .Select(g => g.OrderByDescending(p => Depth(p.DeclaringType)).First())
+                .OrderBy(p => Depth(p.DeclaringType))
+                .Where(p => Attr<YAXDontSerializeAttribute>(p, type) == null)
+                .Select(p =>
                 {
-                    var property = m as PropertyInfo;
-                    var field = m as FieldInfo;
                     var member = new Member
                     {
-                        Type = property?.PropertyType ?? field.FieldType,
-                        Get = property != null
-                            ? o => property.GetValue(o, null)
-                            : (Func<object, object>)field.GetValue,
-                        Set = property != null
-                            ? (o, v) => property.SetValue(o, v, null)
-                            : (Action<object, object>)field.SetValue,
-                        Name = Attr<YAXSerializeAsAttribute>(m, type)?.SerializeAs ?? m.Name,
-                        Collection = Attr<YAXCollectionAttribute>(m, type),
-                        Missed = Attr<YAXErrorIfMissedAttribute>(m, type)
+                        Type = p.PropertyType,
+                        Get = o => p.GetValue(o, null),
+                        Set = (o, v) => p.SetValue(o, v, null),
+                        Name = Attr<YAXSerializeAsAttribute>(p, type)?.SerializeAs ?? p.Name,
+                        Collection = Attr<YAXCollectionAttribute>(p, type),
+                        Missed = Attr<YAXErrorIfMissedAttribute>(p, type)
                     };
-                    member.IsText = IsText(member.Type, member.Collection);
-                    member.IsAttribute = member.IsText
-                        && Attr<YAXAttributeForClassAttribute>(m, type) != null;
+                    member.IsAttribute = IsText(member.Type, member.Collection)
+                        && Attr<YAXAttributeForClassAttribute>(p, type) != null;
                     return member;
                 })
                 .ToList();
         }
 
-        // The member's own attribute, or the one on the same-named property of an interface.
-        private static T Attr<T>(MemberInfo member, Type owner) where T : Attribute
+        // The property's own attribute, or the one on the same-named property of an interface.
+        private static T Attr<T>(PropertyInfo property, Type owner) where T : Attribute
         {
-            return (T)Attribute.GetCustomAttribute(member, typeof(T), true)
-                ?? (member is PropertyInfo ? owner.GetInterfaces() : Type.EmptyTypes)
-                    .SelectMany(i => i.GetProperties()).Where(p => p.Name == member.Name)
+            return (T)Attribute.GetCustomAttribute(property, typeof(T), true)
+                ?? owner.GetInterfaces()
+                    .SelectMany(i => i.GetProperties()).Where(p => p.Name == property.Name)
                     .Select(p => (T)Attribute.GetCustomAttribute(p, typeof(T), true))
                     .FirstOrDefault(a => a != null);
         }
@@ -396,8 +363,7 @@ namespace YAXLib
         {
             type = Nullable.GetUnderlyingType(type) ?? type;
             return type.IsPrimitive || type.IsEnum || type == typeof(string) || type == typeof(decimal)
-                || type == typeof(DateTime) || type == typeof(DateTimeOffset) || type == typeof(TimeSpan)
-                || type == typeof(Guid);
+                || type == typeof(DateTime) || type == typeof(Guid);
         }
 
         private static bool IsCollection(Type type) =>
@@ -421,12 +387,7 @@ namespace YAXLib
         {
             var attribute = (YAXSerializeAsAttribute)Attribute.GetCustomAttribute(
                 type, typeof(YAXSerializeAsAttribute), false);
-            int tick = type.Name.IndexOf('`');
-            return attribute != null ? attribute.SerializeAs
-                : type.IsArray ? "ArrayOf" + ElementName(type.GetElementType())
-                : type.IsGenericType && tick > 0 ? type.Name.Substring(0, tick) + "Of"
-                    + string.Join("And", type.GetGenericArguments().Select(ElementName))
-                : type.Name;
+            return attribute?.SerializeAs ?? type.Name;
         }
     }
 }

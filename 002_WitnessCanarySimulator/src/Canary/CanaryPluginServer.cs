@@ -273,7 +273,7 @@ namespace Witness.Canary.Simulator.Canary
 
             // ToArray copies the shared list without enumerating it, so a change made meanwhile
             // on another thread cannot break the search.
-            var alarm = _activeAlarms.ToArray().FirstOrDefault(a => a != null && a.UniqueId == uniqueId);
+            var alarm = _activeAlarms.ToArray().FirstOrDefault(a => a.UniqueId == uniqueId);
             if (alarm == null)
             {
                 ReportMessage($"Alarm acknowledgement from {source} ignored: no active alarm has the id {id}.", LogLevel.Warn);
@@ -373,9 +373,7 @@ namespace Witness.Canary.Simulator.Canary
         /// </summary>
         public void RelayInputChanged(List<IDiChangeState> changes)
         {
-            var states = changes == null
-                ? string.Empty
-                : string.Concat(changes.Where(c => c != null).Select(c => $"Input {c.GlobalIndex}: {(c.CurrentState ? "On" : "Off")} {Environment.NewLine}"));
+            var states = string.Concat(changes.Select(c => $"Input {c.GlobalIndex}: {(c.CurrentState ? "On" : "Off")} {Environment.NewLine}"));
             ReportMessage($"A Relay Input Changed message has been received. {Environment.NewLine}{states}");
         }
 
@@ -616,11 +614,6 @@ namespace Witness.Canary.Simulator.Canary
 
         private static string DescribeCommand(ICommand command)
         {
-            if (command == null)
-            {
-                return string.Empty;
-            }
-
             return $"Command Id: {command.CommandId} {Environment.NewLine}Data: {command.Data1}, {command.Data2}, {command.Data3}, {command.Data4} {Environment.NewLine}";
         }
 

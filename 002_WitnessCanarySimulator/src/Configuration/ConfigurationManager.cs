@@ -175,40 +175,27 @@ namespace Witness.Canary.Simulator.Configuration
         /// <summary>
         /// Applies <paramref name="radar"/> to the radar of the list with the same ObjectId (name,
         /// asset code, range, in use, readings and connection) and raises OnRadarUpdated with that
-        /// radar. A radar with a new ObjectId is added to the list.
+        /// radar.
         /// </summary>
         /// <param name="radar">The edited radar.</param>
         public void UpdateRadar(ISimulatorRadar radar)
         {
-            if (radar == null)
-            {
-                return;
-            }
-
             ISimulatorRadar updated;
             lock (_lockRadars)
             {
-                updated = Radars.FirstOrDefault(r => r.ObjectId == radar.ObjectId);
-                if (updated == null)
+                updated = Radars.First(r => r.ObjectId == radar.ObjectId);
+                updated.Name = radar.Name;
+                updated.AssetCode = radar.AssetCode;
+                updated.Range = radar.Range;
+                updated.Enabled = radar.Enabled;
+                updated.RadarData = radar.RadarData;
+                if (radar.IsConnected)
                 {
-                    Radars.Add(radar);
-                    updated = radar;
+                    updated.Connect();
                 }
                 else
                 {
-                    updated.Name = radar.Name;
-                    updated.AssetCode = radar.AssetCode;
-                    updated.Range = radar.Range;
-                    updated.Enabled = radar.Enabled;
-                    updated.RadarData = radar.RadarData;
-                    if (radar.IsConnected)
-                    {
-                        updated.Connect();
-                    }
-                    else
-                    {
-                        updated.Disconnect();
-                    }
+                    updated.Disconnect();
                 }
             }
 

@@ -61,19 +61,6 @@ namespace Witness.Canary.Simulator.Configuration
             IsConnected = false;
         }
 
-        /// <summary>
-        /// Returns a copy made as <see cref="RadarBase.Clone"/> makes it, with its own readings.
-        /// </summary>
-        public new object Clone()
-        {
-            var radar = (SimulatorRadar)base.Clone();
-            if (RadarData != null)
-            {
-                radar.RadarData = new RadarData(RadarData.PacketRate, RadarData.Temperature, RadarData.Rotation);
-            }
-            return radar;
-        }
-
         #endregion Methods
     }
 }

@@ -41,11 +41,6 @@ namespace Witness.Framework.Common.Extensions
         /// <returns>The grid position, X northing and Y easting in metres.</returns>
         public static GridPosition SwerefGridPosition(this ICoordinates coordinates)
         {
-            if (coordinates == null)
-            {
-                throw new ArgumentNullException("coordinates");
-            }
-
             var e2 = Flattening * (2.0 - Flattening);
             var n = Flattening / (2.0 - Flattening);
             var rectifyingRadius = SemiMajorAxis / (1.0 + n) * (1.0 + (n * n / 4.0) + (Math.Pow(n, 4) / 64.0));

@@ -22,6 +22,11 @@ namespace Witness.Framework.Core.Network
                 {
                     EndConnect(result);
                 }
+                else if (Client != null)
+                {
+                    // Given up: closing the socket ends the attempt, so it cannot connect later.
+                    Client.Close();
+                }
             }
             catch (SocketException)
             {

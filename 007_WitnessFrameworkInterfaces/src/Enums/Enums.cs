@@ -307,7 +307,13 @@ namespace Witness.Framework.Interfaces.Enums
         Aeroplane = 0x8,
 
         [EnumMember]
-        Boat = 0x10
+        Boat = 0x10,
+
+        /// <summary>
+        /// A stopped object, as a highway rule classifies it.
+        /// </summary>
+        [EnumMember]
+        Stop = 0x20
     }
 
     /// <summary>
@@ -351,6 +357,11 @@ namespace Witness.Framework.Interfaces.Enums
         /// </summary>
         [EnumMember]
         AlarmAndFollow,
+        /// <summary>
+        /// Defines that an alarm object reports interference rather than a target.
+        /// </summary>
+        [EnumMember]
+        Interference,
 
     }
 
@@ -505,6 +516,7 @@ namespace Witness.Framework.Interfaces.Enums
         [EnumMember]
         Error,
 
+        [EnumMember]
         None
     }
 

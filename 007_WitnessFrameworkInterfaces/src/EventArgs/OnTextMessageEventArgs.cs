@@ -13,16 +13,10 @@ namespace Witness.Framework.Interfaces.EventArgs
         {
             Message = message;
             MessageLogLevel = level;
-            IsStatus = isStatus;
         }
 
         public string Message { get; private set; }
 
         public LogLevel MessageLogLevel { get; private set; }
-
-        /// <summary>
-        /// Set when the message tells of a status rather than an event.
-        /// </summary>
-        public bool IsStatus { get; private set; }
     }
 }

@@ -1,6 +1,3 @@
-using System;
-using Witness.Framework.Interfaces.EventArgs;
-
 namespace Witness.Framework.Interfaces.Network
 {
     /// <summary>
@@ -8,10 +5,5 @@ namespace Witness.Framework.Interfaces.Network
     /// </summary>
     public interface ISyslogServer
     {
-        void Start(string sourceIpAddress);
-
-        void Stop();
-
-        event EventHandler<OnSyslogMessageEventArgs> OnSyslogMessage;
     }
 }

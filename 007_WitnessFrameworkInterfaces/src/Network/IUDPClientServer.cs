@@ -1,6 +1,3 @@
-using System;
-using Witness.Framework.Interfaces.EventArgs;
-
 namespace Witness.Framework.Interfaces.Network
 {
     /// <summary>
@@ -8,12 +5,5 @@ namespace Witness.Framework.Interfaces.Network
     /// </summary>
     public interface IUDPClientServer
     {
-        void Start();
-
-        void Stop();
-
-        void SendData(IRawData data);
-
-        event EventHandler<UDPClientReadDataEventArgs> OnNewData;
     }
 }

@@ -5,10 +5,5 @@ namespace Witness.Framework.Interfaces.TcpNetworkData
     /// </summary>
     public interface ITcpXmlObjectMessage
     {
-        TcpNetworkXmlMessageType Type { get; set; }
-
-        string XmlObject { get; set; }
-
-        byte[] GetBytes { get; }
     }
 }

@@ -1,5 +1,3 @@
-using System.Collections.Generic;
-
 namespace Witness.Framework.Interfaces.UdpNetworkData
 {
     /// <summary>
@@ -7,8 +5,5 @@ namespace Witness.Framework.Interfaces.UdpNetworkData
     /// </summary>
     public interface IAutoDiscovery
     {
-        IEnumerable<IDiscoveryData> Radars { get; set; }
-
-        IEnumerable<IModuleConfig> Trackers { get; set; }
     }
 }

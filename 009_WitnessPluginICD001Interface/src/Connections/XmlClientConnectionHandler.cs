@@ -93,15 +93,7 @@ namespace Witness.Plugin.ICD001Interface.Connections
                 try
                 {
                     // Read and process the message header.
-                    int receivedLength = 0;
-                    var data = new byte[ICDMessage.HeaderLength];
-                    while (receivedLength < ICDMessage.HeaderLength)
-                    {
-                        int read = _clientStream.Read(data, receivedLength, ICDMessage.HeaderLength - receivedLength);
-                        if (read <= 0)
-                            throw new IOException("Connection closed while reading message header.");
-                        receivedLength += read;
-                    }
+                    var data = ReadBody(ICDMessage.HeaderLength);
 
                     ICDMessage message = new ICDMessage(data);
                     if (!message.IsValid) continue;

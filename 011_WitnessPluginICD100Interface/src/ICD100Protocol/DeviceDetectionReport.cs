@@ -40,10 +40,7 @@ namespace Witness.Plugin.ICD100Protocol
         public DeviceDetectionReport(IEnumerable<ITrack> tracks, IRadar radar, IEnumerable<IRadarModel> radarModels, List<IClassification> classificationNames)
         {
             Reported = DateTime.UtcNow.ToLocalTime();
-            if (radar != null)
-            {
-                Device = new Device(radar, radarModels);
-            }
+            Device = new Device(radar, radarModels);
             Detections = tracks.Select(t => new Detection(t, classificationNames)).ToList();
         }
 

@@ -29,15 +29,12 @@ namespace Witness.Plugin.ICD100Protocol
         }
 
         /// <summary>
-        /// A radar's status; a null radar leaves the Device element out.
+        /// A radar's status with the radar it belongs to.
         /// </summary>
         public DeviceStatusReport(IModuleInfoStatus moduleInfoStatus, IRadar radar, IEnumerable<IRadarModel> radarModels)
             : this(moduleInfoStatus)
         {
-            if (radar != null)
-            {
-                Device = new Device(radar, radarModels);
-            }
+            Device = new Device(radar, radarModels);
         }
 
         /// <summary>
