@@ -56,6 +56,7 @@ namespace Witness.Canary.Common.Common
         /// <param name="xdoc">The document to transform.</param>
         public XDocument TransformMessage(XDocument xdoc)
         {
+            XslCompiledTransform transform = null;
             try
             {
                 if (xdoc != null && _xslTransform != null)
@@ -68,7 +69,13 @@ namespace Witness.Canary.Common.Common
 
                     lock (_lockTemplate)
                     {
-                        _xslTransform.Transform(xmlDocToTransform, null, strWriter);
+                        transform = _xslTransform;
+                        if (transform == null)
+                        {
+                            return null;
+                        }
+
+                        transform.Transform(xmlDocToTransform, null, strWriter);
                     }
 
                     // The output must be a single well-formed XML document, or Parse throws and
@@ -84,7 +91,14 @@ namespace Witness.Canary.Common.Common
                 ReportMessage("TransformMessage - Error processing XML message: " + ex.Message, LogLevel.Error);
                 // Any failure discards the template, so later calls return null until the file
                 // changes and is reloaded.
-                _xslTransform = null;
+                lock (_lockTemplate)
+                {
+                    if (transform == null || _xslTransform == transform)
+                    {
+                        _xslTransform = null;
+                    }
+                }
+
                 return null;
             }
         }
@@ -146,7 +160,13 @@ namespace Witness.Canary.Common.Common
         /// </summary>
         public void Stop()
         {
-            // Stop assumes Start created the watcher; the watcher itself is left undisposed.
+            // Stop skips the watcher when Start did not create it; the watcher itself is left undisposed.
+            if (_fileWatcher == null)
+            {
+                ReportMessage("XML Transform engine stopped.");
+                return;
+            }
+
             _fileWatcher.EnableRaisingEvents = false;
             _fileWatcher.Changed -= OnFileChangedHandler;
             _fileWatcher.Deleted -= OnFileDeletedHandler;
