@@ -52,7 +52,8 @@ namespace Witness.Canary.Simulator.UI
         private void ActivatedHandler(object sender, EventArgs e)
         {
             // The title is copied from the hosted control each time the form is activated.
-            Text = _messageControl.Text;
+            if (_messageControl != null)
+                Text = _messageControl.Text;
         }
     }
 }
