@@ -28,7 +28,6 @@ namespace Witness.Canary.Simulator.Views
             cboSubType.DataSource = Enum.GetValues(typeof(RuleSubType));
             cboClassification.DataSource = Enum.GetValues(typeof(ClassificationTypes));
 
-            cboClassification.DataBindings.Add("SelectedValue", HighwayData, "Classification", true, DataSourceUpdateMode.OnPropertyChanged);
             cboClassification.DataBindings.Add("SelectedItem", HighwayData, "Classification", true, DataSourceUpdateMode.OnPropertyChanged);
             // Sub type can only be changed while the data reports IsNotPerson.
             cboSubType.DataBindings.Add("Enabled", HighwayData, "IsNotPerson", false, DataSourceUpdateMode.OnPropertyChanged);
