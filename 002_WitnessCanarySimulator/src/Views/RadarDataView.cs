@@ -29,13 +29,13 @@ namespace Witness.Canary.Simulator.Views
             chkEnabled.DataBindings.Add("Checked", _data, "IsEnabled", false, DataSourceUpdateMode.OnPropertyChanged);
             chkConnected.DataBindings.Add("Checked", _data, "IsConnected", false, DataSourceUpdateMode.OnPropertyChanged);
             // The connected flag and its label are hidden unless the radar is in use.
-            lblConnected.DataBindings.Add("Visible", _data, "IsEnabled", false, DataSourceUpdateMode.OnPropertyChanged);
-            chkConnected.DataBindings.Add("Visible", _data, "IsEnabled", false, DataSourceUpdateMode.OnPropertyChanged);
+            lblConnected.DataBindings.Add("Visible", _data, "IsEnabled", false, DataSourceUpdateMode.Never);
+            chkConnected.DataBindings.Add("Visible", _data, "IsEnabled", false, DataSourceUpdateMode.Never);
             
-            gbxHealthAttributes.DataBindings.Add("Enabled", _data, "IsConnected", false, DataSourceUpdateMode.OnPropertyChanged);
+            gbxHealthAttributes.DataBindings.Add("Enabled", _data, "IsConnected", false, DataSourceUpdateMode.Never);
             // The health readings group shows only while the radar is in use, and its fields can
             // be edited only while it is also connected.
-            gbxHealthAttributes.DataBindings.Add("Visible", _data, "IsEnabled", false, DataSourceUpdateMode.OnPropertyChanged);
+            gbxHealthAttributes.DataBindings.Add("Visible", _data, "IsEnabled", false, DataSourceUpdateMode.Never);
             // Formatting on: text that is no number (an emptied box) is not written, nor thrown.
             txtPacketRate.DataBindings.Add("Text", _data, "PacketRate", true, DataSourceUpdateMode.OnPropertyChanged);
             txtTemperature.DataBindings.Add("Text", _data, "Temperature", true, DataSourceUpdateMode.OnPropertyChanged);
