@@ -18,6 +18,7 @@ namespace Witness.Config.Modules
     [XmlInclude(typeof(PiccadillyModule))]
     [XmlInclude(typeof(CanaryModule))]
     [XmlInclude(typeof(BloodhoundModule))]
+    [XmlInclude(typeof(FoxhoundModule))]
     public class ModuleBase : AuditableObject, IModuleConfig
 	{
 		#region Public Methods
