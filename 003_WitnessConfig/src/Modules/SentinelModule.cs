@@ -56,8 +56,8 @@ namespace Witness.Config.Modules
 
 			AudioWarningIsOn = true;
 			AudioThreatIsOn = true;
-		    // Alarm sound length in seconds; a file that omits it loads 0, not this constructor
-		    // value, because the missing-element default below is 0.
+		    // Alarm sound length in seconds; a file that omits it loads the same value, because
+		    // the missing-element default below is also 60.
 		    AlarmAudioPlayTime = 60; // one minute
 			QuickPanelIsOn = true;
 		    AreaStrokeThickness = 0.5;
@@ -256,10 +256,10 @@ namespace Witness.Config.Modules
 		public bool AudioThreatIsOn { get; set; }
 
         /// <summary>
-        /// This missing-element default (0) differs from the constructor's 60, so older files
-        /// without the element turn alarm audio time to 0.
+        /// This missing-element default (60) matches the constructor's 60, so older files
+        /// without the element keep alarm audio time at 60.
         /// </summary>
-        [YAXErrorIfMissed(YAXExceptionTypes.Ignore, DefaultValue = 0)]
+        [YAXErrorIfMissed(YAXExceptionTypes.Ignore, DefaultValue = 60)]
         public int AlarmAudioPlayTime { get; set; }
 
         public bool QuickPanelIsOn { get; set; }
