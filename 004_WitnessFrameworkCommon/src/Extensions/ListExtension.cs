@@ -17,9 +17,12 @@ namespace Witness.Framework.Common.Extensions
         {
             try
             {
-                var serializer = new XmlSerializer(typeof(T));
+                var serializer = new XmlSerializer(typeof(List<T>));
                 var xElement = new XElement(elementName);
-                serializer.Serialize(xElement.CreateWriter(), items);
+                using (var writer = xElement.CreateWriter())
+                {
+                    serializer.Serialize(writer, items);
+                }
                 return xElement;
             }
             catch (Exception)
