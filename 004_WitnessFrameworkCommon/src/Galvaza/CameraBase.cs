@@ -80,7 +80,7 @@ namespace Witness.Framework.Common.Galvaza
         /// </summary>
         [YAXDontSerialize]
         [XmlIgnore]
-        public bool IsConnected
+        public virtual bool IsConnected
         {
             // The base camera never reports itself as connected. Only a subclass that overrides
             // Connect can hold a live device.
