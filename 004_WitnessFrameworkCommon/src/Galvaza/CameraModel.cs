@@ -109,6 +109,8 @@ namespace Witness.Framework.Common.Galvaza
             CameraClass = cameraClass;
             DelayMsecs = delay;
             MaxZoom = maxZoom;
+            TiltFactor = 1;
+            QueryPosition = true;
             CameraControlOptions = new List<ICameraControlOption>();
         }
 
