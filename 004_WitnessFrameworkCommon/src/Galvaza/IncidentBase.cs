@@ -49,6 +49,7 @@ namespace Witness.Framework.Common.Galvaza
             Count = incident.Count;
             RuleId = incident.RuleId;
             Location = incident.Location;
+            HasPosition = incident.HasPosition;
         }
 
         public Guid Id { get; set; }
