@@ -26,10 +26,26 @@ namespace Witness.Framework.Common.Galvaza
             // MemberwiseClone copies every field. The carriageway list is then replaced with
             // clones, so changes to the copy's carriageways do not reach this block.
             var lb = (LaneBlock)MemberwiseClone();
+            var sectionMap = new Dictionary<ILaneSection, ILaneSection>();
 
             lock(_carriageWaysLock)
             {
                 lb.CarriageWays = _carriageways.Select(item => (ILaneCarriageway) item.Clone()).ToList();
+
+                for (int i = 0; i < _carriageways.Count; i++)
+                {
+                    foreach (var pair in _carriageways[i].Sections.Zip(lb._carriageways[i].Sections, Tuple.Create))
+                    {
+                        sectionMap[pair.Item1] = pair.Item2;
+                    }
+                }
+            }
+
+            // The copy gets its own radar map, pointing at its own cloned sections.
+            lock(_radarSectionsLock)
+            {
+                lb._radarSections = _radarSections.ToDictionary(kv => kv.Key,
+                    kv => kv.Value.Select(s => sectionMap.ContainsKey(s) ? sectionMap[s] : s).ToList());
             }
 
             return lb;
