@@ -51,11 +51,11 @@ namespace Witness.Tests
                 }
             };
             var car = Track(20, 2, 20, 4);
-            var lorry = Track(40, 3, 15, 30);
+            var lorry = Track(40, 3, 15, 10);
             var seenOnce = Track(60, 7, 25, 4);
             seenOnce.RecordedTime = DateTime.UtcNow.AddSeconds(-120);
             Assert.Equal(new object[] { 1, 0, 0, 1 }, new object[] { car.LaneInfo.SectionID, car.LaneInfo.LaneID, lorry.LaneInfo.LaneID, seenOnce.LaneInfo.LaneID });
-            foreach (var track in new[] { car, lorry, seenOnce, Track(22, 2, 20, 4, car), Track(42, 3, 15, 30, lorry) })
+            foreach (var track in new[] { car, lorry, seenOnce, Track(22, 2, 20, 4, car), Track(42, 3, 15, 10, lorry) })
             {
                 section.UpdateTracks(track, _block.CountClassify);
             }

@@ -9,6 +9,7 @@ namespace Witness.Framework.Common.Galvaza
     public class LaneblockTrack : ILaneblockTrack
     {
         private int _seen;
+        private int _sampled;
         private bool _canBeCounted;
 
         public LaneblockTrack(ITrack track, ICountClassify countConfig)
@@ -52,13 +53,13 @@ namespace Witness.Framework.Common.Galvaza
 
             CanBeCounted = true;
 
-            // Running mean over _seen, e.g. a previous average of 20 after 2 sightings plus a new
-            // 26 at _seen 3 gives (20*2+26)/3 = 22. The sightings below MinimumSightings still
-            // count in _seen but added nothing to the sum, so early averages are pulled toward
-            // zero.
-            AvgSpeedMps = (AvgSpeedMps * (_seen - 1) + track.SpeedMps) / _seen;
+            // Running mean over _sampled, e.g. a previous average of 20 after 2 samples plus a new
+            // 26 at _sampled 3 gives (20*2+26)/3 = 22. Only sightings that reached MinimumSightings
+            // contribute to _sampled and to the sum.
+            _sampled++;
+            AvgSpeedMps = (AvgSpeedMps * (_sampled - 1) + track.SpeedMps) / _sampled;
             var size = CalculateSize(track);
-            AvgRecordedSize = (AvgRecordedSize * (_seen - 1) + size) / _seen;
+            AvgRecordedSize = (AvgRecordedSize * (_sampled - 1) + size) / _sampled;
 
             // The first matching band wins, so overlapping MinSize/MaxSize ranges resolve by list
             // order. If no band matches, the previous classification is kept.
