@@ -219,7 +219,7 @@ namespace Witness.Framework.Common.Galvaza
                 lane.CarriageWayId = carriagewayId;
 
                 // Get the points
-                var points = lanePoints;
+                var points = lanePoints.ToList();
 
                 // Check if this is the top lane
                 if (lane.Index == lanes.Count - 1)
@@ -509,7 +509,7 @@ namespace Witness.Framework.Common.Galvaza
         {
             // Gives the absolute separation of two headings, e.g. 90 and 100 give |(270 - 100) %
             // 360 - 180| = 10, and 90 and 270 give 180.
-            return Math.Abs(((angle0 + 180) - angle1) % 360 - 180);
+            return Math.Abs(((((angle0 + 180) - angle1) % 360 + 360) % 360) - 180);
         }
 
         /// <summary>
