@@ -56,7 +56,7 @@ namespace Witness.Framework.Common.Galvaza
             }
 
             // Creating an event source needs administrator rights, so any failure is written to
-            // the existing log under the title instead of being rethrown.
+            // the existing log under the title where possible instead of being rethrown.
             if (!EventLog.Exists(WitnessTitle))
             {
                 try
@@ -70,7 +70,14 @@ namespace Witness.Framework.Common.Galvaza
                 }
                 catch (Exception ex)
                 {
-                    EventLog.WriteEntry(WitnessTitle, "Error creating Galvaza event log." + Environment.NewLine + ex.Message);
+                    try
+                    {
+                        EventLog.WriteEntry(WitnessTitle, "Error creating Galvaza event log." + Environment.NewLine + ex.Message);
+                    }
+                    catch (Exception)
+                    {
+                        // The source cannot be registered without administrator rights either.
+                    }
                 }
             }
 
