@@ -196,7 +196,10 @@ namespace Witness.Framework.Common.Galvaza
                 return;
             }
 
-            val.ChildTargets.RemoveAll(t => t.UniqueId == track.UniqueId);
+            lock (((QuadTree)val)._itemsLock)
+            {
+                val.ChildTargets.RemoveAll(t => t.UniqueId == track.UniqueId);
+            }
             QuadTreeRefs.TryRemove(track.UniqueId, out val);
         }
 
