@@ -57,6 +57,7 @@ namespace Witness.Framework.Common.Galvaza
             Id = tracker.Id;
             Radar = tracker.Radar;
             ConnectionProvider = tracker.ConnectionProvider;
+            TrackerConnectionType = tracker.TrackerConnectionType;
             TrackType = tracker.TrackType;
             AutoStart = tracker.AutoStart;
         }
