@@ -95,15 +95,15 @@ namespace Witness.Framework.Common.Radars
                 case FirmwareData.SoftwareReleaseDate:
                 {
                     // Formats the bytes with no zero padding, so day 5, month 3, year 21 gives
-                    // "5/3/21". DateTime.TryParse then reads this using the current culture, so
-                    // the day/month order depends on the machine's locale.
+                    // "5/3/21". The string is then read as day/month/year using the invariant
+                    // culture, whatever the machine's locale.
                     var day = drData[1].ToString(CultureInfo.InvariantCulture);
                     var month = drData[2].ToString(CultureInfo.InvariantCulture);
                     var year = drData[3].ToString(CultureInfo.InvariantCulture);
 
                     var date = String.Concat(day, '/', month, '/', year);
                     DateTime releaseDate;
-                    if (!DateTime.TryParse(date, out releaseDate))
+                    if (!DateTime.TryParseExact(date, "d/M/y", CultureInfo.InvariantCulture, DateTimeStyles.None, out releaseDate))
                     {
                         // On a failed parse this reports DateTime.MinValue, and the report still
                         // counts toward MessageCount.
@@ -321,7 +321,7 @@ namespace Witness.Framework.Common.Radars
                     var tempDate = String.Concat(day, '/', month, '/', year);
                     DateTime buildDate;
 
-                    if (!DateTime.TryParse(tempDate, out buildDate))
+                    if (!DateTime.TryParseExact(tempDate, "dd/MM/yy", CultureInfo.InvariantCulture, DateTimeStyles.None, out buildDate))
                     {
                         ReportFirmwareChange("BuildDate", buildDate);
                         break;
@@ -349,7 +349,7 @@ namespace Witness.Framework.Common.Radars
 
                     var tempDate = String.Concat(day, '/', month, '/', year);
                     DateTime lastServiceDate;
-                    if (!DateTime.TryParse(tempDate, out lastServiceDate))
+                    if (!DateTime.TryParseExact(tempDate, "dd/MM/yy", CultureInfo.InvariantCulture, DateTimeStyles.None, out lastServiceDate))
                     {
                         ReportFirmwareChange("ServiceDate", lastServiceDate);
                         break;
@@ -379,10 +379,10 @@ namespace Witness.Framework.Common.Radars
 
                     var rotationFrequency = (ushort) ((drData[4] << 8) + drData[3]);
 
-                    // This check compares the incoming rotation frequency with EncoderOffset, not
-                    // with ExpectedRotationFrequency.
+                    // This check compares the incoming rotation frequency with the stored
+                    // ExpectedRotationFrequency.
                     if (_firmware.ExpectedRotationFrequency != 0 &&
-                        _firmware.EncoderOffset == rotationFrequency)
+                        _firmware.ExpectedRotationFrequency == rotationFrequency)
                         break;
 
                     _firmware.ExpectedRotationFrequency = rotationFrequency;
