@@ -431,6 +431,7 @@ namespace Witness.Framework.Common.Radars
 
         private void ReadData()
         {
+        restart:
             try
             {
                 var firstRun = true;
@@ -474,11 +475,15 @@ namespace Witness.Framework.Common.Radars
                     // 56-byte header is read.
                     int bytesRead = i;
                     // Stream.Read may return fewer bytes than requested, so this loops until the
-                    // full 56-byte header is in. A closed stream returns 0, which would loop
-                    // forever; only a read timeout or exception leaves the loop.
+                    // full 56-byte header is in. A closed stream returns 0, which ends the loop
+                    // with an IOException.
                     while (bytesRead < 56)
-                        bytesRead += _radarFftDataStream.Read(_headerData, bytesRead,
-                            56 - bytesRead);
+                    {
+                        var n = _radarFftDataStream.Read(_headerData, bytesRead, 56 - bytesRead);
+                        if (n == 0)
+                            throw new IOException("Connection closed by radar.");
+                        bytesRead += n;
+                    }
                     var newPack = new RpComposite(_headerData);
                     var radarInfo = (RadarInfo)newPack.Info;
 
@@ -504,9 +509,9 @@ namespace Witness.Framework.Common.Radars
             {
                 EventLog.WriteEntry("Galvaza Observer", "ReadData Error for Radar " + SerialNo + ": "
                     + ex.Message, EventLogEntryType.Error);
-                // A sync error re-enters ReadData, which starts again with firstRun true and a
-                // fresh signature scan. Each recovery adds one stack frame.
-                ReadData();
+                // A sync error restarts the read loop, which starts again with firstRun true and a
+                // fresh signature scan.
+                goto restart;
             }
             catch (Exception ex)
             {
