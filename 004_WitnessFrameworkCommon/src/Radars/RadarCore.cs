@@ -186,6 +186,7 @@ namespace Witness.Framework.Common.Radars
 
         private void ReadData()
         {
+            retry:
             try
             {
                 var isValid = true;
@@ -212,7 +213,12 @@ namespace Witness.Framework.Common.Radars
 
                     var j = i;
                     while (j < 56)
-                        j += _radarFftDataStream.Read(header, j, 56 - j);
+                    {
+                        var n = _radarFftDataStream.Read(header, j, 56 - j);
+                        if (n == 0)
+                            throw new IOException("Connection closed by radar.");
+                        j += n;
+                    }
 
                     var composite = new RpComposite(header);
                     if (composite.IsValid)
@@ -243,7 +249,7 @@ namespace Witness.Framework.Common.Radars
             catch (TcpSynchException ex)
             {
                 ReportMessage("ReadData error for radar " + Firmware.SerialNo + ": " + ex.Message, LogLevel.Error);
-                ReadData();
+                goto retry;
             }
             catch (Exception ex)
             {
