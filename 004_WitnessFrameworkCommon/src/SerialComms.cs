@@ -119,9 +119,8 @@ namespace Witness.Framework.Common
         }
 
         /// <summary>
-        /// Loops until the port closes or a read fails. An empty line, a null end-of-stream or
-        /// having no subscriber all end the loop, because each of these is turned into an
-        /// IOException.
+        /// Loops until the port closes or a read fails. A null end-of-stream ends the loop, because
+        /// it is turned into an IOException; an empty line or having no subscriber skips the line.
         /// </summary>
         private void SerialReadData( object unused )
         {
@@ -138,13 +137,13 @@ namespace Witness.Framework.Common
                 try
                 {
                     var line = _reader.ReadLine();
-                    if ( !string.IsNullOrEmpty( line ) && NewSerialString != null )
-                    {
-                        NewSerialString( this, new OnTextEventArgs( line ) );
-                    }
-                    else
+                    if ( line == null )
                     {
                         throw new IOException("Stream reader returned a null value after ReadLine method call");
+                    }
+                    if ( line.Length > 0 )
+                    {
+                        NewSerialString?.Invoke( this, new OnTextEventArgs( line ) );
                     }
                 }
                 catch ( OutOfMemoryException )
