@@ -47,6 +47,12 @@ namespace Witness.Tests
             Assert.Equal(first.TrackId, stored.TrackId);
             Assert.True(stored.Flags.HasFlag(TrackFlags.Sentinel));
 
+            // A second threat override, e.g. to change severity, keeps the track unclassified.
+            var threatOverride = new TrackUpdateSettings { UniqueId = first.UniqueId, UpdateMode = TrackUpdateMode.Override, Severity = ThreatTypes.Threat };
+            buffer.Update(threatOverride);
+            buffer.Update(threatOverride);
+            Assert.True(stored.Flags.HasFlag(TrackFlags.NoClassification));
+
             buffer.Add(Track(15, 25, TrackStatus.Deleted, first));
             Assert.Empty(buffer.Tracks);
         }

@@ -75,9 +75,9 @@ namespace Witness.Framework.Common.TrackHandling
                 {
                     case TrackUpdateMode.Override:
                         TrackList[args.UniqueId].Threat.OverrideThreat(args.Severity);
-                        // This toggles NoClassification rather than setting it, so a second
-                        // override switches it back.
-                        TrackList[args.UniqueId].Flags ^= TrackFlags.NoClassification;
+                        // This sets NoClassification, so it stays set after any further
+                        // override.
+                        TrackList[args.UniqueId].Flags |= TrackFlags.NoClassification;
                         break;
                     case TrackUpdateMode.Tag:
                         TrackList[args.UniqueId].Tag = args.Tag;
