@@ -182,8 +182,8 @@ namespace Witness.Framework.Core.Common
                 var x = centre.X + range * Math.Cos((90 - i - offset) * (Math.PI / 180));
                 var y = centre.Y + range * Math.Sin((90 - i - offset) * (Math.PI / 180));
                 var line = new Line(centre, new Vector3 { X = x, Y = y });
-                // Takes the first edge in vertex order that the ray crosses, not the nearest one,
-                // so a concave polygon may report a farther boundary at some bearings.
+                // Takes the nearest edge that the ray crosses, so a concave polygon reports its
+                // closest boundary at each bearing.
                 var intersect = Intersect(line);
                 // When no edge is crossed within range, the full range is reported.
                 var itemRange = intersect.HasValue
@@ -197,7 +197,10 @@ namespace Witness.Framework.Core.Common
 
         private Vector3? Intersect(Line line)
         {
-            return _lines.Select(areaLine => IntersectPoint(line, areaLine)).FirstOrDefault(result => result.HasValue);
+            return _lines.Select(areaLine => IntersectPoint(line, areaLine))
+                .Where(result => result.HasValue)
+                .OrderBy(result => line.Start.DistanceTo(result.Value))
+                .FirstOrDefault();
         }
 
         private static Vector3? IntersectPoint(Line line1, Line line2)
