@@ -71,9 +71,8 @@ namespace Witness.Framework.Core.Common
         public object Clone()
         {
             var clone = (BreachPolyLine)MemberwiseClone();
-            // Only the list is new; the clone and the original share the same point objects, so
-            // moving one moves the other's points too.
-            clone.Points = new List<IBreachPolyLinePoint>(Points);
+            // Each point is cloned, so moving the clone leaves the original's points in place.
+            clone.Points = Points.ConvertAll(point => (IBreachPolyLinePoint) point.Clone());
             return clone;
         }
     }
