@@ -244,7 +244,7 @@ namespace Witness.Framework.Core.ConnectionProviders
       ConnectionType = ConnectionProviderTypes.Bloodhound;
     }
 
-    public BloodhoundConnectionProvider(BloodhoundConnectionProvider provider)
+    public BloodhoundConnectionProvider(BloodhoundConnectionProvider provider) : this()
     {
 
     }
@@ -259,7 +259,7 @@ namespace Witness.Framework.Core.ConnectionProviders
       ConnectionType = ConnectionProviderTypes.Bloodhound;
     }
 
-    public WitnessConnectionProvider(WitnessConnectionProvider provider)
+    public WitnessConnectionProvider(WitnessConnectionProvider provider) : this()
     {
 
     }
