@@ -16,7 +16,7 @@ namespace Witness.Framework.Core.Extensions
     {
       if (end < 0)
       {
-        end = source.Length - start - end - 1;
+        end = source.Length + end + 1;
       }
       int length = end - start;
       T[] result = new T[length];
