@@ -139,7 +139,7 @@ namespace Witness.Framework.Core.Extensions
         public static double CorrelationCoefficient(this Vector3 a, Vector3 b)
         {
             var dotProduct = DotProduct(a, b);
-            return dotProduct / (DotProduct(a, a) - dotProduct + DotProduct(a, b));
+            return dotProduct / (DotProduct(a, a) - dotProduct + DotProduct(b, b));
         }
 
         /// <summary>
