@@ -219,7 +219,17 @@ namespace Witness.Framework.Core.Network
             var listener = result.AsyncState as TcpListener;
             if (listener == null) { return; }
 
-            var tcpClient = listener.EndAcceptTcpClient(result);
+            TcpClient tcpClient;
+            try
+            {
+                tcpClient = listener.EndAcceptTcpClient(result);
+            }
+            catch (Exception ex)
+            {
+                ReportMessage("HandleClientComms: " + ex.Message, LogLevel.Error);
+                _connectionWaitHandle.Set();
+                return;
+            }
 
             // Signal the calling thread to continue.
             _connectionWaitHandle.Set();
