@@ -112,6 +112,9 @@ namespace Witness.Framework.WCF
 
         public void Disconnect()
         {
+            // set before taking the lock so a running discovery loop can stop
+            _requiredState = WCFConnectionState.Disconnected;
+
             lock (_watchdogLock)
             {
                 _watchdogTimer.Change(Timeout.Infinite, Timeout.Infinite);
