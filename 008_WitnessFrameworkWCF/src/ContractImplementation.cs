@@ -141,6 +141,7 @@ namespace Witness.Framework.WCF
       {
         var currentCallback = OperationContext.Current.GetCallbackChannel<TCallback>();
         PiccadillyClient found;
+        bool added = false;
         lock (this._lockCallbackLookup)
         {
           found = _callbackLookup.FirstOrDefault(p => p.AppType == appType && p.Name == appName);
@@ -148,11 +149,17 @@ namespace Witness.Framework.WCF
           {
             found = new PiccadillyClient(appType, appName, currentCallback);
             _callbackLookup.Add(found);
+            added = true;
           }
           else
           {
             found.Callback = currentCallback;
           }
+        }
+
+        if (added)
+        {
+          this.OnClientConnected?.Invoke(this, new ClientConnectedArgs(found.AppType, found.Name, found.Callback));
         }
 
         return true;
