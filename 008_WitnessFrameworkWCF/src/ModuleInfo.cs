@@ -119,6 +119,7 @@ namespace Witness.Framework.WCF
         public ModuleInfo(Guid uniqueId, int sourceId, string name, ModuleInfoType moduleInfoType)
             : base(uniqueId, sourceId, name, moduleInfoType)
         {
+            Children = new List<IModuleChildInfo>();
         }
 
         public ModuleInfo(IProtobufModuleInfo moduleInfo) : base(moduleInfo)
@@ -134,8 +135,8 @@ namespace Witness.Framework.WCF
             get
             {
                 if(HealthInfos.Any(h => h.Changed))
-                    return Children.Aggregate(true, (c, f) => (c && f.HealthInfosChanged));
-                return false;
+                    return true;
+                return Children.Any(c => c.HealthInfosChanged);
             }
         }
 
@@ -161,9 +162,9 @@ namespace Witness.Framework.WCF
             {
                 if (base.Changed)
                 {
-                    return Children.Any(c => c.Changed);
+                    return true;
                 }
-                return false;
+                return Children.Any(c => c.Changed);
             }
             set
             {
