@@ -118,7 +118,7 @@ namespace Witness.Plugin.ICD001Interface
 
         private static bool ValidateSignature(byte[] signature)
         {
-            if (signature.Length != 4) return false;
+            if (signature == null || signature.Length != 4) return false;
 
             for (var i = 0; i < 4; i++)
                 if (SignatureBytes[i] != signature[i]) return false;
