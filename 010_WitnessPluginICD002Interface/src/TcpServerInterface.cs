@@ -168,7 +168,17 @@ namespace Witness.Plugin.ICD002Interface
             if (listener == null)
                 return;
 
-            var client = listener.EndAcceptTcpClient(result);
+            TcpClient client;
+            try
+            {
+                client = listener.EndAcceptTcpClient(result);
+            }
+            catch (Exception ex)
+            {
+                _connectionWaitHandle.Set();
+                ReportMessage("Failed to accept client connection: " + ex.Message, LogLevel.Error);
+                return;
+            }
 
             _connectionWaitHandle.Set();
 
