@@ -271,20 +271,23 @@ namespace Witness.Plugin.ICD100Interface.Connections
             // Wakes the listen loop so it sees _listen is false and stops the listener.
             _connectionWaitHandle.Set();
 
-            if (_clientHandlers != null)
+            lock (_clientlock)
             {
-                foreach (XmlClientConnectionHandler client in _clientHandlers)
+                if (_clientHandlers != null)
                 {
-                    // The handler is unsubscribed first, so an error raised while disconnecting
-                    // does not call DisconnectClient on a list that is being emptied.
-                    client.OnIOError -= OnClientIOErrorHandler;
-                    client.Disconnect();
-                    client.Dispose();
+                    foreach (XmlClientConnectionHandler client in _clientHandlers)
+                    {
+                        // The handler is unsubscribed first, so an error raised while disconnecting
+                        // does not call DisconnectClient on a list that is being emptied.
+                        client.OnIOError -= OnClientIOErrorHandler;
+                        client.Disconnect();
+                        client.Dispose();
+                    }
+                    _clientHandlers.Clear();
+                    // The list is set to null, which makes SendMessage return early until Start runs
+                    // again.
+                    _clientHandlers = null;
                 }
-                _clientHandlers.Clear();
-                // The list is set to null, which makes SendMessage return early until Start runs
-                // again.
-                _clientHandlers = null;
             }
 
             ReportMessage("TCP Server interface stopped");
@@ -326,6 +329,12 @@ namespace Witness.Plugin.ICD100Interface.Connections
 
             lock (_clientlock)
             {
+                if (_clientHandlers == null)
+                {
+                    clientConnection.OnIOError -= OnClientIOErrorHandler;
+                    clientConnection.Dispose();
+                    return;
+                }
                 _clientHandlers.Add(clientConnection);
             }
 
