@@ -67,6 +67,19 @@ namespace Witness.Tests
                     var reader = new StreamReader(client.GetStream(), Encoding.UTF8);
                     var expected = new[] { "DeviceDetectionReport", "DeviceStatusReport" };
                     Wire.AssertSeen(() => XDocument.Parse(reader.ReadLine()).Root, expected);
+
+                    // A client that connects after one radar changed still gets every radar's status.
+                    using (var late = Wire.Connect(port))
+                    {
+                        var lateReader = new StreamReader(late.GetStream(), Encoding.UTF8);
+                        var devices = new HashSet<string>();
+                        while (devices.Count < radars.Count)
+                        {
+                            var report = XDocument.Parse(lateReader.ReadLine()).Root;
+                            if (report.Name.LocalName == "DeviceStatusReport")
+                                devices.Add(Child(report, "Device").Attribute("DeviceId").Value);
+                        }
+                    }
                 }
 
                 // Live: each track as it comes, in a report of its own.

@@ -161,9 +161,9 @@ namespace Witness.Plugin.ICD100Interface
 
         protected override void OnModuleInfoStatusHandler(object send, ModuleInfoStatusEventArgs e)
         {
-            // Only changed statuses update the cache, and an empty list leaves the cache
+            // Every status in the event updates the cache, and an empty list leaves the cache
             // unchanged.
-            UpdateModuleInfoStatuses(e.Statuses.Where(s => s.Changed).ToList());
+            UpdateModuleInfoStatuses(e.Statuses.ToList());
             SendChangedStatusReport(e.Statuses.Where(m => m.Type == ModuleInfoType.Radar).ToList());
         }
 
