@@ -252,7 +252,17 @@ namespace Witness.Plugin.ICD001Interface.Connections
 
             if (listener == null) return;
 
-            var tcpClient = listener.EndAcceptTcpClient(result);
+            TcpClient tcpClient;
+            try
+            {
+                tcpClient = listener.EndAcceptTcpClient(result);
+            }
+            catch (Exception ex)
+            {
+                _connectionWaitHandle.Set();
+                ReportMessage("Failed to accept client connection: " + ex.Message, LogLevel.Error);
+                return;
+            }
 
             // Signalled as soon as the accept ends so the next client can connect while this one
             // is set up.

@@ -319,7 +319,17 @@ namespace Witness.Plugin.ICD100Interface.Connections
             TcpListener listener = result.AsyncState as TcpListener;
             if (listener == null) return;
 
-            TcpClient client = listener.EndAcceptTcpClient(result);
+            TcpClient client;
+            try
+            {
+                client = listener.EndAcceptTcpClient(result);
+            }
+            catch (Exception ex)
+            {
+                _connectionWaitHandle.Set();
+                ReportMessage("Failed to accept client connection: " + ex.Message, LogLevel.Error);
+                return;
+            }
             // The wait handle is signalled before the handler is built, so the next accept can
             // start while this client is set up.
             _connectionWaitHandle.Set();
