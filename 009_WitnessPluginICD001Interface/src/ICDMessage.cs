@@ -102,7 +102,7 @@ namespace Witness.Plugin.ICD001Interface
         public ICDMessage(byte[] message)
             : this()
         {
-            _signatureBytes = new byte[4];
+            _signatureBytes = new byte[SignatureLength];
 
             ValidateHeaderBytes(message);
         }
@@ -118,9 +118,9 @@ namespace Witness.Plugin.ICD001Interface
 
         private static bool ValidateSignature(byte[] signature)
         {
-            if (signature == null || signature.Length != 4) return false;
+            if (signature == null || signature.Length != SignatureLength) return false;
 
-            for (var i = 0; i < 4; i++)
+            for (var i = 0; i < SignatureLength; i++)
                 if (SignatureBytes[i] != signature[i]) return false;
 
             return true;

@@ -316,7 +316,7 @@ namespace Witness.Framework.Common.Radars
                     _readThread.Join();
                     _readThread = null;
                 }
-                _headerData = new byte[56];
+                _headerData = new byte[ProtocolData.HeaderLength];
                 try
                 {
                     // ExclusiveAddressUse stops other sockets from binding the same local
@@ -448,7 +448,7 @@ namespace Witness.Framework.Common.Radars
                     // connecting. After that, each read assumes the stream is already aligned on a
                     // packet boundary, so a short or mis-sized packet would shift every later
                     // read.
-                    while (i < 16 && firstRun)
+                    while (i < ProtocolData.SignatureLength && firstRun)
                     {
                         // we can get out of sync here, so to counter, we will
                         // go byte-by-byte looking for packets headers but will
@@ -477,9 +477,9 @@ namespace Witness.Framework.Common.Radars
                     // Stream.Read may return fewer bytes than requested, so this loops until the
                     // full 56-byte header is in. A closed stream returns 0, which ends the loop
                     // with an IOException.
-                    while (bytesRead < 56)
+                    while (bytesRead < ProtocolData.HeaderLength)
                     {
-                        var n = _radarFftDataStream.Read(_headerData, bytesRead, 56 - bytesRead);
+                        var n = _radarFftDataStream.Read(_headerData, bytesRead, ProtocolData.HeaderLength - bytesRead);
                         if (n == 0)
                             throw new IOException("Connection closed by radar.");
                         bytesRead += n;

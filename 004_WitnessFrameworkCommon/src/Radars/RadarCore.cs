@@ -193,9 +193,9 @@ namespace Witness.Framework.Common.Radars
 
                 while (_reading == true)
                 {
-                    var header = new byte[56];
+                    var header = new byte[ProtocolData.HeaderLength];
                     var i = 0;
-                    while (i < 16 && isValid != false)
+                    while (i < ProtocolData.SignatureLength && isValid != false)
                     {
                         var b = _radarFftDataStream.ReadByte();
                         if (b != ProtocolData.ExpectedSig[i])
@@ -212,9 +212,9 @@ namespace Witness.Framework.Common.Radars
                     isValid = false;
 
                     var j = i;
-                    while (j < 56)
+                    while (j < ProtocolData.HeaderLength)
                     {
-                        var n = _radarFftDataStream.Read(header, j, 56 - j);
+                        var n = _radarFftDataStream.Read(header, j, ProtocolData.HeaderLength - j);
                         if (n == 0)
                             throw new IOException("Connection closed by radar.");
                         j += n;
