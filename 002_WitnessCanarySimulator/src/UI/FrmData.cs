@@ -23,9 +23,8 @@ namespace Witness.Canary.Simulator.UI
                 spcMessage.Panel1.Controls.Add(control);
                 control.Dock = DockStyle.Fill;
 
-                var m = (IDataControl) control;
                 // Initialise runs only after the control is docked into the panel.
-                m.Initialise();
+                messageControl.Initialise();
 
                 _messageControl = control;
             }
