@@ -161,16 +161,13 @@ namespace Witness.Canary.Common.Common
         public void Stop()
         {
             // Stop skips the watcher when Start did not create it; the watcher itself is left undisposed.
-            if (_fileWatcher == null)
+            if (_fileWatcher != null)
             {
-                ReportMessage("XML Transform engine stopped.");
-                return;
+                _fileWatcher.EnableRaisingEvents = false;
+                _fileWatcher.Changed -= OnFileChangedHandler;
+                _fileWatcher.Deleted -= OnFileDeletedHandler;
+                _fileWatcher.Renamed -= OnFileRenamedHandler;
             }
-
-            _fileWatcher.EnableRaisingEvents = false;
-            _fileWatcher.Changed -= OnFileChangedHandler;
-            _fileWatcher.Deleted -= OnFileDeletedHandler;
-            _fileWatcher.Renamed -= OnFileRenamedHandler;
 
             ReportMessage("XML Transform engine stopped.");
         }
