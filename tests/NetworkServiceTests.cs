@@ -1,9 +1,11 @@
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
@@ -74,6 +76,37 @@ namespace Witness.Tests
                     manager.Stop();
                 }
             });
+        }
+
+        [Fact]
+        public void ClientManagerCheckDropsAClientWhoseConnectionIsBroken()
+        {
+            var manager = new TCPServerClientManager<ClientHandler>(null, new UDPRawData(new byte[] { 0 }));
+            var messages = new List<string>();
+            manager.OnReportMessage += (s, e) => messages.Add(e.Message);
+            var listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            try
+            {
+                var peer = new TcpClient();
+                peer.Connect((IPEndPoint)listener.LocalEndpoint);
+                var handler = new ClientHandler { TcpClient = listener.AcceptTcpClient() };
+                var id = Guid.NewGuid();
+                manager.AddClient(id, handler);
+                // The connection can no longer send: the check's keep-alive throws.
+                handler.TcpClient.Client.Shutdown(SocketShutdown.Send);
+
+                // The periodic connection check (every 5 s once started), run once here.
+                typeof(TCPServerClientManager<ClientHandler>).GetMethod("ConnectionCheckHandler", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(manager, new object[] { null });
+                Assert.Contains("Removed TCP Client " + id, messages);
+                handler.TcpClient.Close();
+                peer.Close();
+            }
+            finally
+            {
+                listener.Stop();
+            }
         }
 
         [Fact]

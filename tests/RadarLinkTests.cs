@@ -8,6 +8,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using Witness.Framework.Common;
 using Witness.Framework.Common.Radars;
+using Witness.Framework.Core.Common;
 using Witness.Framework.Interfaces.Enums;
 using Xunit;
 using Xunit.Abstractions;
@@ -37,6 +38,13 @@ namespace Witness.Tests
             {
                 using (var head = new RadarHead())
                 {
+                    // Another radar, whose head is gone, is already in its reconnect loop.
+                    var lost = new Radar { IP = "127.0.0.1", PortNumber = Wire.FreeTcpPort() };
+                    var attempts = new BlockingCollection<bool>();
+                    lost.OnConnectionAttempt += (s, e) => attempts.Add(true);
+                    lost.TryConnect();
+                    Next(attempts, "no reconnect attempt from the lost radar");
+
                     var radar = new Radar { IP = "127.0.0.1", PortNumber = head.Port };
                     var packets = new BlockingCollection<NewRadarDataPacketEventArgs>();
                     radar.OnNewPacketReady += (s, e) => packets.Add(e);
@@ -51,6 +59,7 @@ namespace Witness.Tests
                     finally
                     {
                         radar.Disconnect();
+                        lost.Disconnect();
                     }
                 }
             });
@@ -123,6 +132,7 @@ namespace Witness.Tests
                     {
                     }
                     Assert.False(telnet.IsConnected);
+                    Assert.False(telnet.SendLine("status"));
                 }
                 finally
                 {
@@ -130,6 +140,20 @@ namespace Witness.Tests
                     listener.Stop();
                 }
             });
+        }
+
+        [Fact]
+        public void DynamicDataCountsNoZeroServiceDateAsAChange()
+        {
+            var firmware = new FirmwareBase();
+            var data = new DynamicData(firmware);
+            // A head with no service date sends zero fields in every status cycle.
+            for (var cycle = 0; cycle < 20; cycle++)
+            {
+                data.UpdateProperties(new byte[] { (byte)FirmwareData.LastServiceDate, 0, 0, 0, 0 });
+            }
+            data.UpdateProperties(new byte[] { (byte)FirmwareData.ExpectedPacketRate, 20, 0, 0, 0 });
+            Assert.Equal((ushort)20, firmware.ExpectedPacketRate);
         }
 
         /// <summary>

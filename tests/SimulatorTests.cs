@@ -8,10 +8,13 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using System.Xml.Linq;
+using Witness.Canary.Common.Interfaces;
 using Witness.Canary.Simulator.Interfaces;
 using Witness.Canary.Simulator.UI;
+using Witness.Framework.Common.Galvaza;
 using Witness.Framework.Interfaces;
 using Witness.Framework.Interfaces.Enums;
+using Witness.Framework.Interfaces.EventArgs;
 using Xunit;
 
 namespace Witness.Tests
@@ -101,6 +104,7 @@ namespace Witness.Tests
             Assert.Equal(new[] { "Radar 1", "Radar 2" }, sim.Ui(() => sim.Get<ListView>("lsvSensors").Items
                 .Cast<ListViewItem>().Select(i => i.Text).ToArray()));
             Assert.Equal(2, server.Trackers.Count);
+            Assert.All(server.Trackers, t => Assert.Equal(ConnectionProviderTypes.Witness, t.ConnectionProvider.ConnectionType));
             Assert.Equal(3, server.GetModuleInfoStatuses().Count);
             Assert.True(sim.Enabled("tscmdStop") && sim.Enabled("tsdMessages") && !sim.Enabled("tscmdStart"));
             Connect(port);
@@ -290,6 +294,11 @@ namespace Witness.Tests
             sim.WaitForLog("Reactivating alarm Id: " + a.AlarmId + ".");
             Assert.True(a.IsActive);
             Assert.True(Wire.Until(() => sim.Ui(() => sim.AlarmItem(a.AlarmId).ForeColor) == Color.Black, WaitMs));
+
+            // A server's copy of A (a new instance with A's id) takes A's place: the id stays once.
+            var copy = (IAlarmInstance)((AlarmInstance)a).Clone();
+            sim.Ui(() => sim.Get<ICanaryWitnessCallbacks>("_callbacks").AlarmUpdated(new AlarmUpdatedEventArgs(copy)));
+            Assert.Same(copy, sim.Ui(() => alarms.Single(x => x.AlarmId == a.AlarmId)));
 
             // Clear B: it leaves Active Alarms and the plug-in sends its ClearedReport.
             sim.SelectAlarm(b.AlarmId);

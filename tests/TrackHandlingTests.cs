@@ -85,6 +85,11 @@ namespace Witness.Tests
 
             buffer.Add(Track(600, 100, TrackStatus.Deleted, track));
             Assert.Empty(tree.FindTargets(new QuadArea(0, 0, 800, 800)));
+
+            // A track taken out through Remove leaves the index too.
+            var other = Assert.Single(buffer.Tracks);
+            buffer.Remove(other);
+            Assert.Empty(tree.FindTargets(new QuadArea(0, 0, 1000, 1000)));
         }
 
         [Fact]

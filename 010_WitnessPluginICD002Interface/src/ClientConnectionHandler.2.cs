@@ -25,6 +25,7 @@ namespace Witness.Plugin.ICD002Interface
         public ClientConnectionHandler(TcpClient client)
         {
             _client = client;
+            Id = Guid.NewGuid();
             _readThread = new Thread(ReadXmlData)
             {
                 IsBackground = true
@@ -105,6 +106,8 @@ namespace Witness.Plugin.ICD002Interface
         {
             lock (_disposeLock)
             {
+                // Ends the reader, which then releases its wait handle.
+                IsReading = false;
                 if (_client != null)
                 {
                     _client.Close();
@@ -121,6 +124,8 @@ namespace Witness.Plugin.ICD002Interface
             Stream stream;
 
             var xmlBuilder = new StringBuilder();
+            // A message whose stop byte has not come yet goes on in the next read.
+            var inMessage = false;
 
             Byte startChr = 0x02;
             Byte stopChr = 0x03;
@@ -155,24 +160,28 @@ namespace Witness.Plugin.ICD002Interface
                                 while (exitWhenComplete == false && byteIndex < readBytes)
                                 {
                                     //test for start bit
-                                    while (_readBuffer[byteIndex] != startChr && byteIndex < readBytes - 1) //while not the start of a new message;
+                                    while (!inMessage && _readBuffer[byteIndex] != startChr && byteIndex < readBytes - 1) //while not the start of a new message;
                                     {
                                         byteIndex++;
                                     }
                                     //nothing left after this byte in the received data
-                                    if (byteIndex + 1 >= readBytes)
+                                    if (!inMessage && byteIndex + 1 >= readBytes)
                                         break;
                                     //test for next byte being another start
-                                    if (_readBuffer[byteIndex + 1] != startChr)//its an error, continue on
+                                    if (inMessage || _readBuffer[byteIndex + 1] != startChr)//its an error, continue on
                                     {
                                         //test for end bit to make sure my start test has been correct
-                                        byteIndex++;
-                                        //while not end of message
-                                        while (_readBuffer[byteIndex] != stopChr && byteIndex < readBytes - 1)
+                                        if (!inMessage)
+                                            byteIndex++;
+                                        //while not end of message, up to the last byte read
+                                        while (byteIndex < readBytes && _readBuffer[byteIndex] != stopChr)
                                         {
                                             xmlBuilder.Append(Convert.ToChar(_readBuffer[byteIndex]));
                                             byteIndex++;
                                         }
+                                        //the stop byte completes the message, which is handed on below
+                                        exitWhenComplete = byteIndex < readBytes;
+                                        inMessage = !exitWhenComplete;
                                     }
                                     else //else bad start, loop again
                                         byteIndex++; 
@@ -190,7 +199,11 @@ namespace Witness.Plugin.ICD002Interface
                             exitWhenComplete = !TcpIOExtensions.IsConnected(_client.Client);
                     }
                     else
+                    {
+                        //the client is closed: reading ends
                         exitWhenComplete = true;
+                        IsReading = false;
+                    }
 
                     if (!exitWhenComplete)
                     {
@@ -214,6 +227,7 @@ namespace Witness.Plugin.ICD002Interface
                     xmlBuilder.Clear();
                 }
             }
+            _newDataEvent.Dispose();
         }
     }
 }

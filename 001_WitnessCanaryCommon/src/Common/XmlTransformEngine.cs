@@ -79,7 +79,7 @@ namespace Witness.Canary.Common.Common
                     }
 
                     // The output must be a single well-formed XML document, or Parse throws and
-                    // the catch below drops the template.
+                    // the catch below returns null.
                     return XDocument.Parse(strWriter.ToString());
                 }
 
@@ -89,16 +89,7 @@ namespace Witness.Canary.Common.Common
             catch (Exception ex)
             {
                 ReportMessage("TransformMessage - Error processing XML message: " + ex.Message, LogLevel.Error);
-                // Any failure discards the template, so later calls return null until the file
-                // changes and is reloaded.
-                lock (_lockTemplate)
-                {
-                    if (transform == null || _xslTransform == transform)
-                    {
-                        _xslTransform = null;
-                    }
-                }
-
+                // Only this document fails: the template stays loaded for the next one.
                 return null;
             }
         }

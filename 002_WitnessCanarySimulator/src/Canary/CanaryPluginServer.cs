@@ -512,15 +512,15 @@ namespace Witness.Canary.Simulator.Canary
             lock (_lockRadars)
             {
                 // SingleOrDefault throws if more than one radar shares the ObjectId.
-                var radar = Radars.SingleOrDefault(r => r.ObjectId == e.Tracker.Radar.ObjectId);
+                var radar = _simulatedRadars.SingleOrDefault(r => r.ObjectId == e.Tracker.Radar.ObjectId);
                 if (radar != null)
                 {
-                    Radars.Remove(radar);
+                    _simulatedRadars.Remove(radar);
                 }
                 // Update and Add both replace the existing entry. Only Delete leaves it removed.
                 if (e.Action != ServiceUpdateAction.Delete)
                 {
-                    Radars.Add(e.Tracker.Radar);
+                    _simulatedRadars.Add((ISimulatorRadar)e.Tracker.Radar);
                 }
             }
 

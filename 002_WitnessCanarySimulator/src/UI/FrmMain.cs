@@ -593,14 +593,14 @@ namespace Witness.Canary.Simulator.UI
                 var existingAlarm = _activeAlarms.SingleOrDefault(a => a.AlarmId == e.Alarm.AlarmId);
                 if (existingAlarm != null && existingAlarm.AlarmState != AlarmStateTypes.Dismissed)
                 {
-                    // The removal uses e.Alarm rather than existingAlarm, so it only takes effect
-                    // when the event carries the same instance that is already stored. A dismissed
-                    // alarm is kept, and an active incoming one is then added alongside it.
-                    _activeAlarms.Remove(e.Alarm);
+                    // The stored instance is removed, also when the event carries a new one with
+                    // the same id. A dismissed alarm is kept for its minute.
+                    _activeAlarms.Remove(existingAlarm);
                 }
                 // Inactive incoming alarms are not added, so an alarm that arrives inactive drops
-                // out of the view once it has been removed.
-                if (e.Alarm.IsActive)
+                // out of the view once it has been removed; nor is one whose id a kept, dismissed
+                // alarm still holds, so each id stays once in the list.
+                if (e.Alarm.IsActive && !_activeAlarms.Contains(existingAlarm))
                 {
                     _activeAlarms.Add(e.Alarm);
                 }

@@ -341,11 +341,14 @@ namespace Witness.Framework.Common.Radars
 
                 case FirmwareData.LastServiceDate:
                 {
-                    // Unlike the build date, zero fields are not filtered out here. The parse then
-                    // fails, and a DateTime.MinValue report is counted.
                     var day = drData[1].ToString("00");
                     var month = drData[2].ToString("00");
                     var year = drData[3].ToString("00");
+
+                    // As for the build date, a zero day, month or year means no service date, so
+                    // nothing is stored or reported.
+                    if (day == "00" || month == "00" || year == "00")
+                        break;
 
                     var tempDate = String.Concat(day, '/', month, '/', year);
                     DateTime lastServiceDate;

@@ -391,7 +391,7 @@ namespace Witness.Framework.Common.Radars
 
         #region Connectivity Member Variables
 
-        private readonly Semaphore _reconnectionGate = new Semaphore(1, 1, "Reconnection Attempt Gate");
+        private readonly Semaphore _reconnectionGate = new Semaphore(1, 1);
         private Thread _readThread;
         private DateTime _timeOfLastRx;
         private Timer _timeOutTimer;
@@ -560,9 +560,8 @@ namespace Witness.Framework.Common.Radars
         }
 
         /// <summary>
-        /// Only one reconnect loop runs at a time, because the named semaphore admits one holder.
-        /// Because the semaphore is named, it is shared system-wide, so instances of Radar in other
-        /// processes wait on the same gate too.
+        /// Only one reconnect loop of this radar runs at a time, because the semaphore admits one
+        /// holder. Each radar has its own gate, so other radars reconnect meanwhile.
         /// </summary>
         private void TryConnect(object args)
         {

@@ -58,8 +58,9 @@ namespace Witness.Framework.Common.Radars
                 }
                 return true;
             }
-            catch (System.IO.IOException e)
+            catch (Exception e) when (e is System.IO.IOException || e is ObjectDisposedException)
             {
+                // Disconnect disposes the writer but leaves the field set.
                 ReportError(e, "TelnetConnection:SendLine");
                 return false;
             }

@@ -40,6 +40,16 @@ namespace Witness.Framework.Common.TrackHandling
             QuadTree = null;
         }
 
+        public override void Remove(ITrack track)
+        {
+            base.Remove(track);
+
+            if (QuadTree != null)
+            {
+                QuadTree.Remove(track);
+            }
+        }
+
         protected override void HandleAddTrack(ITrack track)
         {
             if (QuadTree != null)

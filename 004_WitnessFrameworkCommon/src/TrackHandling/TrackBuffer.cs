@@ -48,7 +48,7 @@ namespace Witness.Framework.Common.TrackHandling
             AddTrack(track);
         }
 
-        public void Remove(ITrack track)
+        public virtual void Remove(ITrack track)
         {
             // Removal is by unique id, so any instance with the same id removes the stored track.
             TrackList.TryRemove(track.UniqueId, out track);

@@ -256,7 +256,7 @@ namespace Witness.Framework.Core.ConnectionProviders
   {
     public WitnessConnectionProvider()
     {
-      ConnectionType = ConnectionProviderTypes.Bloodhound;
+      ConnectionType = ConnectionProviderTypes.Witness;
     }
 
     public WitnessConnectionProvider(WitnessConnectionProvider provider) : this()

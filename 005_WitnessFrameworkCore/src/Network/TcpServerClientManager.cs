@@ -124,27 +124,36 @@ namespace Witness.Framework.Core.Network
             foreach (var pair in _clients)
             {
                 var client = pair.Value;
-                if (client.TcpClient != null && client.TcpClient.Connected)
+                try
                 {
-                    // With no data waiting, the socket is seen as alive and gets a keep-alive.
-                    if (!client.TcpClient.Client.Poll(0, SelectMode.SelectRead))
+                    if (client.TcpClient != null && client.TcpClient.Connected)
                     {
-                        client.SendData(_keepAlive);
+                        // With no data waiting, the socket is seen as alive and gets a keep-alive.
+                        if (!client.TcpClient.Client.Poll(0, SelectMode.SelectRead))
+                        {
+                            client.SendData(_keepAlive);
+                        }
+                        else
+                        {
+                            // The socket is readable: peeking 0 bytes means the peer closed it, while
+                            // real data is left in place for the reader.
+                            var buff = new byte[1];
+                            if (client.TcpClient.Client.Receive(buff, SocketFlags.Peek) == 0)
+                            {
+                                //Client disconnected
+                                RemoveClient(pair.Key);
+                            }
+                        }
                     }
                     else
                     {
-                        // The socket is readable: peeking 0 bytes means the peer closed it, while
-                        // real data is left in place for the reader.
-                        var buff = new byte[1];
-                        if (client.TcpClient.Client.Receive(buff, SocketFlags.Peek) == 0)
-                        {
-                            //Client disconnected
-                            RemoveClient(pair.Key);
-                        }
+                        RemoveClient(pair.Key);
                     }
                 }
-                else
+                catch (Exception)
                 {
+                    // A reset or broken connection throws on the poll, the peek or the keep-alive:
+                    // the client is gone.
                     RemoveClient(pair.Key);
                 }
             }
