@@ -56,7 +56,6 @@ namespace Witness.Canary.Common.Common
         /// <param name="xdoc">The document to transform.</param>
         public XDocument TransformMessage(XDocument xdoc)
         {
-            XslCompiledTransform transform = null;
             try
             {
                 if (xdoc != null && _xslTransform != null)
@@ -69,7 +68,7 @@ namespace Witness.Canary.Common.Common
 
                     lock (_lockTemplate)
                     {
-                        transform = _xslTransform;
+                        var transform = _xslTransform;
                         if (transform == null)
                         {
                             return null;
